@@ -1,0 +1,6 @@
+public interface AttackRuleInterface
+{
+    void StartAttackByRule();
+    void OnKillEnemyHandleEvent();
+    void AttackDamage(bool isskill);
+}

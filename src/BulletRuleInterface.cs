@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public interface BulletRuleInterface
+{
+    void BulletUpdate();
+    void OnBoxColliderHandleEvent(GameObject col);
+}

@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+using UI;
+
+public class CAddMaterial : MonoBehaviour
+{
+	public Material Material_;
+	Animation 		animation;
+	ParticleSystem 	particleSys;
+	ParticleEmitter particleEmitt;
+
+	public void AddMaterialFunction()
+	{		
+		UnityEngine.Object[] objs = UnityEngine.Object.FindObjectsOfType( typeof(GameObject) );
+		
+		foreach (GameObject obj in objs) 
+		{
+			animation = obj.GetComponent<Animation>();
+			particleSys = obj.GetComponent<ParticleSystem>();
+			particleEmitt = obj.GetComponent<ParticleEmitter>();
+			
+			// 非特效对象
+			if (obj.name != "shadow" && obj.GetComponent<Renderer>() != null && obj.GetComponent<Renderer>().material != null)
+			{
+				
+				animation = obj.GetComponent<Animation>();
+				particleSys = obj.GetComponent<ParticleSystem>();
+				particleEmitt = obj.GetComponent<ParticleEmitter>();
+				
+				if (animation == null && particleSys == null && particleEmitt == null)
+				{
+					Material[] materials = obj.GetComponent<Renderer>().materials;
+					Material[] temp_materials = materials;
+					for(int i = 0; i < temp_materials.Length; i ++)
+					{
+						temp_materials[i] = Material_;
+					}					
+					obj.GetComponent<Renderer>().materials = temp_materials;
+				}
+			}
+		}		
+	}
+
+	void OnDrawGizmosSelected()
+	{
+		AddMaterialFunction();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class CGameDestroy {
+
+    public void DestroyAll() 
+    {
+        System.GC.Collect();
+    }
+}

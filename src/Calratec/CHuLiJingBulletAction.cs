@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace Calratec
+{
+    public class CHuLiJingBulletAction : CBulletAction, BulletRuleInterface
+    {
+        private CHuLiJingTowerAction TowerAction_ = null;
+        private bool ISBuff_ = false;
+        public CHuLiJingBulletAction(string name,
+                          CBulletData data,
+                          Vector3 pos,
+                          Quaternion rotate,
+                          GameObject target,
+                          CHuLiJingTowerAction action,
+                          bool isBuff)
+            : base(name, data, pos, rotate, target)
+        {
+            BulletInterface_ = this;
+            TowerAction_ = action;
+            ISBuff_ = isBuff;
+        }
+
+        public void BulletUpdate()
+        {
+			if (Target_ != null) {
+				Obj.transform.LookAt(Target_.transform.position + new Vector3(0, initPosition.y , 0));
+				Obj.transform.Translate (Data_.Speed_ * Time.deltaTime * Vector3.forward);		
+			} else {
+				Destroy ();
+			}
+        }
+
+        public void OnBoxColliderHandleEvent(GameObject col)
+        {
+			if (Target_ != null && Target_.gameObject == col) {
+				CheckBuff ();
+
+				if (ISBuff_) {
+					TowerAction_.CreatOtherBuffContinue ();
+				}
+				Destroy ();
+			}
+
+        }
+
+    }
+}

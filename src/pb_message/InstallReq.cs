@@ -1,0 +1,111 @@
+using System;
+using ProtoBuf;
+
+// ReSharper 禁用所有
+
+namespace pb_message
+{
+	/// <summary>
+	/// InstallReq.proto
+	/// package pb_message;
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"InstallReq")]
+	public class InstallReq : global::ProtoBuf.IExtensible
+	{
+		private global::ProtoBuf.IExtension extensionObject;
+		private string _ip = string.Empty;
+		private string _ipv6 = string.Empty;
+		private string _device_model = string.Empty;
+		private string _os_name = string.Empty;
+		private string _os_ver = string.Empty;
+		private string _mac_addr = string.Empty;
+		private string _udid = string.Empty;
+		private string _nation = string.Empty;
+		private string _app_channel = string.Empty;
+		private string _app_ver = string.Empty;
+		private string _c_time = string.Empty;
+		public InstallReq()
+		{
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+		
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"ip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string ip
+		{
+			get { return _ip; }
+			set { _ip = value; }
+		}
+		[global::ProtoBuf.ProtoMember(2, IsRequired = false, Name=@"ipv6", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string ipv6
+		{
+			get { return _ipv6; }
+			set { _ipv6 = value; }
+		}
+		[global::ProtoBuf.ProtoMember(3, IsRequired = false, Name=@"device_model", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string device_model
+		{
+			get { return _device_model; }
+			set { _device_model = value; }
+		}
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"os_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string os_name
+		{
+			get { return _os_name; }
+			set { _os_name = value; }
+		}
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"os_ver", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string os_ver
+		{
+			get { return _os_ver; }
+			set { _os_ver = value; }
+		}
+		[global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"mac_addr", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string mac_addr
+		{
+			get { return _mac_addr; }
+			set { _mac_addr = value; }
+		}
+		[global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"udid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string udid
+		{
+			get { return _udid; }
+			set { _udid = value; }
+		}
+		[global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"nation", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string nation
+		{
+			get { return _nation; }
+			set { _nation = value; }
+		}
+		[global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"app_channel", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string app_channel
+		{
+			get { return _app_channel; }
+			set { _app_channel = value; }
+		}
+		[global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"app_ver", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string app_ver
+		{
+			get { return _app_ver; }
+			set { _app_ver = value; }
+		}
+		[global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"c_time", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string c_time
+		{
+			get { return _c_time; }
+			set { _c_time = value; }
+		}
+	}
+	
+}

@@ -1,0 +1,191 @@
+using System;
+using ProtoBuf;
+
+// ReSharper 禁用所有
+
+namespace pb_message
+{
+	/// <summary>
+	/// LoginReq.proto
+	/// package pb_message;
+	/// </summary>
+	[global::System.Serializable, global::ProtoBuf.ProtoContract(Name=@"LoginReq")]
+	public class LoginReq : global::ProtoBuf.IExtensible
+	{
+		private int _login_type;
+		private global::ProtoBuf.IExtension extensionObject;
+		private string _ip = string.Empty;
+		private string _ipv6 = string.Empty;
+		private string _device_model = string.Empty;
+		private string _device_height = string.Empty;
+		private string _device_width = string.Empty;
+		private string _os_name = string.Empty;
+		private string _os_ver = string.Empty;
+		private string _mac_addr = string.Empty;
+		private string _udid = string.Empty;
+		private string _nation = string.Empty;
+		private string _isp = string.Empty;
+		private string _network = string.Empty;
+		private string _channel = string.Empty;
+		private string _app_ver = string.Empty;
+		private string _account_id = string.Empty;
+		private string _old_accountid = string.Empty;
+		private string _role_level = string.Empty;
+		private string _offline_exp = string.Empty;
+		private string _create_time = string.Empty;
+		private string _c_time = string.Empty;
+		public LoginReq()
+		{
+		}
+		global::ProtoBuf.IExtension global::ProtoBuf.IExtensible.GetExtensionObject(bool createIfMissing) { return global::ProtoBuf.Extensible.GetExtensionObject(ref extensionObject, createIfMissing); }
+		
+		[global::System.ComponentModel.DefaultValue(default(int))]
+		[global::ProtoBuf.ProtoMember(4, IsRequired = false, Name=@"login_type", DataFormat = global::ProtoBuf.DataFormat.TwosComplement)]
+		public int login_type
+		{
+			get { return _login_type; }
+			set { _login_type = value; }
+		}
+		[global::ProtoBuf.ProtoMember(5, IsRequired = false, Name=@"ip", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string ip
+		{
+			get { return _ip; }
+			set { _ip = value; }
+		}
+		[global::ProtoBuf.ProtoMember(6, IsRequired = false, Name=@"ipv6", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string ipv6
+		{
+			get { return _ipv6; }
+			set { _ipv6 = value; }
+		}
+		[global::ProtoBuf.ProtoMember(7, IsRequired = false, Name=@"device_model", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string device_model
+		{
+			get { return _device_model; }
+			set { _device_model = value; }
+		}
+		[global::ProtoBuf.ProtoMember(8, IsRequired = false, Name=@"device_height", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string device_height
+		{
+			get { return _device_height; }
+			set { _device_height = value; }
+		}
+		[global::ProtoBuf.ProtoMember(9, IsRequired = false, Name=@"device_width", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string device_width
+		{
+			get { return _device_width; }
+			set { _device_width = value; }
+		}
+		[global::ProtoBuf.ProtoMember(10, IsRequired = false, Name=@"os_name", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string os_name
+		{
+			get { return _os_name; }
+			set { _os_name = value; }
+		}
+		[global::ProtoBuf.ProtoMember(11, IsRequired = false, Name=@"os_ver", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string os_ver
+		{
+			get { return _os_ver; }
+			set { _os_ver = value; }
+		}
+		[global::ProtoBuf.ProtoMember(12, IsRequired = false, Name=@"mac_addr", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string mac_addr
+		{
+			get { return _mac_addr; }
+			set { _mac_addr = value; }
+		}
+		[global::ProtoBuf.ProtoMember(13, IsRequired = false, Name=@"udid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string udid
+		{
+			get { return _udid; }
+			set { _udid = value; }
+		}
+		[global::ProtoBuf.ProtoMember(14, IsRequired = false, Name=@"nation", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string nation
+		{
+			get { return _nation; }
+			set { _nation = value; }
+		}
+		[global::ProtoBuf.ProtoMember(15, IsRequired = false, Name=@"isp", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string isp
+		{
+			get { return _isp; }
+			set { _isp = value; }
+		}
+		[global::ProtoBuf.ProtoMember(16, IsRequired = false, Name=@"network", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string network
+		{
+			get { return _network; }
+			set { _network = value; }
+		}
+		[global::ProtoBuf.ProtoMember(1, IsRequired = false, Name=@"channel", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string channel
+		{
+			get { return _channel; }
+			set { _channel = value; }
+		}
+		[global::ProtoBuf.ProtoMember(17, IsRequired = false, Name=@"app_ver", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string app_ver
+		{
+			get { return _app_ver; }
+			set { _app_ver = value; }
+		}
+		[global::ProtoBuf.ProtoMember(19, IsRequired = false, Name=@"account_id", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string account_id
+		{
+			get { return _account_id; }
+			set { _account_id = value; }
+		}
+		[global::ProtoBuf.ProtoMember(18, IsRequired = false, Name=@"old_accountid", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string old_accountid
+		{
+			get { return _old_accountid; }
+			set { _old_accountid = value; }
+		}
+		[global::ProtoBuf.ProtoMember(23, IsRequired = false, Name=@"role_level", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string role_level
+		{
+			get { return _role_level; }
+			set { _role_level = value; }
+		}
+		[global::ProtoBuf.ProtoMember(26, IsRequired = false, Name=@"offline_exp", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string offline_exp
+		{
+			get { return _offline_exp; }
+			set { _offline_exp = value; }
+		}
+		[global::ProtoBuf.ProtoMember(27, IsRequired = false, Name=@"create_time", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string create_time
+		{
+			get { return _create_time; }
+			set { _create_time = value; }
+		}
+		[global::ProtoBuf.ProtoMember(28, IsRequired = false, Name=@"c_time", DataFormat = global::ProtoBuf.DataFormat.Default)]
+		[global::System.ComponentModel.DefaultValue("")]
+		public string c_time
+		{
+			get { return _c_time; }
+			set { _c_time = value; }
+		}
+	}
+	
+}
