@@ -36,7 +36,7 @@ public class CAchievementConfig : ISingleton<CAchievementConfig> {
 
 	void LoadConfig(byte[] asset,EDownLoadResult reuslt)
 	{
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -113,7 +113,7 @@ public class CAchievementConfig : ISingleton<CAchievementConfig> {
 	}
 	private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
 	{
-		if (asset == null || reuslt != EDownLoadResult.EN_Success)
+		if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			return;
 		}

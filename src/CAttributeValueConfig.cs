@@ -25,7 +25,7 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig> {
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -78,7 +78,7 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig> {
 
 	private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
 	{
-		if (asset == null || reuslt != EDownLoadResult.EN_Success)
+		if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			return;
 		}

@@ -28,7 +28,7 @@ public class CBuffExistConfig : ISingleton<CBuffExistConfig> {
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -78,7 +78,7 @@ public class CBuffExistConfig : ISingleton<CBuffExistConfig> {
 	}
 	private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
 	{
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }

@@ -26,7 +26,7 @@ public class CDayTaskConfig : ISingleton<CDayTaskConfig> {
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_Success)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             return;
         }
@@ -96,7 +96,7 @@ public class CDayTaskConfig : ISingleton<CDayTaskConfig> {
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
 	{
-		if (asset == null || reuslt != EDownLoadResult.EN_Success)
+		if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			return;
 		}

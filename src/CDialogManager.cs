@@ -2,13 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public enum EDialogType
-{
-    EN_DIALOG_TYPE_NORMAL = 0, // 普通类型
-    EN_DIALOG_TYPE_TIPS,       // 简单的tips
-    EN_DIALOG_TYPE_EXPLAIN,    // 说明类的对话框
-}
-
 public class CDialogManager : ISingleton<CDialogManager>
 {
     UnityEngine.Object dialogTempalte_;

@@ -31,7 +31,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;
@@ -92,7 +92,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System;
 using Calratec;
 using UnityEngine;
-using DataTable;
 
 
 public class CEnemySkillManager : MonoBehaviour
@@ -87,7 +86,7 @@ public class CEnemySkillManager : MonoBehaviour
 			//持续性增减伤紫
 			case EBuffContinueKind.LifeInc:
 			case EBuffContinueKind.LifeDec:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnChangeLife(battleDamage);
@@ -112,7 +111,7 @@ public class CEnemySkillManager : MonoBehaviour
 			case EBuffContinueKind.SpeedDec_2:
 			case EBuffContinueKind.SpeedStop_1:
 			case EBuffContinueKind.SpeedStop_2:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnChangeSpeed(battleDamage);
@@ -139,7 +138,7 @@ public class CEnemySkillManager : MonoBehaviour
 			case EBuffContinueKind.TeleportForward:
 			case EBuffContinueKind.TeleportBack:
 			case EBuffContinueKind.TeleportStart:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnChangeTeleport(battleDamage);
@@ -147,7 +146,7 @@ public class CEnemySkillManager : MonoBehaviour
 				break;
 			//增加金币数值
 			case EBuffContinueKind.AddGold:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnChangeTreasure(battleDamage);
@@ -183,7 +182,7 @@ public class CEnemySkillManager : MonoBehaviour
 				break;
 			//复活
 			case EBuffContinueKind.Resurrection:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnResurrection();
@@ -204,7 +203,7 @@ public class CEnemySkillManager : MonoBehaviour
 				break;
 			//吞噬
 			case EBuffContinueKind.Ingulf:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnIngulf(battleDamage);
@@ -228,7 +227,7 @@ public class CEnemySkillManager : MonoBehaviour
 				break;
 			//藏匿效果
 			case EBuffContinueKind.Hide:
-				if (battleDamage.Buff.Type_ == EBuffType.Single)
+				if (battleDamage.Buff.Type_ == EBuffType.Normal)
 				{
 					OnPlaySkillHitBuff(battleDamage.Buff);
 					OnHideEnemy(battleDamage);
@@ -889,7 +888,7 @@ public class CEnemySkillManager : MonoBehaviour
 				yield return null;
 			}
 		}
-		if (Buff.EnemyBuff_ != EEnemySkillType.End)
+		if (Buff.EnemyBuff_ != EEnemySkillType.None)
 		{
 			Messenger.Broadcast<EEnemySkillType, CObject>(EEnemyEventType.EN_ENEMY_SKILL_TO_UI, Buff.EnemyBuff_, enemyAction);
 			if (Buff.EnemyBuff_ == EEnemySkillType.AttributeImmune)

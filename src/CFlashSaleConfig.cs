@@ -23,7 +23,7 @@ public class CFlashSaleConfig : ISingleton<CFlashSaleConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         FlashSaleTable_.Clear();
@@ -67,7 +67,7 @@ public class CFlashSaleConfig : ISingleton<CFlashSaleConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         FlashSaleTable_.Clear();

@@ -697,7 +697,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 			{
 				GetHiddenTimeNumber_ ++;
 				Vector3 point = CGlobleConfig.GetRealPoint(index,true);
-				Messenger.Broadcast<int,UnityEngine.Vector3>(Calratec.ENatureEventType.EN_TIME_DROPOUT,1,point);
+				Messenger.Broadcast<int,UnityEngine.Vector3>(ENatureEventType.EN_TIME_DROPOUT,1,point);
 			}
 			else if(SceneData_.SceneMap_.HiddenGoods[key] == 1)
 			{
@@ -1096,7 +1096,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 				{
 					value = action.Data.GetTemplete().CreatPrice_0_ + action.Data.GetTemplete().CreatPrice_1_;
 				}
-				Messenger.Broadcast<int,Vector3>(Calratec.ENatureEventType.EN_TOWER_DROPOUT,(int)value/2,action.initPosition);
+				Messenger.Broadcast<int,Vector3>(ENatureEventType.EN_TOWER_DROPOUT,(int)value/2,action.initPosition);
 				// Shows the cell's box again so another tower can be placed there.
 				SetTowerBoxActive(index,1,true, false);
 				BattleData.DestroyTower ();
@@ -1135,7 +1135,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	/// chain go on either way.
 	/// </summary>
 	private void OnTowerResourceComplete(SAssetResult obj,EDownLoadResult result){
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_OK)
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			string prefabName = obj.strName;
 			// Registers the level prefabs _1 to _3 and a _Bullet prefab when the bundle contains
@@ -1188,7 +1188,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	/// leaves the rest of the chain unstarted.
 	/// </summary>
 	private void OnCrystalComplete(SAssetResult obj,EDownLoadResult result){
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_OK)
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			UnityEngine.Object iTowerPrefab = obj.AssetBundleObj.Load(obj.strName+"_1", typeof(GameObject));
 			ISingleton<CSceneResourceDataManager>.Instance().AddAssetBundle(iTowerPrefab.name,iTowerPrefab);
@@ -1206,7 +1206,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	/// Registers the box prefab under its own name, then moves on to the nature downloads.
 	/// </summary>
 	private void OnTowerBoxComplete(SAssetResult obj, EDownLoadResult result){
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_OK)
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			
 			UnityEngine.Object boxprefab = obj.AssetBundleObj.Load(obj.strName, typeof(GameObject));
@@ -1244,7 +1244,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	/// download.
 	/// </summary>
 	private void OnNatureResourceComplete(AssetBundle Obj, EDownLoadResult result){
-		if(Obj != null && result == EDownLoadResult.EN_DOWNLOAD_OK)
+		if(Obj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			ISingleton<CSceneResourceDataManager>.Instance().AddAssetBundle(Obj.mainAsset.name,Obj.mainAsset);
 			Obj.Unload(false);
@@ -1279,7 +1279,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	/// Registers every loaded asset except the first one LoadAll returns.
 	/// </summary>
 	private void OnBuffResourceComplete(AssetBundle Obj, EDownLoadResult result){
-		if(Obj != null && result == EDownLoadResult.EN_DOWNLOAD_OK)
+		if(Obj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			UnityEngine.Object[] assets = Obj.LoadAll();
 			for(int j=1;j<assets.Length;j++)

@@ -185,7 +185,7 @@ public class CGlobleConfig
 
     public static bool IsCreateTower_ = false;
 
-    public static bool IsLoginZenvaLor = false;
+    public static bool IsLoginNetEase = false;
 
     public static bool IsLoginSuccess = false;
 
@@ -255,7 +255,7 @@ public class CGlobleConfig
     /// </summary>
     public static void GetDeviceData()
     {
-        if (!CGlobleConfig.IsLoginZenvaLor)
+        if (!CGlobleConfig.IsLoginNetEase)
         {
             CGlobleConfig.App_channel = string.Empty;
 

@@ -24,7 +24,7 @@ public class CGoodsTempleteConfig : ISingleton<CGoodsTempleteConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GoodsTempleteTable_.Clear();
@@ -60,7 +60,7 @@ public class CGoodsTempleteConfig : ISingleton<CGoodsTempleteConfig>
 
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.EN_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GoodsTempleteTable_.Clear();

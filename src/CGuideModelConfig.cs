@@ -17,7 +17,7 @@ public class CGuideModelConfig : ISingleton<CGuideModelConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GuideModelDataTable_.Clear();
@@ -58,7 +58,7 @@ public class CGuideModelConfig : ISingleton<CGuideModelConfig>
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GuideModelDataTable_.Clear();

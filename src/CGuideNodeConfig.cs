@@ -17,7 +17,7 @@ public class CGuideNodeConfig : ISingleton<CGuideNodeConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GuideNodeDataTable_.Clear();
@@ -49,7 +49,7 @@ public class CGuideNodeConfig : ISingleton<CGuideNodeConfig>
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         GuideNodeDataTable_.Clear();

@@ -17,7 +17,7 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         LevelEnemyTable_.Clear();
@@ -52,7 +52,7 @@ public class CLevelEnemyConfig : ISingleton<CLevelEnemyConfig>
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         LevelEnemyTable_.Clear();

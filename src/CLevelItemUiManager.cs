@@ -257,7 +257,7 @@ public class CLevelItemUiManager : MonoBehaviour
 			SanStarObj.SetActive(false);
 		}
 
-		if(marktype == EMedalType.EN_MEDAL_INVALID)
+		if(marktype == EMedalType.EN_MEDAL_NONE)
 		{
 			ShowStar(0);
 			if(isatbattle)

@@ -17,7 +17,7 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
 
     private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         LotteryTable_.Clear();
@@ -62,7 +62,7 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
     }
     private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.Successed)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
 
         LotteryTable_.Clear();

@@ -20,7 +20,7 @@ public class CNatureDataConfig : ISingleton<CNatureDataConfig>
         }
         private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }
@@ -58,7 +58,7 @@ NatureTable_.Add( item.ID, item);
         }
       private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }

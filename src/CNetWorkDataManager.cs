@@ -2,7 +2,6 @@ using Calratec;
 using UnityEngine;
 using System;
 using Sellelio.Unity.Net.Client;
-using Pb;
 using System.Collections.Generic;
 using pb_message;
 
@@ -753,7 +752,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
         Debug.Log("获取游客的id");
         GetVisitorPidReq req = new GetVisitorPidReq();
         req.sdk_uid = accoundid;
-        int reqId = (int)(ENetWorkCommand.EN_NW_GET_VISITOR_PID);
+        int reqId = (int)(ENetWorkCommand.EN_NW_LOG_GET_VISITOR_PID);
         CNetWorkManager.GetInstance().SendObject<GetVisitorPidReq>(req, reqId, pid);
     }
 
@@ -763,7 +762,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     /// <returns></returns>
     public void GetServerLogTime()
     {
-        var reqId = (int)(ENetWorkCommand.EN_NW_GET_TIME);
+        var reqId = (int)(ENetWorkCommand.EN_NW_LOG_CHECK_LOGTIME);
         if (!CNetWorkManager.GetInstance().SendObject<object>(null, reqId, ISingleton<CSystemLoginDataManager>.Instance().LoginId_))
         {
         }
@@ -871,7 +870,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     {
         ISingleton<CGameOrderManager>.instance.CheckProduct = info;
         pb_message.MapyResultReq req = new MapyResultReq();
-        if (!CGlobleConfig.IsLoginZenvaLor)
+        if (!CGlobleConfig.IsLoginNetEase)
         {
             req.result_type = -1;
         }
@@ -1111,7 +1110,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
     {
         Debug.Log("发送注册日志");
         pb_message.RegisterReq req = new pb_message.RegisterReq();
-        if (!CGlobleConfig.IsLoginZenvaLor)
+        if (!CGlobleConfig.IsLoginNetEase)
         {
             Debug.Log("游客日志");
             req.account_id = obj.account_id;

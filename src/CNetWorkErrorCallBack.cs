@@ -1,5 +1,4 @@
 using System;
-using Sellelio.Common;
 using Sellelio.Unity.Net.Client;
 using UnityEngine;
 using pb_message;

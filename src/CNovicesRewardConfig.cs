@@ -20,7 +20,7 @@ public class CNovicesRewardConfig : ISingleton<CNovicesRewardConfig>
         }
         private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }
@@ -56,7 +56,7 @@ NovicesRewardTable_.Add( item.ID, item);
         }
       private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }

@@ -20,7 +20,7 @@ public class COrderMMConfig : ISingleton<COrderMMConfig>
         }
         private void LoadConfig(byte[] asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }
@@ -61,7 +61,7 @@ OrderTable_.Add( item.PID, item);
         }
       private void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
         {
-                if (null == asset || reuslt != EDownLoadResult.COMPLETED)
+                if (null == asset || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
                 {
                         return;
                 }

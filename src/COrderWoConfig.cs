@@ -22,7 +22,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         OrderTable_.Clear();
 
@@ -60,7 +60,7 @@ public class COrderWoConfig : ISingleton<COrderWoConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if(asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if(asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         OrderTable_.Clear();
 

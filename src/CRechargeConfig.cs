@@ -22,7 +22,7 @@ public class CRechargeConfig : ISingleton<CRechargeConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         RechargeTable_.Clear();
         {
@@ -67,7 +67,7 @@ public class CRechargeConfig : ISingleton<CRechargeConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if(asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if(asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         RechargeTable_.Clear();
 

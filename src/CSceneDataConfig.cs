@@ -23,7 +23,7 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if (asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         SceneTable_.Clear();
         {
@@ -187,7 +187,7 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if(asset == null || reuslt != EDownLoadResult.RES_SUCCESS)
+        if(asset == null || reuslt != EDownLoadResult.EN_DOWNLOAD_SUCESS)
             return;
         SceneTable_.Clear();
 

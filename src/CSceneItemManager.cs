@@ -38,7 +38,7 @@ public class CSceneItemManager : MonoBehaviour
         {
             for (int i = 0; i < medal.progress.Count; i++)
             {
-                battlenum += medal.progress[i].isGM ? 1 : 0;
+                battlenum += (int)medal.progress[i].isGM;
                 for (int j = 0; j < medal.progress[i].Task.Length; j++)
                 {
                     if (medal.progress[i].Task[j])

@@ -108,7 +108,7 @@ public class CSimpleDialog : MonoBehaviour
 		// Text-only style: both buttons are hidden, the label is moved to (0, 12, 0) and made to
 		// shrink its text to fit a 430 by 130 area, and the background becomes the click target
 		// that closes the dialog.
-		if (dialogStyle_ == EDialogStyle.EN_DIALOG_TYPE_SINGLE_TEXT) {
+		if (dialogStyle_ == EDialogStyle.EN_DIALOG_TYPE_NO_BUTTON) {
 			button01_.SetActive (false);
 			button02_.SetActive (false);
 			contextLabel_.transform.localPosition = new Vector3 (0f, 12f, 0f);
@@ -284,7 +284,7 @@ public class CSimpleDialog : MonoBehaviour
 	{
 		// In the text-only style, a background tap restores the camera depth, destroys the dialog
 		// immediately (delay 0) and then reports 0.
-		if (button == BackGround && dialogStyle_ == EDialogStyle.EN_DIALOG_TYPE_SINGLE_TEXT) {
+		if (button == BackGround && dialogStyle_ == EDialogStyle.EN_DIALOG_TYPE_NO_BUTTON) {
 			CGlobleConfig.LookCamera.depth = 1f;
 			ISingleton<CDialogManager>.Instance ().DestoryDialog (this,0f);	
 			if (delegate_ != null) {

@@ -20,7 +20,7 @@ public class CSkillTempleteConfig : ISingleton<CSkillTempleteConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -66,7 +66,7 @@ public class CSkillTempleteConfig : ISingleton<CSkillTempleteConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Calratec;
-using Res;
 using UnityEngine;
 using LitJson;
 

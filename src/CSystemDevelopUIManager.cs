@@ -554,7 +554,7 @@ public class CSystemDevelopUIManager : CBaseWindow
 
     void OnCrystalComplete(SAssetResult BundleNode, EDownLoadResult Result)
     {
-        if (BundleNode.AssetBundleObj != null && Result == EDownLoadResult.EN_DOWNLOAD_SUCCESS)
+        if (BundleNode.AssetBundleObj != null && Result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             TangSengPrefab_ = BundleNode.AssetBundleObj.Load(BundleNode.strName + "_1", typeof(GameObject));
             TangSengPrefab2_ = BundleNode.AssetBundleObj.Load(BundleNode.strName + "_2", typeof(GameObject));
@@ -824,7 +824,7 @@ public class CSystemDevelopUIManager : CBaseWindow
 
         UILabel Unnext = UnNextObj.GetComponent<UILabel>();
 
-        if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRIBUTE_GOLD)
+        if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_JIN)
         {
             CurrIcon.spriteName = "texture_develop_jin";
             TipsName.text = "金属性英雄";
@@ -833,7 +833,7 @@ public class CSystemDevelopUIManager : CBaseWindow
             Unnext.text = "金属性已强化至顶级！";
         }
 
-        else if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRIBUTE_WOOD)
+        else if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_MU)
         {
             CurrIcon.spriteName = "texture_develop_mu";
             TipsName.text = "木属性英雄";
@@ -841,7 +841,7 @@ public class CSystemDevelopUIManager : CBaseWindow
             TipsLabel2.text = "对火属性妖怪的伤害减少";
             Unnext.text = "木属性已强化至顶级！";
         }
-        else if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRIBUTE_EARTH)
+        else if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_TU)
         {
             CurrIcon.spriteName = "texture_develop_tu";
             TipsName.text = "土属性英雄";
@@ -849,7 +849,7 @@ public class CSystemDevelopUIManager : CBaseWindow
             TipsLabel2.text = "对金属性妖怪的伤害减少";
             Unnext.text = "土属性已强化至顶级！";
         }
-        else if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRBIUTE_WATER)
+        else if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_SHUI)
         {
             CurrIcon.spriteName = "texture_develop_shui";
             TipsName.text = "水属性英雄";
@@ -857,7 +857,7 @@ public class CSystemDevelopUIManager : CBaseWindow
             TipsLabel2.text = "对木属性妖怪的伤害减少";
             Unnext.text = "水属性已强化至顶级！";
         }
-        else if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRIBUTE_FIRE)
+        else if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_HUO)
         {
             CurrIcon.spriteName = "texture_develop_huo";
             TipsName.text = "火属性英雄";
@@ -865,7 +865,7 @@ public class CSystemDevelopUIManager : CBaseWindow
             TipsLabel2.text = "对土属性妖怪的伤害减少";
             Unnext.text = "火属性已强化至顶级！";
         }
-        else if (index + 1 == (int)EAttackAttribute.EN_ATTACK_ATTRIBUTE_XIAN)
+        else if (index + 1 == (int)EAttackAttribute.EN_ATTRIBUTE_XIAN)
         {
             CurrIcon.spriteName = "texture_develop_xian";
             TipsName.text = "仙属性英雄";

@@ -246,7 +246,7 @@ public class CSystemGoodsInfoUiManager : CBaseWindow {
     /// <param name="obj"></param>
     private void OnTowerComplete(SAssetResult obj,EDownLoadResult result) {
         //下载成功
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_RESULT_SUCCESSFUL) {
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS) {
             towerPrefab_ = obj.AssetBundleObj.Load(obj.strName + "_3", typeof(GameObject));
             towerObj_ = Instantiate(towerPrefab_) as GameObject;
             towerObj_.transform.localScale = new Vector3(1.25f, 1.25f, 1.25f);

@@ -1217,7 +1217,7 @@ public class CSystemIllustratedUIManager : CBaseWindow
     /// <param name="result"></param>
     private void OnModelInit(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOADRESULT_SUCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             if (ISingleton<CSystemIllustratedDataManager>.Instance().Kind == IllustratedKind.Tower)
             {

@@ -185,7 +185,7 @@ public class CSystemLoginUIManager : CBaseWindow
 
     private void OnAudioCompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_SUCCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             var newObj = obj.AssetBundleObj.LoadAll();
             for (int i = 0; i < newObj.Length; i++)

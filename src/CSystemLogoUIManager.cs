@@ -38,7 +38,7 @@ public class CSystemLogoUIManager : MonoBehaviour
 
     private void OnAudioCompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_SUCCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             var newObj = obj.AssetBundleObj.LoadAll();
             for (int i = 0; i < newObj.Length; i++)
@@ -55,7 +55,7 @@ public class CSystemLogoUIManager : MonoBehaviour
 
     private void FontsCompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_SUCCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             var newObj = obj.AssetBundleObj.Load(obj.strName, typeof(GameObject));
 

@@ -32,7 +32,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
     public override void OnTweenEndCallBack()
     {
         base.OnTweenEndCallBack();
-        if (Details_.Type == EMailType.EN_MAIL_NORMAL)
+        if (Details_.Type == EMailType.EN_MAIL_NOTICE)
         {
             Details_.IsCheck = true;
             Messenger.Broadcast<CMailData>(ESystemEventType.EN_MAIL_UPDATA_ISCHECK, Details_);
@@ -121,7 +121,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
                 WelfareKind_[i].spriteName = "texture_goods_" + welfare[i].ID;
             }
 
-            if (Details_.Type == EMailType.EN_MAIL_NORMAL)
+            if (Details_.Type == EMailType.EN_MAIL_NOTICE)
             {
                 WelfareCount_[i].text = ("x" + welfare[i].Number);
             }
@@ -153,7 +153,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
         Vector3 localPosition = WelfarerObj.transform.localPosition;
         float nowheight_ = -wdith_ + MailDetailsDec.transform.localPosition.y;
         WelfarerObj.transform.localPosition = new Vector3(localPosition.x, (nowheight_ - 50), localPosition.z);
-        if (Details_.Type == EMailType.EN_MAIL_NORMAL)
+        if (Details_.Type == EMailType.EN_MAIL_NOTICE)
         {
             if (wdith_ > 198)
             {
@@ -177,7 +177,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
         }
 
         BoxCollider boxcollider = ItemOBj.GetComponent<BoxCollider>();
-        if (Details_.Type == EMailType.EN_MAIL_NORMAL)
+        if (Details_.Type == EMailType.EN_MAIL_NOTICE)
         {
             boxcollider.size = new Vector3(boxcollider.size.x, (boxcollider.size.y + wdith_ + 64), boxcollider.size.z);
 

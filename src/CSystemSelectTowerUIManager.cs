@@ -10,7 +10,6 @@
  */
 using UnityEngine;
 using System.Collections.Generic;
-using SoltaLia;
 using Calratec;
 public class CSystemSelectTowerUIManager : CBaseWindow {
 
@@ -287,7 +286,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
     /// </summary>
     void CompleteCallBack(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj !=null && result == EDownLoadResult.EN_EDRT_SUCCESS)
+        if (obj.AssetBundleObj !=null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
            SmallMap= obj.AssetBundleObj.Load("Texture_SceneMap_Small_" + ISingleton<CSystemSelectTowerDataManager>.Instance().GetSceneNumber() + "_" + ISingleton<CSystemSelectTowerDataManager>.Instance().GetLevelNumber(), typeof(Texture2D)) as Texture2D;
             // Unload(false) frees the bundle but keeps the texture already loaded from it.
@@ -1182,7 +1181,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
     /// </summary>
     void OnModelInit(SAssetResult obj, EDownLoadResult result)
     {
-        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_EDRT_SUCCESS)
+        if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
 
             ModelPrefab = obj.AssetBundleObj.Load(SelectTower.SkinName_3_, typeof(GameObject));

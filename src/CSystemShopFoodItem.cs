@@ -18,7 +18,7 @@ public class CSystemShopFoodItem : MonoBehaviour
     public void InitData(LotteryTower lotteryData , float delayTime)
     {
         HeadSprite.spriteName = "texture_goods_"+lotteryData.towerData.templeteID+"_0";
-        if (lotteryData.type == ShopLuckDraw.GetTower || lotteryData.type == ShopLuckDraw.GetDebris)
+        if (lotteryData.type == ShopLuckDraw.GetHero || lotteryData.type == ShopLuckDraw.GetDebris)
         {
             DebrisSprite.SetActive(true);
             DebrisNumber.gameObject.SetActive(true);

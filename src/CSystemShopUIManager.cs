@@ -529,7 +529,7 @@ public class CSystemShopUIManager : CBaseWindow
             }
             // Results other than GetDebris and GetNothing go into the reveal queue that
             // OnLotteryHero walks once the tween ends.
-            if (lotteryData.type != ShopLuckDraw.GetDebris && lotteryData.type != ShopLuckDraw.GetNothing)
+            if (lotteryData.type != ShopLuckDraw.GetDebris && lotteryData.type != ShopLuckDraw.None)
             {
                 LotteryList_.Add(lotteryData);
             }
@@ -602,7 +602,7 @@ public class CSystemShopUIManager : CBaseWindow
                         }
                     }
                     if (lotteryDataList[i].type != ShopLuckDraw.GetDebris
-                        && lotteryDataList[i].type != ShopLuckDraw.GetNothing)
+                        && lotteryDataList[i].type != ShopLuckDraw.None)
                     {
                         LotteryList_.Add(lotteryDataList[i]);
                     }
@@ -723,7 +723,7 @@ public class CSystemShopUIManager : CBaseWindow
         // rebuilt only when the sale type is not Null.
         fsTime_ = ISingleton<CSystemShopDataManager>.Instance().GetFlashSaleData();
         SetFlashSaleShow(fsTime_);
-        if (fsTime_.Type != ShopFlashSaleType.Null)
+        if (fsTime_.Type != ShopFlashSaleType.None)
         {
             for (int i = 0; i < PromptList.Count; i++)
             {
@@ -783,7 +783,7 @@ public class CSystemShopUIManager : CBaseWindow
     {
         // Called every second from Update. The label gets a prefix for before the start or before
         // the end, then the remaining time text from DateDiff.
-        if (fsTime.Type != ShopFlashSaleType.Null)
+        if (fsTime.Type != ShopFlashSaleType.None)
         {
             if (fsTime.Type == ShopFlashSaleType.UnSellStart)
             {
@@ -902,7 +902,7 @@ public class CSystemShopUIManager : CBaseWindow
         // The product id is stored on the order manager before either path, so the order panel or
         // a later payment knows which product was chosen.
         ISingleton<CGameOrderManager>.instance.OrderPID = (int)orderType;
-       if(CGlobleConfig.IsLoginZenvaLor)
+       if(CGlobleConfig.IsLoginNetEase)
         {
             ShowDialog();
         }

@@ -30,7 +30,7 @@ public class CSystemWinSettleUIManager : CBaseWindow
     {
         CGlobleConfig.isStartGame_ = false;
         Messenger.Broadcast(ESystemEventType.EN_OVER_BATTLE);
-        Messenger.AddListener<GameObject>(EUIEventType.EN_UI_NEWBIEGUIDE_CALLBACK, OnButtonCallBack);
+        Messenger.AddListener<GameObject>(OnButtonCallBack, EUIEventType.EN_UI_NEWBIEGUIDE_CALLBACK);
         UIEventListener.Get(CloseButton).onClick += OnButtonCallBack;
         UIEventListener.Get(ShareButton).onClick += OnButtonCallBack;
         UIEventListener.Get(ContinueButton).onClick += OnButtonCallBack;
@@ -48,7 +48,7 @@ public class CSystemWinSettleUIManager : CBaseWindow
 
     private void OnDisable()
     {
-        Messenger.RemoveListener<GameObject>(EUIEventType.EN_UI_NEWBIEGUIDE_CALLBACK, OnButtonCallBack);
+        Messenger.RemoveListener<GameObject>(OnButtonCallBack, EUIEventType.EN_UI_NEWBIEGUIDE_CALLBACK);
         UIEventListener.Get(CloseButton).onClick -= OnButtonCallBack;
         UIEventListener.Get(ShareButton).onClick -= OnButtonCallBack;
         UIEventListener.Get(ContinueButton).onClick -= OnButtonCallBack;

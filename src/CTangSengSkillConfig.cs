@@ -20,7 +20,7 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -60,7 +60,7 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -21,7 +21,7 @@ public class CTangSengTempleteConfig : ISingleton<CTangSengTempleteConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -74,7 +74,7 @@ public class CTangSengTempleteConfig : ISingleton<CTangSengTempleteConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

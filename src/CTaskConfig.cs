@@ -20,7 +20,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }
@@ -56,7 +56,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
 
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             return;
         }

@@ -20,7 +20,7 @@ public class CTipsConfig : ISingleton<CTipsConfig>
 
     void LoadConfig(byte[] asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;
@@ -49,7 +49,7 @@ public class CTipsConfig : ISingleton<CTipsConfig>
     }
     void LoadConfig(AssetBundle asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EDownLoadResult_Success != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
         {
             Logger.e("没有找到文件" + strAssetPath_);
             return;

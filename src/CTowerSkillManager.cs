@@ -31,11 +31,11 @@ public class CTowerSkillManager : MonoBehaviour
     {
         switch (battleDamage.Buff.Type_)
         {
-            case Calratec.EBuffType.Normal:
+            case EBuffType.Normal:
                 NormalBuff(towerAction, battleDamage);
                 break;
             //持续性BUFF
-            case Calratec.EBuffType.Continue:
+            case EBuffType.Continue:
                 StartCoroutine(OnReceiveDelayBuff(battleDamage));
                 break;
         }

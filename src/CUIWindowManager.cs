@@ -164,7 +164,7 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
 	private void AssetBundleCompleteCallBack(SAssetResult obj ,EDownLoadResult result)
 	{
 		// A failed or empty download is dropped silently, so no completion message is sent.
-		if(obj.AssetBundleObj != null && result == EDownLoadResult.en_download_success)
+		if(obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			foreach(KeyValuePair<EUIWindowID,string>kvp in windowsPathDict_)
 			{
@@ -220,7 +220,7 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
 
     private void ResourceDownLoadCallBack (UnityEngine.Object obj, EDownLoadResult result)
     {
-		if(obj != null && result == EDownLoadResult.en_download_success)
+		if(obj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
 		{
 			// Caches under the prefab's own name, but the later lookup in ShowWindow uses the
 			// windowsPathDict_ name, so the cache is hit only if the two match.

@@ -16,7 +16,7 @@ public class CameraConfig : ISingleton<CameraConfig>
 
     private void LoadConfig(UnityEngine.Object asset, EDownLoadResult reuslt)
     {
-        if (null == asset || EDownLoadResult.EN_Result_OK != reuslt)
+        if (null == asset || EDownLoadResult.EN_DOWNLOAD_SUCESS != reuslt)
             return;
 
         Logger.i("CameraTable");

@@ -13,3 +13,5 @@ public enum ETaskType
     EN_HIDDEN_GOODS,            //隐藏挑战 获得的物品  
 
 }
+
+public enum ETaskResult { EN_COMPLETE = 2 }

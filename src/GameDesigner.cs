@@ -462,7 +462,7 @@ public class CSystemNewbieGuideUIManager : CBaseWindow
         AllCollider.SetActive(false);
         BeiYing_.SetActive(true);
         NextPrompt.SetActive(false);
-        if(guideNode.FrameType == GuideNodeFrameType.Operation)
+        if(guideNode.FrameType == GuideNodeFrameType.None)
         {
             Prompt.SetActive(false);
         }

@@ -413,3 +413,23 @@ public enum EStatusType
     Vertigo = 14,
     Boom = 15
 };
+
+public enum DIALOGCLICK { DIALOGCLICK_YESBUTTON = 1 }
+
+public enum EDialogResult { EN_DIALOG_RESULT_YES = 1 }
+
+public enum SHOPPANELTYPE { SHOP_PANNEL_TYPE_NULL = 0, SHOP_PANNEL_TYPE_ROLE = 2 }
+
+public enum NetWorkType { NetWork_VerificationPass = 1, NetWork_OtherNetWork = 2 }
+
+public enum EveryDayRewardType { EN_EVERY_DAY_REWARD_TYPE_ONE = 0, EN_EVERY_DAY_REWARD_TYPE_MAX = 3 }
+
+public enum ENewbieTriggerType { TASK = 12 }
+
+public enum ChoseMapType { MapType_HeroView = 1, MapType_ShopView = 2 }
+
+public enum RESOUCETYPE { DEF_CHANGETYPE_ADDVIT = 1 }
+
+public enum DEALRESOURCETYPE { DEF_TYPE_CURENCY = 1 }
+
+public enum EnumPlayerTaskType { EN_DayTask = 2 }

@@ -60,7 +60,7 @@ namespace Calratec
                     }
                     kpVar.Value.Number += num;
                     CAchievementModelData cad = ISingleton<CAchievementConfig>.Instance().GetAchievementByItemID(kpVar.Key);
-                    if (cad.Kind != (int)EAchievementKind.TongGuanChenghao)
+                    if (cad.Kind != (int)EAchievementKind.EN_GOD)
                     {
                         if (kpVar.Value.Number >= cad.Argument[0])
                         {

@@ -4,7 +4,6 @@
  * MoveDistance_ from its spawn point.
  */
 using UnityEngine;
-using Calratec.ResourceData;
 
 namespace Calratec
 {

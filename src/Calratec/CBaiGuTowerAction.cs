@@ -7,7 +7,6 @@
  */
 using System.Collections.Generic;
 using UnityEngine;
-using Calratec.ResourceData;
 
 namespace Calratec
 {

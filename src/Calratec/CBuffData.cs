@@ -13,11 +13,11 @@ namespace Calratec
         //持续时间
         public float ContinueTime_ = 0;
 
-        public EBuffType Type_ = EBuffType.EN_BUFF_NULL;
+        public EBuffType Type_ = EBuffType.Normal;
 
-        public EBuffContinueKind BCKind_ = EBuffContinueKind.EN_BUFFCK_FOREVER;
+        public EBuffContinueKind BCKind_ = EBuffContinueKind.None;
 
-        public EBuffRangeType RangeType_ = EBuffRangeType.EN_BUFFRT_NULL;
+        public EBuffRangeType RangeType_ = EBuffRangeType.Single;
 
         public float Range_ = 0;
 
@@ -40,7 +40,7 @@ namespace Calratec
         //buff行为(破冰塔)
         public CBuffAction CurBuffAction_ = null;
         //怪物技能.
-        public EEnemySkillType EnemyBuff_ = EEnemySkillType.EN_ESKILL_NULL;
+        public EEnemySkillType EnemyBuff_ = EEnemySkillType.None;
 
         public float BuffValue_ = 1;
 

@@ -40,7 +40,7 @@ namespace Calratec
                                 if (enemySkillType.FromAction is CTowerAction)
                                 {
                                     CTowerAction attr = enemySkillType.FromAction as CTowerAction;
-                                    if (attr != null && attr.Data.GetTemplete().Attribute_ == enemyAction.Data_.templete_.Attribute_)
+                                    if (attr != null && (int)attr.Data.GetTemplete().Attribute_ == (int)enemyAction.Data_.templete_.Attribute_)
                                     {
                                         InitAttributeImmune(enemyAction, enemyAction, enemySkill, attr);
                                         return true;

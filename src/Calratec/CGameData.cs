@@ -11,7 +11,6 @@
 using System;
 using System.Collections.Generic;
 using CodeStage.AntiCheat.ObscuredTypes;
-using UI;
 
 namespace Calratec
 {

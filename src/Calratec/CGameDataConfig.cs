@@ -228,6 +228,10 @@ namespace Calratec
             string json = ReadData(LastIosOrderIds + CheckIsLogin());
             return json;
         }
+        public Queue<string> ReadLastOrderIds() {
+            string json = ReadData(LastOrderIds + CheckIsLogin());
+            return new Queue<string>(JsonMapper.ToObject<Dictionary<string, string>>(json).Keys);
+        }
         //删除保存的日志文件
         public void DeleteLogFile(int index)
 		{

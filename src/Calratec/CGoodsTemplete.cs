@@ -10,7 +10,7 @@ namespace Calratec
 		//商品名字.
 		public string StrName_ = string.Empty;
 		//商品类型
-		public EGoodsType Type_ = EGoodsType.EN_GOODS_CURRENCY;
+		public EGoodsType Type_ = EGoodsType.EN_GOODS_NULL;
 		//商品描述
 		public string StrDesc_ = string.Empty;
 		//商品数据.

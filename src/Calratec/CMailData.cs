@@ -227,7 +227,7 @@ namespace Calratec
                 }
             }
 
-            if(type_ == EMailType.EMT_SYSTEM)
+            if(type_ == EMailType.EN_MAIL_NOTICE)
             {
                 showWelfare_ = tempData;
             }

@@ -169,7 +169,7 @@ namespace Calratec
         //资源下载完成回调函数
         private void OnDownLoadComplete(SAssetResult obj, EDownLoadResult result)
         {
-            if (obj.AssetBundleObj != null && result == EDownLoadResult.COMPLETED)
+            if (obj.AssetBundleObj != null && result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
             {
                 if (DownloadType == 1)
                 {

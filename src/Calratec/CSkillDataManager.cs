@@ -99,7 +99,7 @@ namespace Calratec
                 {
                     if (AttackList[i] is CNatureAction)
                     {
-                        if (data.Type_ == EBuffType.COB_PLUS && data.BCKind_ == EBuffContinueKind.LifeDec)
+                        if (data.Type_ == EBuffType.Normal && data.BCKind_ == EBuffContinueKind.LifeDec)
                         {
                             SBattleDamage sBattleDamage = new SBattleDamage();
                             sBattleDamage.FromAction = from;

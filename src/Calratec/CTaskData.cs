@@ -101,4 +101,6 @@ namespace Calratec
         public int CurNum_;
         public float CurTime;
     }
+
+    public enum ETaskState { TASK_RECEIVED = 2 }
 }

@@ -301,7 +301,7 @@ namespace Calratec
         /// <param name="getlife"></param>
         /// <param name="getitem"></param>
         /// <param name="heroid"></param>
-        public void CreateResourceChangeLog(int type, string des, string costitem, int costlife, int getlife, string getitem, string heroid)
+        public void CreateResourceChangeLog(int type, string des, string costitem, int costlife, int getlife, string getitem, string heroid = "")
         {
             CResourceChangeLog log = new CResourceChangeLog();
             string reason = string.Empty;
