@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal byte[] data = new byte[0];
 
-        public byte[] bytes { get { return data; } }
+        public byte[] bytes => data;
 
         public string text
         {
@@ -75,10 +75,7 @@ namespace UnityEngine
 
     public static class Caching
     {
-        public static bool CleanCache()
-        {
-            return true;
-        }
+        public static bool CleanCache() => true;
     }
 
     internal static class AssetFactory
@@ -96,26 +93,29 @@ namespace UnityEngine
             }
         }
 
-        // The asset of a file as the type asked (null or Object = the file's own kind); null if it cannot be one.
-        public static Object Make(string name, string ext, byte[] bytes, Type want, Func<string, Type, Object> assets)
+        // The asset of a file as the type asked (null or Object: the file's own kind), made once per id and type;
+        // a prefab asked as a component type gives that component of the prefab's root; null if the file cannot be one.
+        public static Object Get(Dictionary<string, Object> cache, string id, string file, Func<byte[]> bytes, Type want, Func<string, Type, Object> assets)
         {
-            Type kind = Natural(ext);
-            if (want == null || want.IsAssignableFrom(kind))
+            Type kind = Natural(Path.GetExtension(file)), type = kind == typeof(GameObject) || want == null || want.IsAssignableFrom(kind) ? kind : want;
+            bool part = want != null && typeof(Component).IsAssignableFrom(want);
+            if (kind == typeof(GameObject) ? want != null && !part && !want.IsAssignableFrom(kind) : part || type == typeof(GameObject) || type.IsAbstract) return null;
+            string key = id + "|" + type;
+            if (!cache.TryGetValue(key, out Object o) || (!ReferenceEquals(o, null) && o == null))
             {
-                want = kind;
+                cache[key] = null;
+                string name = Path.GetFileNameWithoutExtension(file);
+                if (type == typeof(GameObject)) o = PrefabLoader.Load(Encoding.UTF8.GetString(bytes()), name, assets);
+                else if (type == typeof(TextAsset)) o = new TextAsset { name = name, data = bytes() };
+                else if (type == typeof(AudioClip)) o = AudioClip.FromBytes(name, bytes());
+                else
+                {
+                    o = (Object)Activator.CreateInstance(type, true);
+                    o.name = name;
+                }
+                cache[key] = o;
             }
-            if (kind == typeof(GameObject))
-            {
-                if (want != kind && !typeof(Component).IsAssignableFrom(want)) return null;
-                GameObject go = PrefabLoader.Load(Encoding.UTF8.GetString(bytes), name, assets);
-                return want == kind ? go : go.GetComponent(want);
-            }
-            if (typeof(Component).IsAssignableFrom(want) || want == typeof(GameObject) || want.IsAbstract) return null;
-            if (want == typeof(TextAsset)) return new TextAsset { name = name, data = bytes };
-            if (want == typeof(AudioClip)) return AudioClip.FromBytes(name, bytes);
-            var o = (Object)Activator.CreateInstance(want, true);
-            o.name = name;
-            return o;
+            return part && o is GameObject g ? g.GetComponent(want) : o;
         }
     }
 
@@ -162,42 +162,17 @@ namespace UnityEngine
             }
         }
 
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary)
-        {
-            return new AssetBundleCreateRequest(FromZip(binary));
-        }
+        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) => new AssetBundleCreateRequest(FromZip(binary));
 
-        public Object mainAsset { get { return entries.Count == 0 ? null : Get(0, null); } }
+        public Object mainAsset => entries.Count == 0 ? null : Get(0, null);
 
-        static string NameOf(string file)
-        {
-            return Path.GetFileNameWithoutExtension(file);
-        }
+        static string NameOf(string file) => Path.GetFileNameWithoutExtension(file);
 
-        Object Get(int i, Type type)
-        {
-            string key = i + "|" + type;
-            Object o;
-            if (loaded.TryGetValue(key, out o))
-            {
-                if (ReferenceEquals(o, null) || o != null) return o;
-            }
-            loaded[key] = null;
-            string file = entries[i].Key;
-            o = AssetFactory.Make(NameOf(file), Path.GetExtension(file), entries[i].Value, type, Load);
-            loaded[key] = o;
-            return o;
-        }
+        Object Get(int i, Type type) => AssetFactory.Get(loaded, i.ToString(), entries[i].Key, () => entries[i].Value, type, Load);
 
-        public bool Contains(string name)
-        {
-            return entries.Exists(e => string.Equals(NameOf(e.Key), name, StringComparison.OrdinalIgnoreCase));
-        }
+        public bool Contains(string name) => entries.Exists(e => string.Equals(NameOf(e.Key), name, StringComparison.OrdinalIgnoreCase));
 
-        public Object Load(string name)
-        {
-            return Load(name, null);
-        }
+        public Object Load(string name) => Load(name, null);
 
         public Object Load(string name, Type type)
         {
@@ -210,10 +185,7 @@ namespace UnityEngine
             return null;
         }
 
-        public Object[] LoadAll()
-        {
-            return LoadAll(null);
-        }
+        public Object[] LoadAll() => LoadAll(null);
 
         public Object[] LoadAll(Type type)
         {
@@ -241,15 +213,9 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-        static string Root
-        {
-            get { return Environment.GetEnvironmentVariable("GAME_RESOURCES_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "data", "Resources"); }
-        }
+        static string Root => Environment.GetEnvironmentVariable("GAME_RESOURCES_PATH") ?? Path.Combine(Directory.GetCurrentDirectory(), "data", "Resources");
 
-        public static Object Load(string path)
-        {
-            return Load(path, null);
-        }
+        public static Object Load(string path) => Load(path, null);
 
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -264,24 +230,9 @@ namespace UnityEngine
             return null;
         }
 
-        static Object FromFile(string file, Type type)
-        {
-            string key = file + "|" + type;
-            Object o;
-            if (cache.TryGetValue(key, out o))
-            {
-                if (ReferenceEquals(o, null) || o != null) return o;
-            }
-            cache[key] = null;
-            o = AssetFactory.Make(Path.GetFileNameWithoutExtension(file), Path.GetExtension(file), File.ReadAllBytes(file), type, Load);
-            cache[key] = o;
-            return o;
-        }
+        static Object FromFile(string file, Type type) => AssetFactory.Get(cache, file, file, () => File.ReadAllBytes(file), type, Load);
 
-        public static Object[] LoadAll(string path)
-        {
-            return LoadAll(path, null);
-        }
+        public static Object[] LoadAll(string path) => LoadAll(path, null);
 
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
@@ -304,9 +255,6 @@ namespace UnityEngine
             return Load(Path.ChangeExtension(path, null), type);
         }
 
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            return new AsyncOperation { done = true };
-        }
+        public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation { done = true };
     }
 }

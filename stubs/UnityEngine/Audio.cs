@@ -8,8 +8,7 @@ namespace UnityEngine
     {
         public float length { get; internal set; }
         public int frequency { get; internal set; } = 44100;
-        public int channels { get; internal set; } = 1;
-        public int samples { get { return (int)(length * frequency); } }
+        public int samples => (int)(length * frequency);
 
         // Length from a RIFF/WAVE header; other formats are not decoded and count as length 0.
         internal static AudioClip FromBytes(string name, byte[] b)
@@ -17,7 +16,6 @@ namespace UnityEngine
             var clip = new AudioClip { name = name };
             if (b != null && b.Length >= 44 && b[0] == 'R' && b[1] == 'I' && b[8] == 'W')
             {
-                clip.channels = BitConverter.ToInt16(b, 22);
                 clip.frequency = BitConverter.ToInt32(b, 24);
                 int rate = BitConverter.ToInt32(b, 28);
                 if (rate > 0) clip.length = (float)BitConverter.ToInt32(b, 40) / rate;
@@ -44,7 +42,7 @@ namespace UnityEngine
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
 
-        float Elapsed { get { return offset + (playing ? Time.realtimeSinceStartup - startedAt : 0f); } }
+        float Elapsed => offset + (playing ? Time.realtimeSinceStartup - startedAt : 0f);
 
         public bool isPlaying
         {
@@ -61,6 +59,11 @@ namespace UnityEngine
         {
             get { return clip == null ? 0 : (int)(time * clip.frequency); }
             set { time = clip == null ? 0f : (float)value / clip.frequency; }
+        }
+
+        void OnEnable()
+        {
+            if (playOnAwake && clip != null) Play();
         }
 
         public void Play()

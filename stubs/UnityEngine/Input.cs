@@ -33,16 +33,13 @@ namespace UnityEngine
             };
         }
 
-        static int Next { get { return Time.frameCount + 1; } }
+        static int Next => Time.frameCount + 1;
 
         public static bool multiTouchEnabled { get; set; }
         public static Vector3 mousePosition { get; private set; }
-        public static int touchCount { get { return Touches().Count; } }
+        public static int touchCount => Touches().Count;
 
-        public static Touch GetTouch(int index)
-        {
-            return Touches()[index];
-        }
+        public static Touch GetTouch(int index) => Touches()[index];
 
         static List<Touch> Touches()
         {
@@ -63,11 +60,7 @@ namespace UnityEngine
             return list;
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            int f;
-            return keyDown.TryGetValue(key, out f) && f == Time.frameCount;
-        }
+        public static bool GetKeyDown(KeyCode key) => keyDown.TryGetValue(key, out int f) && f == Time.frameCount;
 
         public static bool GetMouseButton(int button)
         {
@@ -75,21 +68,11 @@ namespace UnityEngine
             return downAt[button] >= 0 && downAt[button] <= now && !(upAt[button] >= downAt[button] && upAt[button] <= now);
         }
 
-        public static bool GetMouseButtonDown(int button)
-        {
-            return downAt[button] == Time.frameCount;
-        }
+        public static bool GetMouseButtonDown(int button) => downAt[button] == Time.frameCount;
 
-        public static bool GetMouseButtonUp(int button)
-        {
-            return upAt[button] == Time.frameCount;
-        }
+        public static bool GetMouseButtonUp(int button) => upAt[button] == Time.frameCount;
 
-        public static float GetAxis(string axisName)
-        {
-            KeyValuePair<int, float> v;
-            return axes.TryGetValue(axisName, out v) && v.Key == Time.frameCount ? v.Value : 0f;
-        }
+        public static float GetAxis(string axisName) => axes.TryGetValue(axisName, out var v) && v.Key == Time.frameCount ? v.Value : 0f;
 
         // Host side: a touch of one finger in screen pixels; finger 0 also drives the mouse, as on a phone.
         public static void SimulateTouch(Vector2 position, TouchPhase phase, int fingerId = 0)

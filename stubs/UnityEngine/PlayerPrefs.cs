@@ -22,7 +22,7 @@ namespace UnityEngine
             Engine.Resetting += () => store = null;
         }
 
-        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
 
         // Loaded on first use, and again when the persistent folder changes (a fresh run or test).
         static Store S
@@ -67,10 +67,7 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f) { return Get(S.Floats, key, defaultValue); }
         public static string GetString(string key, string defaultValue = "") { return Get(S.Strings, key, defaultValue); }
 
-        public static bool HasKey(string key)
-        {
-            return S.Ints.ContainsKey(key) || S.Floats.ContainsKey(key) || S.Strings.ContainsKey(key);
-        }
+        public static bool HasKey(string key) => S.Ints.ContainsKey(key) || S.Floats.ContainsKey(key) || S.Strings.ContainsKey(key);
 
         public static void DeleteKey(string key)
         {

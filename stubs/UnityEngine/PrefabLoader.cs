@@ -100,7 +100,7 @@ namespace UnityEngine
                     if (t != null) break;
                 }
             }
-            types[name] = t;
+            if (t != null) types[name] = t;
             return t;
         }
 

@@ -99,12 +99,12 @@ namespace UnityEngine
         }
 
         public string url { get; private set; }
-        public bool isDone { get { return done; } }
-        public float progress { get { return done ? 1f : 0f; } }
-        public string error { get { return done ? fault : null; } }
-        public byte[] bytes { get { return done && data != null ? data : new byte[0]; } }
-        public int bytesDownloaded { get { return done && data != null ? data.Length : 0; } }
-        public override bool keepWaiting { get { return !done; } }
+        public bool isDone => done;
+        public float progress => done ? 1f : 0f;
+        public string error => done ? fault : null;
+        public byte[] bytes => done && data != null ? data : new byte[0];
+        public int bytesDownloaded => done && data != null ? data.Length : 0;
+        public override bool keepWaiting => !done;
 
         public string text
         {
@@ -146,7 +146,7 @@ namespace UnityEngine
             AddField(fieldName, i.ToString());
         }
 
-        public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
+        public byte[] data => Encoding.UTF8.GetBytes(body.ToString());
 
         public Dictionary<string, string> headers
         {

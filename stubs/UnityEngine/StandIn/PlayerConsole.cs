@@ -28,7 +28,14 @@ namespace UnityEngine.StandIn
                 line = line.Trim();
                 if (line.Length == 0 || line.StartsWith("#")) continue;
                 output.WriteLine("> " + line);
-                if (!Execute(line, output) || Engine.QuitRequested) break;
+                try
+                {
+                    if (!Execute(line, output) || Engine.QuitRequested) break;
+                }
+                catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+                {
+                    output.WriteLine("bad command: " + e.Message);
+                }
                 output.Flush();
             }
         }
@@ -39,14 +46,12 @@ namespace UnityEngine.StandIn
             string[] w = line.Split(new[] { ' ' }, 2, StringSplitOptions.RemoveEmptyEntries);
             string arg = w.Length > 1 ? w[1].Trim() : "";
             GameObject go = null;
+            float dx = 0, dy = 0;
             if (w[0] == "click" || w[0] == "press" || w[0] == "drag" || w[0] == "tap" || (w[0] == "dump" && arg.Length > 0))
             {
                 string path = arg;
-                if (w[0] == "drag")
-                {
-                    string[] p = arg.Split(' ');
-                    path = p.Length >= 3 ? string.Join(" ", p, 0, p.Length - 2) : arg;
-                }
+                string[] p = arg.Split(' ');
+                if (w[0] == "drag" && p.Length >= 3 && Try(p[p.Length - 2], out dx) && Try(p[p.Length - 1], out dy)) path = string.Join(" ", p, 0, p.Length - 2);
                 go = GameObject.Find(path);
                 if (go == null)
                 {
@@ -68,12 +73,10 @@ namespace UnityEngine.StandIn
                     Notify(go, "OnPress", false);
                     break;
                 case "drag":
-                    string[] d = arg.Split(' ');
-                    var delta = d.Length >= 3 ? new Vector2(F(d[d.Length - 2]), F(d[d.Length - 1])) : Vector2.zero;
                     Notify(go, "OnPress", true);
                     for (int i = 0; i < 5; i++)
                     {
-                        Notify(go, "OnDrag", new Vector2(delta.x / 5, delta.y / 5));
+                        Notify(go, "OnDrag", new Vector2(dx / 5, dy / 5));
                         Frames(1);
                     }
                     Notify(go, "OnPress", false);
@@ -118,10 +121,9 @@ namespace UnityEngine.StandIn
             return true;
         }
 
-        static float F(string s)
-        {
-            return float.Parse(s, CultureInfo.InvariantCulture);
-        }
+        static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+        static bool Try(string s, out float f) => float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out f);
 
         static void Frames(int n)
         {
