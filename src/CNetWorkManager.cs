@@ -16,8 +16,8 @@ public class CNetWorkManager : IDisposable
 {
     public const int HEAD = 1907063004;
     public const int END = 495434263;
-    public const string URL = "203.0.113.10";
-    public const int PORT = 7091;
+    public static string URL { get { return Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "203.0.113.10"; } }
+    public static int PORT { get { return int.Parse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT") ?? "7091"); } }
     public delegate void MessageDispatchHandle(ProtobufCommand protobufCommand);
 
     public static string SessionId = string.Empty;

@@ -63,7 +63,7 @@ public class CTestNetWork : MonoBehaviour {
 
     public IEnumerator TestWWW()
     {
-        string url = "http://203.0.113.14:7091";
+        string url = "http://" + (Environment.GetEnvironmentVariable("GAME_SERVER_HOST") ?? "203.0.113.14") + ":" + CNetWorkManager.PORT;
 
         byte[] data = new byte[] { 1, 1,1,12,3};
         

@@ -379,7 +379,7 @@ public class TimeCorrect : MonoBehaviour
             if (timeInfo.isGetTime == true)
             {
                 yield return new WaitForSeconds(1f);
-                timeInfo.time = ts.AddSeconds(i);
+                timeInfo.time = timeInfo.time.AddSeconds(1);
                 if (Calratec.CGameData.Instance() != null)
                 {
                     Calratec.CGameData.Instance().GetPlayerGameShopLog().NowDateTime = this.timeInfo.time;

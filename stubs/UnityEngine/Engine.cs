@@ -14,6 +14,8 @@ namespace UnityEngine
         public static event Action AfterFrame;
         public static event Action Resetting;
         public static bool QuitRequested;
+        // A phone frame takes real time, so replies from sockets and downloads arrive between frames (setting GAME_FRAME_SLEEP_MS, default 1).
+        public static int FrameSleepMs = int.Parse(Environment.GetEnvironmentVariable("GAME_FRAME_SLEEP_MS") ?? "1");
         public static bool CreatingAssets;
         public static NetworkReachability Reachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 
@@ -75,6 +77,7 @@ namespace UnityEngine
             comps.RemoveAll(c => c.destroyed);
             objects.RemoveAll(g => g.destroyed);
             AfterFrame?.Invoke();
+            if (FrameSleepMs > 0) System.Threading.Thread.Sleep(FrameSleepMs);
         }
 
         public static void Reset()

@@ -1,0 +1,88 @@
+// Starts the game as example/ does (fresh engine, fresh persistent folder, the start scene) and plays console commands.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+static class Game
+{
+    static readonly string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
+    static Dictionary<FieldInfo, object> statics;
+    public static int Port;
+
+    // Before any test: the phone package is a copy the tests may alter, the persistent folder a fresh one each start,
+    // the game server a free loopback port (offline unless a test listens there).
+    [ModuleInitializer]
+    internal static void Settings()
+    {
+        var free = new TcpListener(IPAddress.Loopback, 0);
+        free.Start();
+        Port = ((IPEndPoint)free.LocalEndpoint).Port;
+        free.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "127.0.0.1");
+        Environment.SetEnvironmentVariable("GAME_SERVER_PORT", Port.ToString());
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(root, "phone"));
+        Environment.SetEnvironmentVariable("GAME_PERSISTENT_PATH", Path.Combine(root, "persistent"));
+        Example.StartScene.Settings();
+    }
+
+    // A fresh start; a table given replaces that bundle's text in the phone package.
+    public static void Start(string table = null, string text = null)
+    {
+        if (Directory.Exists(root)) Directory.Delete(root, true);
+        string assets = Path.Combine(root, "phone", "assets");
+        Directory.CreateDirectory(assets);
+        foreach (string f in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "phone", "assets"))) File.Copy(f, Path.Combine(assets, Path.GetFileName(f)));
+        if (table != null)
+        {
+            var m = new MemoryStream();
+            using (var zip = new ZipArchive(m, ZipArchiveMode.Create, true))
+            using (var w = new StreamWriter(zip.CreateEntry(table + ".txt").Open())) w.Write(text);
+            byte[] b = m.ToArray();
+            for (int i = 0; i < b.Length; i++) b[i] ^= 0x21;
+            File.WriteAllBytes(Path.Combine(assets, table + ".sellelio"), b);
+        }
+        Engine.Reset();
+        FreshStatics();
+        Example.StartScene.Build();
+    }
+
+    public static string Run(string commands)
+    {
+        var output = new StringWriter();
+        PlayerConsole.Run(new StringReader(commands), output);
+        return output.ToString();
+    }
+
+    // Frames (of at most 20 s) until the object at path is shown.
+    public static bool Until(string path) => Engine.RunUntil(() => GameObject.Find(path) != null, 600);
+
+    public static bool Created<T>() where T : new() => typeof(ISingleton<T>).GetField("instance_", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) != null;
+
+    // The game's own statics as a new process has them (the engine's are Engine.Reset's).
+    static void FreshStatics()
+    {
+        MessengerInternal.eventTable.Clear();
+        Type[] types = typeof(CGameMain).Assembly.GetTypes();
+        if (statics == null)
+        {
+            statics = new Dictionary<FieldInfo, object>();
+            foreach (Type t in types)
+                if (!t.ContainsGenericParameters)
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) statics[f] = f.GetValue(null);
+        }
+        foreach (var s in statics) s.Key.SetValue(null, s.Value);
+        foreach (Type t in types)
+            if (t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(ISingleton<>)) t.BaseType.GetProperty("instance").SetValue(null, null);
+    }
+}
