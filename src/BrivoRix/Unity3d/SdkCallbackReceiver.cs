@@ -1,4 +1,4 @@
-// Stand-in for the SDK's callback receiver (the script on the "RObj" object): turns the SDK's messages into the game's broadcasts and calls.
+// The script on the "RObj" object that receives the sign-in/billing SDK's callbacks and turns them into the game's broadcasts and calls.
 using LitJson;
 using UnityEngine;
 
