@@ -83,6 +83,23 @@ namespace Example
             GameObject main = Make("CGameMain");
             main.AddComponent<CGameMain>().UIRoot_ = uiRoot.transform;
             main.SetActive(true);
+
+            // Setting GAME_DEBUG_TOOLS=1: the debug tools on one object under UI Root.
+            if (Environment.GetEnvironmentVariable("GAME_DEBUG_TOOLS") != "1") return;
+            GameObject tools = Make("DebugTools", uiRoot.transform, "layer_ui");
+            tools.AddComponent<LoggerMono>().Logger_ = Label("Log", tools.transform);
+            tools.AddComponent<CTestNetWork>().DownloadProcess_ = Label("NetState", tools.transform);
+            tools.AddComponent<LogOut>();
+            tools.AddComponent<FPS>();
+            tools.AddComponent<DevelopGM>();
+            tools.SetActive(true);
+        }
+
+        static UILabel Label(string name, Transform parent)
+        {
+            GameObject go = Make(name, parent, "layer_ui");
+            go.SetActive(true);
+            return go.AddComponent<UILabel>();
         }
 
         static T Add<T>(string name) where T : Component

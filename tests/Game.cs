@@ -56,6 +56,39 @@ static class Game
         Example.StartScene.Build();
     }
 
+    public static readonly string Records = Path.Combine(Path.GetTempPath(), "game-server-" + Environment.ProcessId);
+
+    // The game-server stand-in in-process on the tests' loopback port (fresh records unless asked).
+    public static GameServer.Server Online(bool fresh = true)
+    {
+        if (fresh && Directory.Exists(Records)) Directory.Delete(Records, true);
+        return new GameServer.Server(Port, Records).Start();
+    }
+
+    // Frames until ok (at most 20 s of real time; the engine paces frames so replies arrive between them).
+    public static bool Until(Func<bool> ok)
+    {
+        var clock = System.Diagnostics.Stopwatch.StartNew();
+        while (!ok() && clock.ElapsedMilliseconds < 20000) Engine.Step();
+        return ok();
+    }
+
+    public const string UI = "UI Root/";
+
+    // A new player online, the tutorial behind it (its guides saved as done), on the world screen.
+    public static void ToWorld()
+    {
+        Start();
+        bool done = false;
+        Messenger.AddListener(() => done = true, ESystemEventType.EN_GET_SCENE_INFO_COMPLETE);
+        Assert.True(Until(() => done && GameObject.Find(UI + "prefab_ui_login_panel(Clone)/EnterGameButton") != null));
+        Calratec.CNewbieGuideProgress guide = Calratec.CGameData.Instance().GetNewbieGuideProgress();
+        guide.CompleteAllNewbieGuide();
+        guide.IsOverNewbieGuide = true;
+        Run("click " + UI + "prefab_ui_login_panel(Clone)/EnterGameButton");
+        Assert.True(Until(() => GameObject.Find(UI + "prefab_ui_world_panel(Clone)") != null));
+    }
+
     public static string Run(string commands)
     {
         var output = new StringWriter();

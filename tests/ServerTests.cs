@@ -15,19 +15,12 @@ using Xunit;
 public class ServerTests
 {
     const string Login = "UI Root/prefab_ui_login_panel(Clone)/";
-    static readonly string Records = Path.Combine(Path.GetTempPath(), "game-server-" + Environment.ProcessId);
     bool done;
-
-    static Server Online(bool fresh = true)
-    {
-        if (fresh && Directory.Exists(Records)) Directory.Delete(Records, true);
-        return new Server(Game.Port, Records).Start();
-    }
 
     // A fresh start (keeping the saved profile if asked); done once the login has finished.
     void Start(bool keep = false)
     {
-        string saved = Path.Combine(Records + "-save"), persistent = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
+        string saved = Path.Combine(Game.Records + "-save"), persistent = Environment.GetEnvironmentVariable("GAME_PERSISTENT_PATH");
         if (keep) Copy(persistent, saved);
         Game.Start();
         if (keep) Copy(saved, persistent);
@@ -41,28 +34,20 @@ public class ServerTests
         foreach (string f in Directory.GetFiles(from)) File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
     }
 
-    // Frames until ok (at most 20 s of real time; the engine paces frames so replies arrive between them).
-    static bool Until(Func<bool> ok)
-    {
-        var clock = Stopwatch.StartNew();
-        while (!ok() && clock.ElapsedMilliseconds < 20000) Engine.Step();
-        return ok();
-    }
-
-    bool LoggedIn() => Until(() => done) && Until(() => GameObject.Find(Login + "EnterGameButton") != null);
+    bool LoggedIn() => Game.Until(() => done) && Game.Until(() => GameObject.Find(Login + "EnterGameButton") != null);
     static int Id => CGameData.Instance().GetPlayerDeviceData().UseID;
 
     [Fact]
     public void J5_GuestRegistersAndASecondStartLogsInWithTheSameId()
     {
-        using (Server server = Online())
+        using (Server server = Game.Online())
         {
             Start();
             Assert.True(LoggedIn());
             Assert.Equal(new[] { 102, 101, 109 }, server.Received.Take(3));
             Assert.Equal(1000, Id);
         }
-        using (Server server = Online(false))
+        using (Server server = Game.Online(false))
         {
             Start(true);
             Assert.True(LoggedIn());
@@ -85,10 +70,10 @@ public class ServerTests
     [Fact]
     public void J5_ServerKnowsTheGuestUnderAnotherIdSoTheClientLogsInAndLoadsItsData()
     {
-        using (Online()) { Start(); Assert.True(LoggedIn()); }
+        using (Game.Online()) { Start(); Assert.True(LoggedIn()); }
         Start(true);
         Assert.True(LoggedIn());
-        using (Server server = Online())
+        using (Server server = Game.Online())
         {
             server.Players[1007] = new Rec { Id = 1007, Account = CGlobleConfig.strUdid, Created = "2020-01-01", Stars = { [2] = 3 }, Unlock = 3 };
             Start(true);
@@ -102,12 +87,12 @@ public class ServerTests
     [Fact]
     public void J6_AccountSignsInThroughTheSdkIsCheckedAndLogsOutToTheTwoChoices()
     {
-        using (Server server = Online())
+        using (Server server = Game.Online())
         {
             Start();
             Assert.True(LoggedIn());
             BrivoRix.Unity3d.SdkU3d.ntLogout();
-            Assert.True(Until(() => GameObject.Find(Login + "EnterYiXinGameButton") != null));
+            Assert.True(Game.Until(() => GameObject.Find(Login + "EnterYiXinGameButton") != null));
             Assert.NotNull(GameObject.Find(Login + "EnterYouKeGameButton"));
             done = false;
             Game.Run("click " + Login + "EnterYiXinGameButton");
@@ -130,11 +115,11 @@ public class ServerTests
         {
             Start();
             var frames = new List<byte>();
-            Assert.True(Until(() => listener.Pending()));
+            Assert.True(Game.Until(() => listener.Pending()));
             using (TcpClient c = listener.AcceptTcpClient())
             {
                 NetworkStream s = c.GetStream();
-                Assert.True(Until(() => c.Available >= 36));
+                Assert.True(Game.Until(() => c.Available >= 36));
                 Game.Run("wait 2");
                 byte[] b = new byte[4096];
                 int n = s.Read(b, 0, b.Length);
@@ -142,7 +127,7 @@ public class ServerTests
                 Assert.Equal(n, b[7] | b[6] << 8);
                 Assert.Equal(new byte[] { 0x17, 0xBA, 0x87, 0x1D }, b.Skip(n - 4).Take(4));
                 s.Write(Server.Frame(1006, 1000, new pb_message.Player { id = "1000" }));
-                Assert.True(Until(() => c.Available >= 36));
+                Assert.True(Game.Until(() => c.Available >= 36));
                 n = s.Read(b, 0, b.Length);
                 Assert.Equal(101, b[11]);
                 Assert.Equal(n, b[7] | b[6] << 8);
@@ -157,33 +142,33 @@ public class ServerTests
     [Fact]
     public void J42_ReconnectsEvery100SecondsAndHandlesErrors806And902()
     {
-        using (Server server = Online())
+        using (Server server = Game.Online())
         {
             Start();
             Assert.True(LoggedIn());
             int connections = server.Connections;
             Game.Run("wait 100");
-            Assert.True(Until(() => server.Connections > connections));
+            Assert.True(Game.Until(() => server.Connections > connections));
             bool sale = false;
             Messenger.AddListener(() => sale = true, ESystemEventType.EN_GET_SHOP_LIMIT_ITEM_COMPLETE);
             ISingleton<CNetWorkDataManager>.Instance().buyShopLimitGoods(999);
-            Assert.True(Until(() => sale));
+            Assert.True(Game.Until(() => sale));
             ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
-            Assert.True(Until(() => Game.Run("dump UI Root").Contains("补签次数超过上限")));
+            Assert.True(Game.Until(() => Game.Run("dump UI Root").Contains("补签次数超过上限")));
         }
     }
 
     [Fact]
     public void J43_ClockTakesTheServerTimeAndTicksOn()
     {
-        using (Server server = Online())
+        using (Server server = Game.Online())
         {
             Start();
             Assert.True(LoggedIn());
             Game.Run("wait 60");
             Assert.True(ISingleton<CNetWorkDataManager>.Instance().NowTime > DateTime.Now.AddSeconds(40));
             ISingleton<CNetWorkDataManager>.Instance().GetShopLimitData();
-            Assert.True(Until(() => ISingleton<CNetWorkDataManager>.Instance().NowTime < DateTime.Now.AddSeconds(5)));
+            Assert.True(Game.Until(() => ISingleton<CNetWorkDataManager>.Instance().NowTime < DateTime.Now.AddSeconds(5)));
             DateTime taken = ISingleton<CNetWorkDataManager>.Instance().NowTime;
             Game.Run("wait 3");
             Assert.InRange((ISingleton<CNetWorkDataManager>.Instance().NowTime - taken).TotalSeconds, 2, 4);
@@ -193,7 +178,7 @@ public class ServerTests
     [Fact]
     public void ServerTakesEitherEndOrderAnswersFramesInOneReadAndRejectsABadEnd()
     {
-        using (Server server = Online())
+        using (Server server = Game.Online())
         using (var c = new TcpClient("127.0.0.1", Game.Port))
         {
             byte[] le = Server.Frame(109, 5, null), be = Server.Frame(110, 5, null), bad = Server.Frame(111, 5, null);

@@ -66,6 +66,7 @@ namespace UnityEngine
             RunCoroutines(false);
             RunInvokes();
             Each("LateUpdate");
+            Each("OnGUI");
             inFrame = false;
             RunCoroutines(true);
             List<(Object obj, double at)> due;

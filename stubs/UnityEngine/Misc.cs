@@ -114,7 +114,8 @@ namespace UnityEngine
         }
     }
 
-    // The phone's Java side: nothing answers; calls are logged in Calls ("Class.method") for the host to see.
+    // The phone's Java side: nothing answers; calls are logged in Calls ("Class.method") for the host to see;
+    // the activity's OnExitGame finishes the app.
     public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> Calls = new List<string>();
@@ -130,7 +131,11 @@ namespace UnityEngine
             this.className = className;
         }
 
-        public void Call(string methodName, params object[] args) => Calls.Add(className + "." + methodName);
+        public void Call(string methodName, params object[] args)
+        {
+            Calls.Add(className + "." + methodName);
+            if (methodName == "OnExitGame") Application.Quit();
+        }
 
         public ReturnType Call<ReturnType>(string methodName, params object[] args) => CallStatic<ReturnType>(methodName, args);
 
