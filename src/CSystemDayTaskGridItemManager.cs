@@ -222,12 +222,12 @@ public class CSystemDayTaskGridItemManager : MonoBehaviour
                 ISingleton<CSystemMainSceneDataManger>.Instance().IsOpenChildPanel_ = false;
                 break;
             case 4://探索--矿藏
-                ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL);
+                ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL, true);
                 ISingleton<CUIWindowManager>.Instance().AddShowWindow(EUIWindowType.EN_UI_World, EUIWindowID.EN_UIWID_DEVELOP_PANEL);
                 break;
             case 5://元宝
                 ISingleton<CSystemShopDataManager>.Instance().EnterShop(1);
-                ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL);
+                ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL, true);
                 break;
             case 6:
                 break;

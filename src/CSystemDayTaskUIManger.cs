@@ -31,7 +31,7 @@ public class CSystemDayTaskUIManger : CBaseWindow
     public override void OnTweenEndCallBack()
     {
         base.OnTweenEndCallBack();
-        ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL);
+        ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_DAYTASK_PANEL, true);
         ISingleton<CSystemDayTaskDataManager>.Destroy();
     }
     private void OnDisable()

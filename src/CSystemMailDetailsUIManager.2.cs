@@ -36,7 +36,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
         {
             Details_.IsCheck = true;
             Messenger.Broadcast<CMailData>(ESystemEventType.EN_MAIL_UPDATA_ISCHECK, Details_);
-            ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_DETAILS_SHOW_PANEL);
+            ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_DETAILS_SHOW_PANEL, true);
         }
         else
         {
@@ -77,7 +77,7 @@ public partial class CSystemMailDetailsUIManager : CBaseWindow
             Messenger.Broadcast<GameObject>(ESystemEventType.EN_MAIL_GRID_ITEM, Details_.OBj);
             ISingleton<CSystemGoodsInfoDataManager>.Instance().SetGoodsList(Details_.ReceviceWelfare);
             ISingleton<CUIWindowManager>.Instance().AddShowWindow(EUIWindowType.EN_UI_Other, EUIWindowID.EN_UIWID_GOODSLIST_PANEL);
-            ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_DETAILS_RECEVICE_PANEL);
+            ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_DETAILS_RECEVICE_PANEL, true);
         }
     }
     private void Start()

@@ -34,7 +34,7 @@ public partial class CSystemMailUIManager : CBaseWindow
     public override void OnTweenEndCallBack()
     {
         base.OnTweenEndCallBack();
-        ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_PANEL);
+        ISingleton<CUIWindowManager>.Instance().CloseWindow(EUIWindowID.EN_UIWID_MAIL_PANEL, true);
         ISingleton<CSystemMailDataManager>.Destroy();
     }
 

@@ -29,6 +29,7 @@ public class CSystemShopDataManager : ISingleton<CSystemShopDataManager>
     {
         UpdateTowerList();
         LotteryData = ISingleton<CLotteryConfig>.Instance().GetLotteryByItemID(1);
+        AllTowerWeights_ = 0;
         for(int i=0;i<DebrisList.Count;i++)
         {
             AllTowerWeights_ += 240 / DebrisList[i].NeedChipNum_;
