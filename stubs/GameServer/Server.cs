@@ -502,7 +502,8 @@ namespace GameServer
 
         void Save()
         {
-            File.WriteAllText(file, JsonSerializer.Serialize(players, Json));
+            File.WriteAllText(file + ".tmp", JsonSerializer.Serialize(players, Json));
+            File.Move(file + ".tmp", file, true);
         }
 
         // HTTP GET of a file under the served folder.
