@@ -14,7 +14,7 @@ public class CSystemDownLoadResourceUIManager : CBaseWindow
         public string name;
         public int size;
     };
-    private const string DownloadUrl = "http://downloads.example/Resource_ttxy/";
+    private static string DownloadUrl { get { return Environment.GetEnvironmentVariable("GAME_DOWNLOAD_URL") ?? "http://downloads.example/Resource_ttxy/"; } }
     private string RESOURCE_NAME = "Resource.txt";
     private WWW DownloadWWW = null;
 
