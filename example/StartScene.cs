@@ -15,6 +15,7 @@ namespace Example
             Default("GAME_RESOURCES_PATH", Path.Combine(dir, "Resources"));
             Default("GAME_PERSISTENT_PATH", Path.Combine(dir, "persistent"));
             Default("GAME_SERVER_HOST", "127.0.0.1");
+            Default("GAME_DOWNLOAD_URL", "http://127.0.0.1:7092/");
         }
 
         static void Default(string name, string value)
