@@ -36,6 +36,7 @@ namespace GameServer
     {
         public List<Mail> Mails;
         public int[][] Sign, Sale;
+        public int[] Daily;
     }
 
     public class Server : IDisposable
@@ -62,6 +63,7 @@ namespace GameServer
         public Dictionary<int, Rec> Players { get { return players; } }
         public List<int> Received = new List<int>();
         public int Connections;
+        public TimeSpan Clock;
 
         public Server(int port, string folder, string files = null, int httpPort = 0)
         {
@@ -221,7 +223,7 @@ namespace GameServer
         {
             Rec r;
             players.TryGetValue(pid, out r);
-            DateTime now = DateTime.Now;
+            DateTime now = DateTime.Now + Clock;
             string time = now.ToString("yyyy-MM-dd HH:mm:ss"), today = time.Substring(0, 10);
             Type log;
             if (Logs.TryGetValue(cmd, out log))
@@ -313,10 +315,15 @@ namespace GameServer
                     return Frame(cmd, pid, ach);
                 case 1021:
                     TaskMsgs tasks = new TaskMsgs();
-                    tasks.task_msgs.AddRange((Read<GetTaskReq>(body).type == 1 ? r.Tasks : r.Daily).Select(t => new TaskMsg { task_id = t }));
+                    tasks.task_msgs.AddRange((Read<GetTaskReq>(body).type == 1 ? r.Tasks : catalog.Daily.Except(r.Daily)).Select(t => new TaskMsg { task_id = t }));
                     return Frame(cmd, pid, tasks);
                 case 1019:
-                    r.Daily.Remove(Read<GainTaskReq>(body).task_id);
+                    int task = Read<GainTaskReq>(body).task_id;
+                    if (r.Daily.Contains(task))
+                    {
+                        return Frame(10, pid, new ErrorMsg { code = 805, msg = "task already claimed" });
+                    }
+                    r.Daily.Add(task);
                     Save();
                     return Frame(cmd, pid, new GainTaskMsg());
                 case 4002:
@@ -388,7 +395,7 @@ namespace GameServer
                     return Frame(cmd, pid, new SignMsg { item_id = reward[0], item_num = reward[1], s_time = time });
                 case 6001:
                     SimpleEmaiMsgs list = new SimpleEmaiMsgs();
-                    list.simple_email_msg_list.AddRange(r.Mails.Select(m => new SimpleEmaiMsg { id = m.Id, titel = m.Title, time = m.Time, addresser = m.From }));
+                    list.simple_email_msg_list.AddRange(r.Mails.Where(m => !m.Got || m.Append == "").Select(m => new SimpleEmaiMsg { id = m.Id, titel = m.Title, time = m.Time, addresser = m.From }));
                     return Frame(cmd, pid, list);
                 case 6004:
                     int mailId = Read<GetEmailReq>(body).email_id;
@@ -400,24 +407,12 @@ namespace GameServer
                     return Frame(cmd, pid, new EmaiMsg { email_id = mail.Id, titel = mail.Title, content = mail.Content, create_time = mail.Time, is_append = mail.Append != "" && !mail.Got, append = mail.Got ? "" : mail.Append });
                 case 6002:
                     int gainId = Read<GainEmaiAppendReq>(body).email_id;
-                    Mail gain = r.Mails.FirstOrDefault(m => m.Id == gainId && m.Append != "" && !m.Got);
+                    Mail gain = r.Mails.FirstOrDefault(m => m.Id == gainId && (!m.Got || m.Append == ""));
                     if (gain == null)
                     {
                         return Frame(cmd, pid, new GainEmaiAppendMsg { status = 1002 });
                     }
                     gain.Got = true;
-                    foreach (string g in gain.Append.Split('|'))
-                    {
-                        int id = int.Parse(g.Split('_')[0]), num = int.Parse(g.Split('_')[1]);
-                        if (id == 101)
-                        {
-                            r.Free += num;
-                        }
-                        else
-                        {
-                            r.Items[id] = r.Items.GetValueOrDefault(id) + num;
-                        }
-                    }
                     Save();
                     return Frame(cmd, pid, new GainEmaiAppendMsg { status = 0 });
             }
