@@ -161,7 +161,7 @@ public class CSystemLoginUIManager : CBaseWindow
                     Calratec.CSceneData scede = ISingleton<CSceneDataConfig>.Instance().GetSceneByScenId(0);
                     if (scede != null)
                     {
-                        Calratec.CGameData.Instance().GetNewbieGuideProgress().CompleteAllNewbieGuide();
+                        Calratec.CGameData.Instance().GetNewbieGuideProgress().CompleteAllNewbieGuide(false);
                         System.Collections.Generic.List<int> goodsID = new System.Collections.Generic.List<int>();
                         goodsID.Add(20); //火焰箭
                         ISingleton<CGameSceneControl>.Instance().SelectTowerList_ = goodsID;
@@ -199,7 +199,7 @@ public class CSystemLoginUIManager : CBaseWindow
                 Calratec.CSceneData scede = ISingleton<CSceneDataConfig>.Instance().GetSceneByScenId(0);
                 if (scede != null)
                 {
-                    Calratec.CGameData.Instance().GetNewbieGuideProgress().CompleteAllNewbieGuide();
+                    Calratec.CGameData.Instance().GetNewbieGuideProgress().CompleteAllNewbieGuide(false);
                     System.Collections.Generic.List<int> goodsID = new System.Collections.Generic.List<int>();
                     goodsID.Add(20); //火焰箭
                     ISingleton<CGameSceneControl>.Instance().SelectTowerList_ = goodsID;
