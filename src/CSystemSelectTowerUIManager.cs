@@ -802,13 +802,14 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
     }
 
     /// <summary>
-    /// Yes on the too-few-heroes dialog goes straight to the stamina animation, which ends by
-    /// closing the window and starting the battle.
+    /// Yes on the too-few-heroes dialog spends one stamina and runs the stamina animation, which
+    /// ends by closing the window and starting the battle.
     /// </summary>
     void OnDialogClickHandleEvent(int index)
     {
         if (index == (int)EDialogResult.EN_DIALOG_RESULT_YES)
         {
+            CGameData.Instance().UserLife(1);
             ScrollLifeObj();
         }
     }

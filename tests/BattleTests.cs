@@ -1,0 +1,102 @@
+// Jobs 13-17, 19, 20: hero selection, battlefield, heroes built/upgraded/sold, waves, attacks, Tang Seng, obstacles.
+using Calratec;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    const string S = Game.UI + "prefab_ui_selecttower_panel(Clone)/", H = Game.UI + "prefab_ui_game_panel(Clone)/";
+    static int Gold => ISingleton<CGameSceneControl>.Instance().iGold;
+    static string Label(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
+
+    // Tang Seng's HP on the HUD (the Blood panel also holds an inactive "Crystal").
+    static string Crystal()
+    {
+        GameObject b = GameObject.Find(H + "Blood");
+        if (b != null) foreach (UILabel l in b.GetComponentsInChildren<UILabel>()) if (l.transform.parent.name == "Crystal") return l.text;
+        return null;
+    }
+
+    // A new player from the world screen: chapter 1, level 1, the selection panel (shown as dump), start.
+    static string ToBattle()
+    {
+        Game.ToWorld();
+        string s = Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nwait 1\ndump " + S + "Slots\nclick " + S + "Start\nwait 1\nclick " + S + "prefab_ui_dialog_panel(Clone)/Button01");
+        Assert.True(Game.Until(() => Crystal() == "10" && CGlobleConfig.IsCreateTower_));
+        return s;
+    }
+
+    static void Build(int box, int ring)
+    {
+        Game.Run("tap GameRoot/TowerBoxRoot/" + box + "\nclick " + H + "TowerRoot/TowerList/" + ring);
+    }
+
+    [Fact]
+    public void PlayerSelectsBuildsAndFights()
+    {
+        using (Game.Online())
+        {
+            string slots = ToBattle();
+            Assert.Contains("Tower sprite=texture_goods_20_0", slots);
+            Assert.Contains("Tower sprite=texture_goods_1_0", slots);
+            Assert.Equal(14, CGameData.Instance().LifeNum);
+            Assert.Equal("420", Label(H + "Battle/Gold"));
+            Assert.Equal("00/03", Label(H + "Battle/Wave"));
+            Assert.Equal("10", Crystal());
+            foreach (string o in new[] { "SceneRoot/prefab_scene_101(Clone)", "SceneRoot/Effects_chuansongzhen(Clone)", "CrystalRoot/Crystal", "TowerBoxRoot/28/center", "NatureRoot/16" })
+                Assert.NotNull(GameObject.Find("GameRoot/" + o));
+            string ring = Game.Run("tap GameRoot/TowerBoxRoot/28\ndump " + H + "TowerRoot");
+            Assert.Contains("Item sprite=texture_goods_1_0", ring);
+            Assert.Contains("Gold label=\"105\"", ring);
+            Game.Run("click " + H + "TowerRoot/TowerList/0");
+            Assert.Equal(315, Gold);
+            Assert.NotNull(GameObject.Find("GameRoot/TowerRoot/prefab_tower_WuKong_1(Clone)"));
+            Build(32, 1);
+            Assert.Equal(215, Gold);
+            Game.Run("tap GameRoot/NatureRoot/16");
+            Assert.Same(GameObject.Find("GameRoot/NatureRoot/16"), ISingleton<CSceneDataManager>.Instance().SelectAttackTarget_);
+            Assert.True(Game.Until(() => GameObject.Find("GameRoot/NatureRoot/16") == null && Crystal() != "10" && !Label(H + "Battle/Tasks/Task2/Num").StartsWith("0/")));
+            Assert.True(Gold > 215);
+        }
+    }
+
+    // Build 105, upgrades 150 and 200, sold at level 3 for half of 455 (credited as a drop).
+    [Fact]
+    public void GoldForBuildUpgradeAndSell()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            ISingleton<CGameSceneControl>.Instance().AddGold(1000);
+            Build(36, 0);
+            Assert.Equal(1315, Gold);
+            for (int i = 0; i < 2; i++) Game.Run("tap GameRoot/TowerBoxRoot/36\nclick " + H + "UpgradeRoot/Upgrade");
+            Assert.Equal(965, Gold);
+            Assert.Equal(3, ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36).Level_);
+            Game.Run("tap GameRoot/TowerBoxRoot/36");
+            Assert.Equal("227", Label(H + "UpgradeRoot/Destroy/Gold"));
+            Game.Run("click " + H + "UpgradeRoot/Destroy");
+            Assert.Null(ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36));
+            Assert.True(Game.Until(() => Gold >= 965 + 227));
+        }
+    }
+
+    // A hit from a metal hero (attack 1) on a wood demon (101, defence 2) counts double (Attribute_config).
+    [Fact]
+    public void DamageByAttribute()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            Assert.True(Game.Until(() => GameObject.Find("GameRoot/EnemyRoot/0") != null));
+            var enemy = (CEnemyAction)ISingleton<CObjectDataManager>.Instance().GetActionByObj(GameObject.Find("GameRoot/EnemyRoot/0"));
+            Assert.Equal(101, enemy.StartData_.templete_.ID_);
+            int hp = enemy.HP;
+            var hit = new SBattleDamage { FromAction = tower, ToAction = enemy, Buff = new CBuffData { Type_ = EBuffType.Normal, BCKind_ = EBuffContinueKind.LifeDec, BuffValue_ = 5, ContinueTime_ = -1, RangeType_ = EBuffRangeType.Single } };
+            Messenger.Broadcast(ETowerEventType.EN_TOWER_SKILL_BUFF, hit);
+            Assert.Equal(hp - 10, enemy.HP);
+        }
+    }
+}
