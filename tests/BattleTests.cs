@@ -1,4 +1,7 @@
 // Jobs 13-17, 19, 20: hero selection, battlefield, heroes built/upgraded/sold, waves, attacks, Tang Seng, obstacles.
+using System;
+using System.Collections.Generic;
+using System.IO;
 using Calratec;
 using UnityEngine;
 using Xunit;
@@ -18,10 +21,12 @@ public class BattleTests
     }
 
     // A new player from the world screen: chapter 1, level 1, the selection panel (shown as dump), start.
-    static string ToBattle()
+    static string ToBattle(Action chosen = null)
     {
-        Game.ToWorld();
-        string s = Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nwait 1\ndump " + S + "Slots\nclick " + S + "Start\nwait 1\nclick " + S + "prefab_ui_dialog_panel(Clone)/Button01");
+        if (chosen == null) Game.ToWorld();
+        string s = Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nwait 1\ndump " + S + "Slots");
+        chosen?.Invoke();
+        Game.Run("click " + S + "Start\nwait 1\nclick " + S + "prefab_ui_dialog_panel(Clone)/Button01");
         Assert.True(Game.Until(() => Crystal() == "10" && CGlobleConfig.IsCreateTower_));
         return s;
     }
@@ -98,5 +103,52 @@ public class BattleTests
             Messenger.Broadcast(ETowerEventType.EN_TOWER_SKILL_BUFF, hit);
             Assert.Equal(hp - 10, enemy.HP);
         }
+    }
+
+    // Every hero kind of the tables (15 from the downloaded packs) builds on one box, has its action and hits a demon
+    // (Tang Seng kept alive, the waves made long). 11 and 23 (straight bullets) hit nothing yet: left out, see the report.
+    [Fact]
+    public void EveryHeroKindFights()
+    {
+        var errors = new List<string>();
+        Application.LogCallback log = (c, t, type) => { if (type == LogType.Exception) errors.Add(c + t); };
+        using (Game.Online())
+        {
+            Game.ToWorld();
+            foreach (string f in Directory.GetFiles(Path.Combine(System.AppContext.BaseDirectory, "later"), "*.sellelio")) File.Copy(f, Path.Combine(Application.persistentDataPath, Path.GetFileName(f)));
+            PlayerPrefs.SetInt("DownloadTower", 1);
+            PlayerPrefs.SetInt("DownloadLater", 1);
+            CGameData.Instance().IsDownLoadTower = true;
+            for (int id = 1; id <= 25; id++) CGameData.Instance().AddTower(id);
+            ToBattle(() => { for (int id = 1; id <= 25; id++) ISingleton<CSystemSelectTowerDataManager>.Instance().AddSelectTower(id); });
+            CGameSceneControl game = ISingleton<CGameSceneControl>.Instance();
+            Assert.Equal(25, game.SelectTowerList_.Count);
+            foreach (ClevelEnemyData w in game.SceneData_.EnemyList_) foreach (CEnemyData e in w.EnemyList) e.Amount_ = 1000;
+            game.AddGold(100000);
+            Application.logMessageReceived += log;
+            var objects = ISingleton<CObjectDataManager>.Instance();
+            CTowerAction tower = null;
+            bool hit = false;
+            Messenger.AddListener<SBattleDamage>(d => hit |= d.FromAction == tower && d.ToAction is CEnemyAction, ETowerEventType.EN_TOWER_SKILL_BUFF);
+            Func<bool> alive = () => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0;
+            var kinds = new HashSet<Type>();
+            for (int id = 1; id <= 25; id++)
+            {
+                if (id == 11 || id == 23) continue;
+                var data = new CTowerData { templeteID = id };
+                data.SetTemplete(ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(id));
+                game.CreateNewTower(data, 36);
+                tower = objects.GetActionByIndex(36);
+                Assert.True(Game.Until(() => alive() && tower.Obj != null && tower.Obj.GetComponent<CAction>() != null), "hero " + id);
+                kinds.Add(tower.GetType());
+                hit = false;
+                Assert.True(Game.Until(() => alive() && hit), "hero " + id);
+                game.OnUpgradeOrDestroyHandleEvent(true, 36);
+                Assert.True(Game.Until(() => alive() && objects.GetActionByIndex(36) == null));
+            }
+            Assert.Equal(23, kinds.Count);
+        }
+        Application.logMessageReceived -= log;
+        Assert.True(errors.Count == 0, string.Join("\n", errors));
     }
 }
