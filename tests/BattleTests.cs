@@ -151,4 +151,45 @@ public class BattleTests
         Application.logMessageReceived -= log;
         Assert.True(errors.Count == 0, string.Join("\n", errors));
     }
+    // Hits through the game's own path until Tang Seng falls: the fail panel shows.
+    [Fact]
+    public void DefeatAtZeroHp()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            for (int i = 0; i < 3; i++) Messenger.Broadcast(EEnemyEventType.EN_ENEMY_ATTACK_CRYSTAL, 4);
+            Assert.Equal(0, (int)ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_);
+            Assert.True(Game.Until(() => GameObject.Find(Game.UI + "prefab_ui_failsettle_panel(Clone)") != null));
+        }
+    }
+
+    // No life left: Start offers to buy one instead of starting.
+    [Fact]
+    public void NoLifeAsksToBuy()
+    {
+        using (Game.Online())
+        {
+            Game.ToWorld();
+            CGameData.Instance().UserLife(CGameData.Instance().LifeNum);
+            Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nclick " + S + "Start\nwait 1");
+            Assert.Contains("体力不足", Game.Run("dump " + S + "prefab_ui_dialog_panel(Clone)"));
+            Assert.False(CGlobleConfig.IsCreateTower_);
+        }
+    }
+    // Level 10 of chapter 1: its last wave brings boss 401, whose notice shows when it comes (Tang Seng kept alive).
+    [Fact]
+    public void BossNotice()
+    {
+        using (Game.Online())
+        {
+            Game.ToWorld();
+            ToBattle(() => typeof(CSystemSelectTowerUIManager).GetField("SceneData_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .SetValue(GameObject.Find(S.TrimEnd('/')).GetComponent<CSystemSelectTowerUIManager>(), ISingleton<CSceneDataConfig>.Instance().GetSceneByScenId(10)));
+            Assert.Equal(10, ISingleton<CGameSceneControl>.Instance().SceneData_.ID);
+            Build(ISingleton<CGameSceneControl>.Instance().SceneData_.SceneMap_.Tower[0], 0);
+            Assert.True(Game.Until(() => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0 && GameObject.Find(Game.UI + "prefab_ui_bosscome_panel(Clone)") != null));
+        }
+    }
 }
