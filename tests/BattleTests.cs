@@ -106,7 +106,7 @@ public class BattleTests
     }
 
     // Every hero kind of the tables (15 from the downloaded packs) builds on one box, has its action and hits a demon
-    // (Tang Seng kept alive, the waves made long). 11 and 23 (straight bullets) hit nothing yet: left out, see the report.
+    // (Tang Seng kept alive, the waves made long).
     [Fact]
     public void EveryHeroKindFights()
     {
@@ -130,23 +130,21 @@ public class BattleTests
             CTowerAction tower = null;
             bool hit = false;
             Messenger.AddListener<SBattleDamage>(d => hit |= d.FromAction == tower && d.ToAction is CEnemyAction, ETowerEventType.EN_TOWER_SKILL_BUFF);
-            Func<bool> alive = () => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0;
             var kinds = new HashSet<Type>();
             for (int id = 1; id <= 25; id++)
             {
-                if (id == 11 || id == 23) continue;
                 var data = new CTowerData { templeteID = id };
                 data.SetTemplete(ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(id));
                 game.CreateNewTower(data, 36);
                 tower = objects.GetActionByIndex(36);
-                Assert.True(Game.Until(() => alive() && tower.Obj != null && tower.Obj.GetComponent<CAction>() != null), "hero " + id);
+                Assert.True(Game.Until(() => Alive() && tower.Obj != null && tower.Obj.GetComponent<CAction>() != null), "hero " + id);
                 kinds.Add(tower.GetType());
                 hit = false;
-                Assert.True(Game.Until(() => alive() && hit), "hero " + id);
+                Assert.True(Game.Until(() => Alive() && hit), "hero " + id);
                 game.OnUpgradeOrDestroyHandleEvent(true, 36);
-                Assert.True(Game.Until(() => alive() && objects.GetActionByIndex(36) == null));
+                Assert.True(Game.Until(() => Alive() && objects.GetActionByIndex(36) == null));
             }
-            Assert.Equal(23, kinds.Count);
+            Assert.Equal(25, kinds.Count);
         }
         Application.logMessageReceived -= log;
         Assert.True(errors.Count == 0, string.Join("\n", errors));
@@ -178,18 +176,98 @@ public class BattleTests
             Assert.False(CGlobleConfig.IsCreateTower_);
         }
     }
+    static bool Alive() => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0;
+
+    // The battle of chapter 1's level id (the selection panel pointed at it), a hero built on its first box.
+    static void ToLevel(int id)
+    {
+        Game.ToWorld();
+        ToBattle(() => typeof(CSystemSelectTowerUIManager).GetField("SceneData_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .SetValue(GameObject.Find(S.TrimEnd('/')).GetComponent<CSystemSelectTowerUIManager>(), ISingleton<CSceneDataConfig>.Instance().GetSceneByScenId(id)));
+        Assert.Equal(id, ISingleton<CGameSceneControl>.Instance().SceneData_.ID);
+        Build(ISingleton<CGameSceneControl>.Instance().SceneData_.SceneMap_.Tower[0], 0);
+    }
+
     // Level 10 of chapter 1: its last wave brings boss 401, whose notice shows when it comes (Tang Seng kept alive).
     [Fact]
     public void BossNotice()
     {
         using (Game.Online())
         {
+            ToLevel(10);
+            Assert.True(Game.Until(() => Alive() && GameObject.Find(Game.UI + "prefab_ui_bosscome_panel(Clone)") != null));
+        }
+    }
+
+    // Tang Seng's level raised by exp through his own level-up. Level 1: no skill (two hits of 4 take 8) before a demon
+    // reaches him. Level 8: the 4th skill takes 1 off a hit (not the next, in its cooldown), others fire on near demons.
+    // A hero built and sold starts the battle and lets the demons through.
+    [Theory]
+    [InlineData(0, 1, 2)]
+    [InlineData(560, 8, 3)]
+    public void TangSengSkillsByLevel(int exp, int level, int hp)
+    {
+        using (Game.Online())
+        {
             Game.ToWorld();
-            ToBattle(() => typeof(CSystemSelectTowerUIManager).GetField("SceneData_", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                .SetValue(GameObject.Find(S.TrimEnd('/')).GetComponent<CSystemSelectTowerUIManager>(), ISingleton<CSceneDataConfig>.Instance().GetSceneByScenId(10)));
-            Assert.Equal(10, ISingleton<CGameSceneControl>.Instance().SceneData_.ID);
-            Build(ISingleton<CGameSceneControl>.Instance().SceneData_.SceneMap_.Tower[0], 0);
-            Assert.True(Game.Until(() => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0 && GameObject.Find(Game.UI + "prefab_ui_bosscome_panel(Clone)") != null));
+            CTangSengData t = CGameData.Instance().GetCrystalData();
+            t.Exp = exp;
+            t.Upgrade();
+            Assert.Equal(level, t.Level);
+            ToBattle(() => { });
+            Build(36, 0);
+            Game.Run("tap GameRoot/TowerBoxRoot/36\nclick " + H + "UpgradeRoot/Destroy");
+            CCrystalAction c = ISingleton<CSceneDataManager>.Instance().CrystalAction_;
+            for (int i = 0; i < 2; i++) Messenger.Broadcast(EEnemyEventType.EN_ENEMY_ATTACK_CRYSTAL, 4);
+            Assert.Equal(hp, (int)c.CurHp_);
+            bool skill = false;
+            Messenger.AddListener<SBattleDamage>(d => skill |= d.FromAction == c, ETowerEventType.EN_TOWER_SKILL_BUFF);
+            ISingleton<CGameSceneControl>.Instance().StartEnemyCome();
+            Assert.True(Game.Until(() => skill || c.CurHp_ < hp));
+            Assert.Equal(level > 1, skill);
+        }
+    }
+
+    // Level 7: demon 206, never seen before, comes in wave 2: the HUD's notice shows; tapped, the new-monster panel opens.
+    [Fact]
+    public void NewMonsterNotice()
+    {
+        using (Game.Online())
+        {
+            ToLevel(7);
+            Assert.True(Game.Until(() => Alive() && GameObject.Find(H + "Battle/BossCome") != null));
+            Assert.Equal(206, ISingleton<CSystemEnemyComeDataManager>.Instance().GetEnemyID().ID_);
+            Game.Run("click " + H + "Battle/BossCome");
+            Assert.NotNull(GameObject.Find(Game.UI + "prefab_ui_newmonster_panel(Clone)"));
+        }
+    }
+
+    // A hero's list of targets holds only demons inside its range (the trigger sized by the table's AtkRange, axis along z,
+    // a demon's own size allowed); it aims at one of them.
+    [Fact]
+    public void TargetsInRange()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            var cap = GameObject.Find("GameRoot/TowerRoot/TowerBoxcollder").GetComponent<CapsuleCollider>();
+            Assert.Equal(1.9f * tower.GetAttackRange(), cap.radius);
+            Func<GameObject, bool> near = e =>
+            {
+                Vector3 d = e.transform.position - cap.transform.position;
+                float l = cap.height / 2 - cap.radius;
+                return new Vector2(d.x, d.z - Mathf.Clamp(d.z, -l, l)).magnitude <= cap.radius + 1;
+            };
+            bool ok = true;
+            Assert.True(Game.Until(() =>
+            {
+                foreach (GameObject e in tower.AttackList.GetAttackObjList()) ok &= near(e);
+                ok &= tower.AimTarget == null || tower.AttackList.IsExistsAttackObj(tower.AimTarget);
+                return tower.AimTarget != null && tower.AttackList.AttackListCount() > 1;
+            }));
+            Assert.True(ok);
         }
     }
 }
