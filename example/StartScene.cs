@@ -62,6 +62,9 @@ namespace Example
             var cm = cams.AddComponent<CameraManager>();
             cm.SceneCamera = Cam("SceneCamera", cams.transform, "layer_scene", 0, "Default", "layer_scene", "layer_enemy", "layer_tower_mesh", "layer_nature", "layer_road");
             cm.SceneCamera.tag = "MainCamera";
+            // The battlefield lies on the x-z plane (flat tower-box colliders): the scene camera looks down on it.
+            cm.SceneCamera.transform.position = new Vector3(0, 20, 0);
+            cm.SceneCamera.transform.rotation = Quaternion.Euler(90, 0, 0);
             cm.UICamera = uiCam;
             cm.LightCamera = Cam("LightCamera", cams.transform, "layer_light", 1, "layer_light");
             cm.LookCamera = Cam("LookCamera", cams.transform, "layer_look", 1, "layer_look");
