@@ -8,7 +8,7 @@ using Xunit;
 
 public class BattleFlowTests
 {
-    const string UI = Game.UI, Enter = UI + "prefab_ui_login_panel(Clone)/EnterGameButton", P = UI + "prefab_ui_game_panel(Clone)/", S = UI + "prefab_ui_selecttower_panel(Clone)/", G = UI + "prefab_ui_newbieguide_panel(Clone)/", W = UI + "prefab_ui_winsettle_panel(Clone)/";
+    const string UI = Game.UI, Enter = UI + "prefab_ui_login_panel(Clone)/EnterGameButton", P = UI + "prefab_ui_game_panel(Clone)/", S = Game.Select, G = UI + "prefab_ui_newbieguide_panel(Clone)/", W = UI + "prefab_ui_winsettle_panel(Clone)/";
     static CGameSceneControl Battle => ISingleton<CGameSceneControl>.Instance();
     static int Diamonds => CGameData.Instance().GetAllDiamond();
     static bool Shown(string window) => GameObject.Find(UI + window + "(Clone)") != null;
@@ -23,8 +23,7 @@ public class BattleFlowTests
     // Level 1-1 from the world screen, Nezha built on slot 28.
     static void Play()
     {
-        Game.Run("click " + UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 2\nclick " + UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 2\nclick " + S + "Start\nwait 1\nclick " + S + "prefab_ui_dialog_panel(Clone)/Button01");
-        Assert.True(Game.Until(() => CGlobleConfig.IsCreateTower_));
+        Game.ToFirstLevel();
         Game.Run("tap GameRoot/TowerBoxRoot/28\nclick " + P + "TowerRoot/TowerList/0\nwait 1");
         Assert.True(CGlobleConfig.isStartGame_);
     }

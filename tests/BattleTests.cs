@@ -8,7 +8,7 @@ using Xunit;
 
 public class BattleTests
 {
-    const string S = Game.UI + "prefab_ui_selecttower_panel(Clone)/", H = Game.UI + "prefab_ui_game_panel(Clone)/";
+    const string S = Game.Select, H = Game.UI + "prefab_ui_game_panel(Clone)/";
     static int Gold => ISingleton<CGameSceneControl>.Instance().iGold;
     static string Label(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 
@@ -20,14 +20,12 @@ public class BattleTests
         return null;
     }
 
-    // A new player from the world screen: chapter 1, level 1, the selection panel (shown as dump), start.
+    // A new player from the world screen (unless chosen is given): level 1-1 with the recommended heroes, Tang Seng shown.
     static string ToBattle(Action chosen = null)
     {
         if (chosen == null) Game.ToWorld();
-        string s = Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nwait 1\ndump " + S + "Slots");
-        chosen?.Invoke();
-        Game.Run("click " + S + "Start\nwait 1\nclick " + S + "prefab_ui_dialog_panel(Clone)/Button01");
-        Assert.True(Game.Until(() => Crystal() == "10" && CGlobleConfig.IsCreateTower_));
+        string s = Game.ToFirstLevel(true, chosen);
+        Assert.True(Game.Until(() => Crystal() == "10"));
         return s;
     }
 
@@ -268,6 +266,82 @@ public class BattleTests
                 return tower.AimTarget != null && tower.AttackList.AttackListCount() > 1;
             }));
             Assert.True(ok);
+        }
+    }
+
+    // A tapped demon in the hero's range becomes its target; tapped again it is let go.
+    [Fact]
+    public void TappedDemonBecomesTheTarget()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            Assert.True(Game.Until(() => Alive() && tower.AimTarget != null && tower.AttackList.AttackListCount() > 1));
+            GameObject other = Array.Find(tower.AttackList.GetAttackObjList(), e => e != tower.AimTarget);
+            Game.Run("tap GameRoot/EnemyRoot/" + other.name);
+            Assert.Same(other, ISingleton<CSceneDataManager>.Instance().SelectAttackTarget_);
+            Assert.True(Game.Until(() => tower.AimTarget == other));
+            Game.Run("tap GameRoot/EnemyRoot/" + other.name);
+            Assert.Null(ISingleton<CSceneDataManager>.Instance().SelectAttackTarget_);
+        }
+    }
+
+    // Level 1-1 (LevelEnemy_config 1010, then 1020 and 1021): the first demon 3 s after the first build, the others of
+    // its entry 2 s apart; the next wave 1 s after the last demon is gone, its second entry (204) 4 s after its first.
+    [Fact]
+    public void WaveTiming()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            CGameSceneControl game = ISingleton<CGameSceneControl>.Instance();
+            var objects = ISingleton<CObjectDataManager>.Instance();
+            var come = new Dictionary<CEnemyAction, float>();
+            float gone = -1;
+            Assert.True(Game.Until(() =>
+            {
+                foreach (CEnemyAction e in objects.GetEnemyAcitonList()) if (!come.ContainsKey(e)) come[e] = Time.time - game.fStartTime_;
+                if (gone < 0 && come.Count == 3 && objects.GetEnemyCount() == 0) gone = Time.time - game.fStartTime_;
+                return Alive() && come.Count == 7;
+            }));
+            var t = new List<float>(come.Values);
+            var id = new List<int>(); foreach (CEnemyAction e in come.Keys) id.Add(e.Data_.templete_.ID_);
+            for (int i = 0; i < 3; i++) Assert.InRange(t[i], 3 + 2 * i, 3.2f + 2 * i);
+            Assert.InRange(t[3], gone + 1, gone + 1.2f);
+            Assert.Equal(102, id[3]);
+            Assert.InRange(t[id.IndexOf(204)] - t[3], 3.9f, 4.1f);
+        }
+    }
+
+    // Continue buffs last their time: a slow (half, 2 s) ends 2 s after it came, a second one replaces the first
+    // (BuffExist_Config: 2) and ends 2 s after the second; poison (1 every 0.5 s for 2 s) takes 4 HP.
+    [Fact]
+    public void BuffsLastTheirTime()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            Game.Run("tap GameRoot/TowerBoxRoot/36\nclick " + H + "UpgradeRoot/Destroy");
+            Assert.True(Game.Until(() => Alive() && GameObject.Find("GameRoot/EnemyRoot/0") != null));
+            var enemy = (CEnemyAction)ISingleton<CObjectDataManager>.Instance().GetActionByObj(GameObject.Find("GameRoot/EnemyRoot/0"));
+            float speed = enemy.StartSpeed;
+            int hp = enemy.HP;
+            Action<EBuffContinueKind> hit = kind => Messenger.Broadcast(ETowerEventType.EN_TOWER_SKILL_BUFF, new SBattleDamage { ToAction = enemy, Buff = new CBuffData
+                { Type_ = EBuffType.Continue, BCKind_ = kind, IsRate_ = kind != EBuffContinueKind.LifeDec, Rate_ = 0.5f, BuffValue_ = 1, ContinueTime_ = 2, IntervalTime_ = 0.5f, RangeType_ = EBuffRangeType.Single } });
+            hit(EBuffContinueKind.SpeedDec_1);
+            hit(EBuffContinueKind.LifeDec);
+            Assert.Equal(speed / 2, enemy.Speed_);
+            Engine.Run(30);
+            hit(EBuffContinueKind.SpeedDec_1);
+            Engine.Run(40);
+            Assert.Equal(speed / 2, enemy.Speed_);
+            Assert.Equal(hp - 4, enemy.HP);
+            Engine.Run(25);
+            Assert.Equal(speed, enemy.Speed_);
         }
     }
 }

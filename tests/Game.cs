@@ -89,6 +89,20 @@ static class Game
         Assert.True(Until(() => GameObject.Find(UI + "prefab_ui_world_panel(Clone)") != null));
     }
 
+    public const string Select = UI + "prefab_ui_selecttower_panel(Clone)/";
+
+    // From the world screen: chapter 1, level 1, the selection panel (Recommend pressed if asked; its slots returned),
+    // chosen run on it, Start and the short-team dialog's Yes, until the battlefield is built.
+    public static string ToFirstLevel(bool recommend = false, Action chosen = null)
+    {
+        string slots = Run("click " + UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\n"
+            + (recommend ? "click " + Select + "Recommend\nwait 1\n" : "") + "dump " + Select + "Slots");
+        chosen?.Invoke();
+        Run("click " + Select + "Start\nwait 1\nclick " + Select + "prefab_ui_dialog_panel(Clone)/Button01");
+        Assert.True(Until(() => CGlobleConfig.IsCreateTower_));
+        return slots;
+    }
+
     public static string Run(string commands)
     {
         var output = new StringWriter();
