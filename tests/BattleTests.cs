@@ -344,4 +344,43 @@ public class BattleTests
             Assert.Equal(speed, enemy.Speed_);
         }
     }
+
+    static void Break(int nature) => Messenger.Broadcast(ETowerEventType.EN_TOWER_SKILL_BUFF, new SBattleDamage
+    {
+        ToAction = ISingleton<CObjectDataManager>.Instance().GetActionByObj(GameObject.Find("GameRoot/NatureRoot/" + nature)),
+        Buff = new CBuffData { Type_ = EBuffType.Normal, BCKind_ = EBuffContinueKind.LifeDec, BuffValue_ = 100000, RangeType_ = EBuffRangeType.Single }
+    });
+
+    // Level 1-3 hides hero 4 under obstacle 29: it stands there once the obstacle breaks.
+    [Fact]
+    public void BrokenObstacleRevealsItsHiddenHero()
+    {
+        using (Game.Online())
+        {
+            ToLevel(3);
+            Assert.Null(ISingleton<CObjectDataManager>.Instance().GetActionByIndex(29));
+            Break(29);
+            Assert.True(Game.Until(() => Alive() && ISingleton<CObjectDataManager>.Instance().GetActionByIndex(29)?.Obj != null));
+            Assert.Equal(4, ISingleton<CObjectDataManager>.Instance().GetActionByIndex(29).Data.templeteID);
+        }
+    }
+
+    // Level 1-1 hides a bomb under obstacle 20: it shows and 2 s later blows up the obstacles within 3 * 2.13 of it
+    // (obstacle 16 moved to 6 away, 69 left far).
+    [Fact]
+    public void BrokenObstacleRevealsABombThatBlowsUpObstaclesInRange()
+    {
+        using (Game.Online())
+        {
+            ToBattle();
+            Build(36, 0);
+            Break(20);
+            Assert.True(Game.Until(() => GameObject.Find("prefab_goods_ZhaDan(Clone)") != null));
+            GameObject.Find("GameRoot/NatureRoot/16").transform.position = GameObject.Find("prefab_goods_ZhaDan(Clone)").transform.position + new Vector3(6, 0, 0);
+            Assert.True(Game.Until(() => Alive() && GameObject.Find("prefab_goods_ZhaDan(Clone)") == null));
+            Engine.Run(2);
+            Assert.Null(GameObject.Find("GameRoot/NatureRoot/16"));
+            Assert.NotNull(GameObject.Find("GameRoot/NatureRoot/69"));
+        }
+    }
 }
