@@ -29,6 +29,14 @@ public class BattleTests
         return s;
     }
 
+    // Level 1-1 with the first hero of the ring built on box 36.
+    static CTowerAction HeroOn36()
+    {
+        ToBattle();
+        Build(36, 0);
+        return ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+    }
+
     static void Build(int box, int ring)
     {
         Game.Run("tap GameRoot/TowerBoxRoot/" + box + "\nclick " + H + "TowerRoot/TowerList/" + ring);
@@ -90,9 +98,7 @@ public class BattleTests
     {
         using (Game.Online())
         {
-            ToBattle();
-            Build(36, 0);
-            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            CTowerAction tower = HeroOn36();
             Assert.True(Game.Until(() => GameObject.Find("GameRoot/EnemyRoot/0") != null));
             var enemy = (CEnemyAction)ISingleton<CObjectDataManager>.Instance().GetActionByObj(GameObject.Find("GameRoot/EnemyRoot/0"));
             Assert.Equal(101, enemy.StartData_.templete_.ID_);
@@ -247,9 +253,7 @@ public class BattleTests
     {
         using (Game.Online())
         {
-            ToBattle();
-            Build(36, 0);
-            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            CTowerAction tower = HeroOn36();
             var cap = GameObject.Find("GameRoot/TowerRoot/TowerBoxcollder").GetComponent<CapsuleCollider>();
             Assert.Equal(1.9f * tower.GetAttackRange(), cap.radius);
             Func<GameObject, bool> near = e =>
@@ -275,9 +279,7 @@ public class BattleTests
     {
         using (Game.Online())
         {
-            ToBattle();
-            Build(36, 0);
-            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            CTowerAction tower = HeroOn36();
             Assert.True(Game.Until(() => Alive() && tower.AimTarget != null && tower.AttackList.AttackListCount() > 1));
             GameObject other = Array.Find(tower.AttackList.GetAttackObjList(), e => e != tower.AimTarget);
             Game.Run("tap GameRoot/EnemyRoot/" + other.name);
