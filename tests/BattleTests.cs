@@ -377,7 +377,7 @@ public class BattleTests
             ToBattle();
             Build(36, 0);
             Break(20);
-            Assert.True(Game.Until(() => GameObject.Find("prefab_goods_ZhaDan(Clone)") != null));
+            Assert.True(Game.Until("prefab_goods_ZhaDan(Clone)"));
             GameObject.Find("GameRoot/NatureRoot/16").transform.position = GameObject.Find("prefab_goods_ZhaDan(Clone)").transform.position + new Vector3(6, 0, 0);
             Assert.True(Game.Until(() => Alive() && GameObject.Find("prefab_goods_ZhaDan(Clone)") == null));
             Engine.Run(2);
