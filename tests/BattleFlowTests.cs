@@ -31,7 +31,7 @@ public class BattleFlowTests
     static void Click(string path, float wait = 1) => Game.Run("click " + path + "\nwait " + wait);
 
     [Fact]
-    public void J18_SkillBoughtWithDiamondsFiresAndCoolsDownWithoutDiamondsTheOrderStaysUnpaid()
+    public void J18_SkillBoughtWithDiamondsFiresIsRefusedInItsCooldownEnergyBoughtWithoutDiamondsStaysUnpaid()
     {
         Level();
         Game.Run("tap GameRoot/TowerBoxRoot/28");
@@ -41,12 +41,17 @@ public class BattleFlowTests
         Assert.True(Battle.TowerSkillTimeList[20] > 0);
         Game.Run("tap GameRoot/TowerBoxRoot/28");
         Assert.InRange(GameObject.Find(P + "Battle/ChoseSkill/Hero/Button/Cool").GetComponent<UISprite>().fillAmount, 0.5f, 0.99f);
-        Click(P + "UpgradeRoot/BigSkill", 3);
-        Game.Run("tap GameRoot/TowerBoxRoot/28");
         Click(P + "UpgradeRoot/BigSkill");
+        Assert.Equal(50, Diamonds);
+        Assert.False(Shown("prefab_ui_order_panel"));
+        Click(P + "AddSkillNum");
+        Click(P + "BuySkill");
+        Assert.Equal(0, Diamonds);
+        Assert.Equal(1, (int)Battle.EnergyNumber_);
+        Click(P + "BuySkill");
         Assert.Equal(5, ISingleton<CGameOrderManager>.Instance().OrderPID);
         Click(UI + "prefab_ui_order_panel(Clone)/DetermineButton", 2);
-        Assert.Equal(0, Diamonds + Battle.EnergyNumber_);
+        Assert.Equal(1, Diamonds + Battle.EnergyNumber_);
     }
 
     [Fact]
