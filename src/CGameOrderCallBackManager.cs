@@ -48,7 +48,7 @@ public class CGameOrderCallBackManager : MonoBehaviour
                 Messenger.Broadcast<NtOrderInfo>(ESystemEventType.EN_ORDER_SUCCE_Diamond, info);
                 break;
         }
-        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_ORDER_PANEL);
+        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_ORDER_PANEL, true);
     }
 
 }

@@ -101,7 +101,7 @@ public class CSystemNovicesRewardUIManager : CBaseWindow
     public override void OnTweenEndCallBack()
     {
         base.OnTweenEndCallBack();
-        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL);
+        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_NOVICESREWARD_PANEL, true);
     }
 
     /// <summary>

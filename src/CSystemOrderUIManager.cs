@@ -56,7 +56,7 @@ public class CSystemOrderUIManager : CBaseWindow
     public override void OnTweenEndCallBack()
     {
         base.OnTweenEndCallBack();
-        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_ORDER_PANEL);
+        CUIWindowManager.Instance().CloseWindow(EUIWindowID.EN_UIWID_ORDER_PANEL, true);
 
         if (CGlobleConfig.isStartGame_)
         {

@@ -35,6 +35,8 @@ public class RewardTests
             Assert.Equal(120, D.GetAllDiamond());
             Assert.True(D.GetPlayerGameShopLog().GetNovicesRewardComplete(1));
             Assert.Contains("Time label=\"00:04:5", Game.Run("wait 2\ndump " + W + "ButtonGrid"));
+            Game.Run("click " + W + "ButtonGrid/NovicesRewardButton\nwait 1\nclick " + Game.UI + "prefab_ui_novicesreward_panel(Clone)/BeiYing\nwait 1");
+            Assert.False(Shown(Game.UI + "prefab_ui_novicesreward_panel(Clone)"));
         }
     }
 

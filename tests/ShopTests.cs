@@ -100,6 +100,7 @@ public class ShopTests
             Assert.Empty(ISingleton<CGameOrderManager>.Instance().NotDeliverNtOrderInfos);
             Assert.Equal(100, Data.GetAllDiamond());
             Assert.False(Saved.ReadGameShopLog().IsRecharge);
+            Assert.Contains("钻石x300", Game.Run("click " + O + "CloseButton\nwait 2\nclick " + S + "PayObj/PayPanel/Grid/02\nwait 2\ndump " + O));
         }
     }
 
