@@ -70,17 +70,30 @@ public class ServerTests
     [Fact]
     public void J5_ServerKnowsTheGuestUnderAnotherIdSoTheClientLogsInAndLoadsItsData()
     {
-        using (Game.Online()) { Start(); Assert.True(LoggedIn()); }
-        Start(true);
-        Assert.True(LoggedIn());
+        const string V = Game.UI + "prefab_ui_develop_panel(Clone)/";
         using (Server server = Game.Online())
         {
-            server.Players[1007] = new Rec { Id = 1007, Account = CGlobleConfig.strUdid, Created = "2020-01-01", Stars = { [2] = 3 }, Unlock = 3 };
+            Game.ToWorld();
+            CGameData.Instance().GetCrystalData().Exp = 20;
+            CGameData.Instance().GetCrystalData().Upgrade();
+            Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/DevelopButton\nwait 2\nclick " + V + "StrengButton\nwait 1\nclick " + V + "StrengObj/Property2\nclick " + V + "StrengObj/Strong/StrengAdd");
+            Assert.True(Game.Until(() => server.Players[1000].Points[1] == 1));
+        }
+        Start(true);
+        Assert.True(LoggedIn());
+        using (Server server = Game.Online(false))
+        {
+            Rec r = server.Players[1000];
+            server.Players.Remove(1000);
+            (r.Id, r.Stars[2], r.Unlock) = (1007, 3, 3);
+            server.Players[1007] = r;
             Start(true);
             Assert.True(LoggedIn());
             Assert.Equal(new[] { 1025, 1001, 1013, 1023, 3002, 2001, 1022, 1021 }, server.Received.Take(8));
             Assert.Equal(1007, Id);
             Assert.Equal(2, CGameData.Instance().GetSceneProgress().WinLevel);
+            CTangSengData t = CGameData.Instance().GetCrystalData();
+            Assert.Equal((2, 1, 1, true), (t.Level, t.PropertyCount, t.PropertyAddList[1], CGameData.Instance().GetTowerData(1).IsHave_));
         }
     }
 

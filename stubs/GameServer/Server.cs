@@ -25,9 +25,11 @@ namespace GameServer
 
     public class Rec
     {
-        public int Id, Level = 1, Exp, Free = 100, Yb, Power = 15, Unlock = 1, Signs, Suppl, Round;
+        public int Id, Level = 1, Exp, Free = 100, Yb, Power = 15, Unlock = 1, Signs, Suppl, Round, Hungry;
         public string Account, Old, Created, LastLog = "2000-01-01 00:00:00", SignDay, Day;
-        public Dictionary<int, int> Stars = new Dictionary<int, int>(), Heros = new Dictionary<int, int>(), Items = new Dictionary<int, int>(), Bought = new Dictionary<int, int>();
+        // A new player's start as the client's own: hero 1 at 1 star (CGameData), three of item 201 (CTangSengData).
+        public Dictionary<int, int> Stars = new Dictionary<int, int>(), Heros = new Dictionary<int, int> { [1] = 1 }, Items = new Dictionary<int, int> { [201] = 3 }, Bought = new Dictionary<int, int>();
+        public int[] Points = new int[6];
         public List<int> Tasks = new List<int>(), Daily = new List<int>(), Achieved = new List<int>(), Rewarded = new List<int>();
         public List<Mail> Mails = new List<Mail>();
     }
@@ -288,7 +290,8 @@ namespace GameServer
                     return Frame(cmd, pid, new Player
                     {
                         id = r.Id.ToString(), account_id = r.Account, old_accountid = r.Old, level = r.Level, exp = r.Exp, free_yuanbao = r.Free, yuanbao = r.Yb,
-                        power = r.Power, max_energy_num = 3, unlock_custom = r.Unlock, off_line_time = time, feed_time = time, create_time = r.Created, c_time = time
+                        power = r.Power, max_energy_num = 3, unlock_custom = r.Unlock, off_line_time = time, feed_time = time, create_time = r.Created, c_time = time,
+                        metals = r.Points[0], wood = r.Points[1], soil = r.Points[2], water = r.Points[3], fire = r.Points[4], immortal = r.Points[5], hungry = r.Hungry
                     });
                 case 1013:
                     GetSceneMsg scenes = new GetSceneMsg();
@@ -446,10 +449,29 @@ namespace GameServer
                 case ResourceChangeReq c:
                     Goods(r, c.get_item, 1);
                     Goods(r, c.cost_item, -1);
+                    if (!string.IsNullOrEmpty(c.get_hero))
+                    {
+                        string[] hero = c.get_hero.Split('_');
+                        r.Heros.TryAdd(int.Parse(hero[0]), int.Parse(hero[1]));
+                    }
                     break;
                 case LevelUpReq l:
-                    r.Level = l.level_num;
+                    r.Level += l.level_num;
                     r.Exp = l.exp;
+                    r.Hungry = l.baoshi;
+                    break;
+                case DigestionReq d:
+                    r.Exp = d.exp;
+                    r.Hungry = d.baoshi;
+                    break;
+                case FeedReq f:
+                    r.Hungry += f.add_baoshi;
+                    break;
+                case PointReq p:
+                    foreach (JsonElement e in JsonDocument.Parse(p.point_dict).RootElement.EnumerateArray())
+                    {
+                        r.Points[e.GetProperty("Point_id").GetInt32() - 1] += e.GetProperty("Point_num").GetInt32();
+                    }
                     break;
                 case AchievementReq a:
                     (a.is_get == 1 ? r.Rewarded : r.Achieved).Add(a.Achievement_id);
