@@ -309,6 +309,7 @@ public class CNetWorkDataManager : ISingleton<CNetWorkDataManager>
                 CGameData.Instance().GetSceneProgress().UpdateCustomInfoTaskInfo(sceneId - 1, taskID, true);
             }
             Messenger.Broadcast(ESystemEventType.EN_GET_SCENE_INFO_COMPLETE);
+            GetShopLimitData();
         }
         else if (TaskType == 2)
         {

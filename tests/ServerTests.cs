@@ -172,17 +172,20 @@ public class ServerTests
     }
 
     [Fact]
-    public void J43_ClockTakesTheServerTimeAndTicksOn()
+    public void J43_ClockTakesTheServerTimeWhenTheLoginLoadsTheServersDataAndTicksOn()
     {
+        using (Game.Online()) { Start(); Assert.True(LoggedIn()); }
+        Start(true);
+        Assert.True(LoggedIn());
         using (Server server = Game.Online())
         {
-            Start();
+            server.Players[1007] = new Rec { Id = 1007, Account = CGlobleConfig.strUdid, Created = "2020-01-01" };
+            Start(true);
             Assert.True(LoggedIn());
-            Game.Run("wait 60");
-            Assert.True(ISingleton<CNetWorkDataManager>.Instance().NowTime > DateTime.Now.AddSeconds(40));
-            ISingleton<CNetWorkDataManager>.Instance().GetShopLimitData();
-            Assert.True(Game.Until(() => ISingleton<CNetWorkDataManager>.Instance().NowTime < DateTime.Now.AddSeconds(5)));
+            Assert.True(Game.Until(() => server.Received.Contains(4002)));
+            Game.Run("wait 1");
             DateTime taken = ISingleton<CNetWorkDataManager>.Instance().NowTime;
+            Assert.InRange((taken - DateTime.Now).TotalSeconds, -3, 3);
             Game.Run("wait 3");
             Assert.InRange((ISingleton<CNetWorkDataManager>.Instance().NowTime - taken).TotalSeconds, 2, 4);
         }
