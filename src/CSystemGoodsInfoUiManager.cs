@@ -230,7 +230,10 @@ public class CSystemGoodsInfoUiManager : CBaseWindow {
         } else {
             templete_ = ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(data.GetTemplete().Data_);
             TowerTips_.gameObject.SetActive(false);
-            CDownLoadResources.Instance().AssetBundleDownload(templete_.PrefabName_, OnTowerComplete, false);
+            if (templete_.ID_ > 4 && templete_.ID_ != 6 && templete_.ID_ != 8 && templete_.ID_ != 19 && templete_.ID_ != 20 && templete_.ID_ != 14 && templete_.ID_ != 16)
+                CDownLoadResources.Instance().AssetBundleDownload(templete_.PrefabName_, OnTowerComplete, true);
+            else
+                CDownLoadResources.Instance().AssetBundleDownload(templete_.PrefabName_, OnTowerComplete, false);
 
             ISingleton<CSystemGoodsInfoDataManager>.Instance().GetGoods();
         }

@@ -1,5 +1,6 @@
 // Jobs 35-39 from the program's start: illustrated encyclopedia, develop Tang Seng, reward pop-ups, settings, help.
 using System.Collections.Generic;
+using System.IO;
 using Calratec;
 using UnityEngine;
 using Xunit;
@@ -143,6 +144,14 @@ public class CollectionTests
         Open(EUIWindowID.EN_UIWID_GOODSLIST_PANEL);
         Assert.Matches("goods_101\\s+number label=\"X30\"[\\s\\S]*goods_1_0\\s+number label=\"X5\"[\\s\\S]*goods_103\\s+number label=\"X1\"", Go("wait 2\ndump Q:"));
         Assert.Equal((diamonds + 30, 13, energy + 1), (D.GetAllDiamond(), wukong.ChipNumber_, D.MaxEnergyNum));
+        string pack = "prefab_tower_TieShan.sellelio";
+        File.Copy(Path.Combine(System.AppContext.BaseDirectory, "later", pack), Path.Combine(Application.persistentDataPath, pack));
+        g.isLotteryTower_ = false;
+        g.SetGoodsInfo(317, 1);
+        Open(EUIWindowID.EN_UIWID_GOODS_PANEL);
+        Assert.Contains("label=\"铁扇公主\"", Go("wait 2\ndump G:"));
+        Assert.NotNull(GameObject.Find("prefab_tower_TieShan_3(Clone)"));
+        Assert.True(D.GetTowerData(17).IsHave_);
     }
 
     [Fact]
