@@ -108,17 +108,22 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void J46_DebugToolsRunWhenTheSettingAddsThem()
+    public void J46_DebugToolsRunWhenTheSettingAddsThemAndTheirButtonsTakeATouch()
     {
-        LoggedIn(false, "1");
-        Environment.SetEnvironmentVariable("GAME_DEBUG_TOOLS", null);
-        Logger.setLogger("scene data error");
-        Debug.LogError("tool check");
-        Game.Run("wait 2");
-        string screen = Game.Run("dump UI Root/DebugTools");
-        Assert.Contains("label=\"scene data error\"", screen);
-        Assert.Contains("label=\"NetConnet   False\"", screen);
-        Assert.Contains("tool check", File.ReadAllText(Path.Combine(Saved, "OutLog_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt")));
-        Assert.False(PlayerPrefs.HasKey("Music"));
+        using (Game.Online())
+        {
+            LoggedIn(false, "1");
+            Environment.SetEnvironmentVariable("GAME_DEBUG_TOOLS", null);
+            Logger.setLogger("scene data error");
+            Debug.LogError("tool check");
+            Game.Run("wait 2");
+            string screen = Game.Run("dump UI Root/DebugTools");
+            Assert.Contains("label=\"scene data error\"", screen);
+            Assert.Contains("label=\"NetConnet   True\"", screen);
+            Assert.Contains("tool check", File.ReadAllText(Path.Combine(Saved, "OutLog_" + DateTime.Now.ToString("yyyy-MM-dd") + ".txt")));
+            Assert.False(PlayerPrefs.HasKey("Music"));
+            Game.Run("touch 150 420");
+            Assert.Null(CNetWorkManager.GetInstance().Client);
+        }
     }
 }

@@ -104,7 +104,7 @@ public class ServerTests
         {
             Start();
             Assert.True(LoggedIn());
-            BrivoRix.Unity3d.SdkU3d.ntLogout();
+            Game.Run("sdk logout");
             Assert.True(Game.Until(() => GameObject.Find(Login + "EnterYiXinGameButton") != null));
             Assert.NotNull(GameObject.Find(Login + "EnterYouKeGameButton"));
             done = false;

@@ -98,7 +98,8 @@ namespace UnityEngine
         {
         }
 
-        public static bool Button(Rect position, string text) => false;
+        // True in the frame in which a touch (the console's touch x y) lands inside position; GUI y counts from the screen's top.
+        public static bool Button(Rect position, string text) => Input.GetMouseButtonDown(0) && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 
         public static Vector2 BeginScrollView(Rect position, Vector2 scrollPosition, Rect viewRect) => scrollPosition;
 

@@ -1,6 +1,7 @@
 // Part of the plain stand-in for the Unity engine and the phone: the player's console (screen and touch).
 // Commands, one a line: click|press|drag <path>, tap <path>, touch <x> <y>, key <KeyCode>, pause, resume,
-// wait <seconds>, dump [path], quit. Each command is followed by a few frames.
+// wait <seconds>, dump [path], sdk logout (the sign-in SDK's own user centre signs the player out), quit.
+// Each command is followed by a few frames.
 using System;
 using System.Globalization;
 using System.IO;
@@ -110,6 +111,10 @@ namespace UnityEngine.StandIn
                     if (go != null) Dump(go, output);
                     else foreach (GameObject root in Object.FindObjectsOfType<GameObject>()) if (root.transform.parent == null) Dump(root, output);
                     return true;
+                case "sdk":
+                    if (arg != "logout") goto default;
+                    PrefabLoader.Find("BrivoRix.Unity3d.SdkU3d").GetMethod("ntLogout").Invoke(null, null);
+                    break;
                 case "quit":
                     Application.Quit();
                     return false;
