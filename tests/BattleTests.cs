@@ -192,6 +192,21 @@ public class BattleTests
         Build(ISingleton<CGameSceneControl>.Instance().SceneData_.SceneMap_.Tower[0], 0);
     }
 
+    // Level 1-6 (180 s): its roads lead to Tang Seng and back to their start, past the heroes on boxes 3, 81 and 83,
+    // who kill every demon in time: the battle is won.
+    [Fact]
+    public void TimeLimitLevelWonInTime()
+    {
+        using (Game.Online())
+        {
+            ToLevel(6);
+            Build(81, 0);
+            Build(83, 0);
+            Assert.Equal(ESceneType.EN_SCENE_LIMITTIME, ISingleton<CGameSceneControl>.Instance().SceneData_.SceneType);
+            Assert.True(Engine.RunUntil(() => GameObject.Find(Game.UI + "prefab_ui_winsettle_panel(Clone)") != null, 180 * 30));
+        }
+    }
+
     // Level 10 of chapter 1: its last wave brings boss 401, whose notice shows when it comes (Tang Seng kept alive).
     [Fact]
     public void BossNotice()
