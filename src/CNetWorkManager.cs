@@ -78,7 +78,7 @@ public class CNetWorkManager : IDisposable
     }
     public bool IsHaveNetWork()
     {
-        if (client.isConnected)
+        if (client != null && client.isConnected)
         {
             Debug.Log("连接成功中！");
             return true;

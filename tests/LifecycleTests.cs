@@ -124,6 +124,8 @@ public class LifecycleTests
             Assert.False(PlayerPrefs.HasKey("Music"));
             Game.Run("touch 150 420");
             Assert.Null(CNetWorkManager.GetInstance().Client);
+            Game.Run("touch 150 570");
+            Assert.True(CNetWorkManager.GetInstance().Client.isConnected);
         }
     }
 }
