@@ -42,6 +42,11 @@ public class CAchievementConfig : ISingleton<CAchievementConfig> {
         }
 
         AchievementTable_.Clear();
+        SummonerList_.Clear();
+        GameList_.Clear();
+        LevelList_.Clear();
+        TreasureList_.Clear();
+        SpecialList_.Clear();
 
         MemoryStream bytestream = new MemoryStream(asset);
 
@@ -119,6 +124,11 @@ public class CAchievementConfig : ISingleton<CAchievementConfig> {
 		}
 		
 		AchievementTable_.Clear();
+		SummonerList_.Clear();
+		GameList_.Clear();
+		LevelList_.Clear();
+		TreasureList_.Clear();
+		SpecialList_.Clear();
 		
 		TextAsset ScriptAssets = (TextAsset)asset.mainAsset;
 		MemoryStream bytestream = new MemoryStream(ScriptAssets.bytes);
