@@ -126,6 +126,7 @@ public class CAction : MonoBehaviour
     /// </summary>
     public virtual void OnAttack(float speed = 1)
     {
+        EStatusType prevStatus = CurStatusType_;
         CurStatusType_ = EStatusType.Attack;
         if (Animation_ != null)
         {
@@ -142,7 +143,7 @@ public class CAction : MonoBehaviour
             {
                 OnAttackDelegete_();
             }
-            if (CurStatusType_ == EStatusType.Run)
+            if (prevStatus == EStatusType.Run)
             {
                 OnMove();
             }
@@ -414,7 +415,8 @@ public class CAction : MonoBehaviour
     /// </summary>
     public void StopAttack()
     {
-        Animation_.Stop();
+        if (Animation_ != null)
+            Animation_.Stop();
     }
 
     /// <summary>
@@ -633,18 +635,42 @@ public class CAction : MonoBehaviour
                 {
                     if (OnSkill1Delegete_ != null)
                         OnSkill1Delegete_();
+                    if (NextStatusType_ == EStatusType.Run)
+                    {
+                        OnMove();
+                    }
+                    else
+                    {
+                        OnIdle();
+                    }
                 }
             }
             else
             {
                 if (OnSkill1Delegete_ != null)
                     OnSkill1Delegete_();
+                if (NextStatusType_ == EStatusType.Run)
+                {
+                    OnMove();
+                }
+                else
+                {
+                    OnIdle();
+                }
             }
         }
         else
         {
             if (OnSkill1Delegete_ != null)
                 OnSkill1Delegete_();
+            if (NextStatusType_ == EStatusType.Run)
+            {
+                OnMove();
+            }
+            else
+            {
+                OnIdle();
+            }
         }
     }
     void UpdateSkillXuLi()
