@@ -19,7 +19,7 @@ public class CAddMaterial : MonoBehaviour
 			particleEmitt = obj.GetComponent<ParticleEmitter>();
 			
 			// 非特效对象
-			if (obj.name != "shadow" && obj.GetComponent<Renderer>() != null && obj.GetComponent<Renderer>().material != null)
+			if (obj.name != "shadow" && obj.GetComponent<Renderer>() != null && obj.GetComponent<Renderer>().sharedMaterial != null)
 			{
 				
 				animation = obj.GetComponent<Animation>();
@@ -28,13 +28,13 @@ public class CAddMaterial : MonoBehaviour
 				
 				if (animation == null && particleSys == null && particleEmitt == null)
 				{
-					Material[] materials = obj.GetComponent<Renderer>().materials;
+					Material[] materials = obj.GetComponent<Renderer>().sharedMaterials;
 					Material[] temp_materials = materials;
 					for(int i = 0; i < temp_materials.Length; i ++)
 					{
 						temp_materials[i] = Material_;
 					}					
-					obj.GetComponent<Renderer>().materials = temp_materials;
+					obj.GetComponent<Renderer>().sharedMaterials = temp_materials;
 				}
 			}
 		}		

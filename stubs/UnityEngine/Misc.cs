@@ -12,6 +12,8 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public Material[] materials { get => (Material[])mats.Clone(); set => mats = value == null ? new Material[0] : (Material[])value.Clone(); }
         public Material material { get => mats.Length > 0 ? mats[0] : null; set => mats = new[] { value }; }
+        public Material[] sharedMaterials { get => materials; set => materials = value; }
+        public Material sharedMaterial { get => material; set => material = value; }
     }
 
     public class MeshRenderer : Renderer
