@@ -2,6 +2,7 @@ using UnityEngine;
 using System.IO;
 using System.Collections.Generic;
 using System.Text;
+using System.Globalization;
 
 using LitJson;
 
@@ -51,22 +52,22 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig> {
 
             List<float> temp = new List<float>();
 
-            float value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            float value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
             MapTable_.Add(MapTable_.Count,temp);
@@ -105,22 +106,22 @@ public class CAttributeValueConfig : ISingleton<CAttributeValueConfig> {
 
             List<float> temp = new List<float>();
 
-            float value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            float value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
-            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]));
+            value = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strRecord[readSize++]), CultureInfo.InvariantCulture);
             temp.Add(value);
 
             MapTable_.Add(MapTable_.Count,temp);
