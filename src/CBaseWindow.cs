@@ -66,13 +66,16 @@ public class CBaseWindow : MonoBehaviour
         if(this.BeiYing_!=null)
             BeiYing_.SetActive(false);
 
-        TweenScale ts = gameObject.AddComponent<TweenScale>();
+        TweenScale ts = gameObject.GetComponent<TweenScale>();
+        if (ts == null)
+            ts = gameObject.AddComponent<TweenScale>();
         ts.from = new Vector3(0f, 0f, 0f);
         ts.to = new Vector3(1f, 1f, 1f);
         ts.duration = 0.3f;
+        ts.ResetToBeginning();
         ts.enabled = true;
 
-        EventDelegate.Add(ts.onFinished, OnTweenStartCallBack);
+        EventDelegate.Set(ts.onFinished, OnTweenStartCallBack);
     }
 
     public virtual void OnTweenStartCallBack()
@@ -86,14 +89,17 @@ public class CBaseWindow : MonoBehaviour
         if (BeiYing_ != null)
             BeiYing_.SetActive(false);
 
-        TweenScale ts = gameObject.AddComponent<TweenScale>();
+        TweenScale ts = gameObject.GetComponent<TweenScale>();
+        if (ts == null)
+            ts = gameObject.AddComponent<TweenScale>();
         ts.from = new Vector3(1f, 1f, 1f);
         ts.to = new Vector3(0f, 0f, 0f);
         ts.duration = 0.3f;
         ts.eventReceiver = this.gameObject;
+        ts.ResetToBeginning();
         ts.enabled = true;
 
-        EventDelegate.Add(ts.onFinished, OnTweenEndCallBack);
+        EventDelegate.Set(ts.onFinished, OnTweenEndCallBack);
     }
 
     public virtual void OnTweenEndCallBack()
@@ -156,6 +162,11 @@ public class CBaseWindow : MonoBehaviour
         else
         {
             animation.Play(clipName);
+            yield return new WaitForSeconds(animation[clipName].length);
+            if (onComplete != null)
+            {
+                onComplete();
+            }
         }
     }
 

@@ -31,6 +31,15 @@ public class EventDelegate
         return ed;
     }
 
+    public static void Set(List<EventDelegate> list, Callback callback)
+    {
+        if (list != null)
+        {
+            list.Clear();
+            Add(list, callback);
+        }
+    }
+
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null)
@@ -139,6 +148,13 @@ public abstract class UITweener : MonoBehaviour
     {
         mDir = 1f;
         enabled = true;
+    }
+
+    public void ResetToBeginning()
+    {
+        mStarted = false;
+        mFactor = mDir > 0f ? 0f : 1f;
+        OnUpdate(Ease(mFactor));
     }
 
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
