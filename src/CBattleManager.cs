@@ -75,6 +75,7 @@ public class CBattleManager : MonoBehaviour {
 
     void OnDestroy()
     {
+        Messenger.RemoveListener<Calratec.CEnemyAction>(OnClickEnemyHandleEvent, ESystemEventType.EN_CLICK_ENEMY);
         CEnemyManager temp_em = gameObject.GetComponent<CEnemyManager>();
         if (temp_em != null)
         {
