@@ -105,6 +105,7 @@ public class CDayTaskConfig : ISingleton<CDayTaskConfig> {
 		
 		TextAsset ScriptAssets = (TextAsset)asset.mainAsset;
 		MemoryStream bytestream = new MemoryStream(ScriptAssets.bytes);
+		asset.Unload(false);
 		
 		StreamReader streamReader = new StreamReader(bytestream, Encoding.UTF8);
 		streamReader.ReadLine();
