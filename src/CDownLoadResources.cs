@@ -61,6 +61,8 @@ public class CDownLoadResources : MonoBehaviour
         {
             Debug.Log("下载出错" + bundle.error);
             onComplete(null, EDownLoadResult.EN_DOWNLOAD_FAILED);
+            bundle.Dispose();
+            bundle = null;
         }
     }
 
@@ -106,6 +108,8 @@ public class CDownLoadResources : MonoBehaviour
             SAssetResult.AssetBundleObj = null;
             SAssetResult.strName = name;
             onComplete(SAssetResult, EDownLoadResult.EN_DOWNLOAD_FAILED);
+            bundle.Dispose();
+            bundle = null;
         }
     }
 
