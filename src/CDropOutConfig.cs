@@ -57,6 +57,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
             string[] strs = line.Split(new char[]{'\t'});
             CDropOutData templete = new CDropOutData();
             templete.ID = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            DropOutTable_[templete.ID] = templete;
             templete.Type = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
             templete.Name = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
             templete.Kind = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
@@ -99,6 +100,10 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
         }
 
         DropOutTable_.Clear();
+        BossList_.Clear();
+        RandomBossList_.Clear();
+        NatureList_.Clear();
+        EnemyList_.Clear();
 
         TextAsset mainAsset = (TextAsset)asset.mainAsset;
         MemoryStream ms = new MemoryStream(mainAsset.bytes);
@@ -119,6 +124,7 @@ public class CDropOutConfig : ISingleton<CDropOutConfig>
             string[] strs = line.Split(new char[] { '\t' });
             CDropOutData templete = new CDropOutData();
             templete.ID = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            DropOutTable_[templete.ID] = templete;
             templete.Type = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
             templete.Name = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
             templete.Kind = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
