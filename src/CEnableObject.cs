@@ -9,10 +9,14 @@ public class CEnableObject : MonoBehaviour
 
 	public void AddMaterialFunction()
 	{
-		UnityEngine.Object[] objs = UnityEngine.Object.FindObjectsOfType( typeof(GameObject) );
+		UnityEngine.Object[] objs = Resources.FindObjectsOfTypeAll( typeof(GameObject) );
 		
 		foreach (GameObject obj in objs) 
 		{
+#if UNITY_EDITOR
+			if (UnityEditor.EditorUtility.IsPersistent(obj) || obj.hideFlags != HideFlags.None)
+				continue;
+#endif
 			animation = obj.GetComponent<Animation>();
 			particleSys = obj.GetComponent<ParticleSystem>();
 			particleEmitt = obj.GetComponent<ParticleEmitter>();

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Text;
 
 namespace UnityEngine
@@ -233,6 +234,13 @@ namespace UnityEngine
         static Object FromFile(string file, Type type) => AssetFactory.Get(cache, file, file, () => File.ReadAllBytes(file), type, Load);
 
         public static Object[] LoadAll(string path) => LoadAll(path, null);
+
+        // Every live object of the type, inactive ones too.
+        public static Object[] FindObjectsOfTypeAll(Type type)
+        {
+            if (type == typeof(GameObject)) return Engine.objects.Where(g => !g.destroyed).ToArray<Object>();
+            return Engine.comps.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray<Object>();
+        }
 
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
