@@ -59,7 +59,8 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
     //得到一波怪物总个数
     void GetTotalEnemyCount()
     {
-        for (int i = 0; i < sceneModel.EnemyList_.Count; i++)        //怪物种类
+        int i = currentWave - 1;                                      //当前波
+        if (i < sceneModel.EnemyList_.Count)
         {
             for (int j = 0; j < sceneModel.EnemyList_[i].EnemyList.Count; j++)        //那种类型的怪物一波出几个
                 TotalEnemyNumber += sceneModel.EnemyList_[i].EnemyList[j].Amount_;
@@ -147,11 +148,12 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
 		yield return new WaitForSeconds(appearTime);											//不同种类怪出场时间
 		if(enemyData != null)																	//根据数据确定创建怪物还是精英怪
 		{
-			enmeyNumber = 1;
+			int number = 1;
 			while(true)
 			{
-				if(enmeyNumber <= enemyData.Amount_)
+				if(number <= enemyData.Amount_)
 				{
+					enmeyNumber = number;
 					if(enemyData.templete_.EnemyType_ == EnemyType.EnemyBoss || enemyData.templete_.EnemyType_ == EnemyType.TowerBoss || enemyData.templete_.EnemyType_ == EnemyType.RandomBoss)			//当怪物类型为怪物首领
 					{
 						yield return StartCoroutine(InitBoss(enemyData,enemyData.IntervalTime_));//第一个的运行延迟时间为0
@@ -165,7 +167,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
 				{
 					yield break;
 				}
-				enmeyNumber ++;
+				number ++;
 			}
 		}
 		else
@@ -184,6 +186,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
 	IEnumerator InitEnemy(CEnemyData enemyData, float time)
 	{
 		bool canGetEnergy = true;										//是否是可以生成水晶的小怪
+		int number = enmeyNumber;
 		if(enmeyNumber != 1)
 		{
 			yield return new WaitForSeconds(time);						//第二个小怪的时间等于间隔时间
@@ -192,7 +195,7 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
 		ExistEnemyNumber += 1;											//当前地图的怪物个数
 		if(ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
 		{
-			CEnemyAction action = new CEnemyAction(enemyData,ExistEnemyNumber,Vector3.zero, enmeyNumber == 1 && enemyData.IsGetEnergy_ == canGetEnergy,ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1]
+			CEnemyAction action = new CEnemyAction(enemyData,ExistEnemyNumber,Vector3.zero, number == 1 && enemyData.IsGetEnergy_ == canGetEnergy,ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1]
 				,ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_,1); //当前怪物的数据结构	
 			ISingleton<CObjectDataManager>.Instance().AddAction(action);	
 
@@ -209,13 +212,15 @@ public class CEnemyLimitTimeManager : MonoBehaviour {
 	IEnumerator InitBoss(CEnemyData enemyData, float time)
 	{
 		bool getenergy =  true;									//是否是可以生成水晶的大怪
+		int number = enmeyNumber;
 		if(enmeyNumber != 1)
 		{
 			yield return new WaitForSeconds(time);				//第二个大怪的时间等待
 		}
+		CurEnmeyCount_++;
 		if(ISingleton<CGameSceneControl>.Instance().AllPathDic != null)
 		{
-			CBossAction action = new CBossAction(enemyData,ExistEnemyNumber,Vector3.zero, enmeyNumber == 1 && enemyData.IsGetEnergy_ == getenergy,ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1]
+			CBossAction action = new CBossAction(enemyData,ExistEnemyNumber,Vector3.zero, number == 1 && enemyData.IsGetEnergy_ == getenergy,ISingleton<CGameSceneControl>.Instance().AllPathDic[enemyData.EnemyRoadId_ - 1]
 				,ISingleton<CGameSceneControl>.Instance().SceneData_.TransmitPoints_); //当前怪物的数据结构
 			ISingleton<CObjectDataManager>.Instance().AddAction(action);
 		}
