@@ -22,6 +22,7 @@ public class CEnemyManager : MonoBehaviour {
 	ClevelEnemyData levelenemyData;													//整波怪物数据结构
 	CSceneData sceneModel;															//场景的数据结构
 	int enemyWaveAllCount;															//本波的所有怪物的个数
+	static readonly Dictionary<CEnemyData,int> baseHpTable = new Dictionary<CEnemyData,int>();	//怪物的基础血量
 	
 	// Use this for initialization
 	void Start () {
@@ -154,11 +155,15 @@ public class CEnemyManager : MonoBehaviour {
 		{
 
 			int enmeyNumber = 1;		
+			if(!baseHpTable.ContainsKey(enemyData))
+			{
+				baseHpTable[enemyData] = enemyData.Hp_;
+			}
 			while(true)
 			{
 				if(enmeyNumber <= enemyData.Amount_)
 				{
-					enemyData.Hp_ = (int)(enemyData.Hp_ * sceneModel.MapDiff);	//怪物基本属性乘以随机给每个关卡的随机数
+					enemyData.Hp_ = (int)(baseHpTable[enemyData] * sceneModel.MapDiff);	//怪物基本属性乘以随机给每个关卡的随机数
 					if(enemyData.templete_.EnemyType_ == EnemyType.EnemyBoss || enemyData.templete_.EnemyType_ == EnemyType.TowerBoss || enemyData.templete_.EnemyType_ == EnemyType.RandomBoss)			//当怪物类型为怪物首领
 					{
 						yield return StartCoroutine(InitBoss(enemyData,enmeyNumber,enemyData.IntervalTime_));//第一个的运行延迟时间为0
