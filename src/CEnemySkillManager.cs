@@ -426,6 +426,8 @@ public class CEnemySkillManager : MonoBehaviour
 				}
 				else
 				{
+					if (enemyAction.Action.CurStatusType_ == EStatusType.Dead || enemyAction.Action.CurStatusType_ == EStatusType.Idle)
+						return;
 					if (enemyAction.Data_.templete_.EnemyType_ == EnemyType.EnemyBoss ||
 						enemyAction.Data_.templete_.EnemyType_ == EnemyType.TowerBoss)
 					{
@@ -661,7 +663,11 @@ public class CEnemySkillManager : MonoBehaviour
 		Vector3 EndPos = StartPos;
 		Vector3 MidPos = new Vector3(StartPos.x, StartPos.y + battleDamage.Buff.BuffValue_, StartPos.z);
 		TweenPosition tList = AddToweenPosition(enemyAction.Obj, StartPos, MidPos, battleDamage.Buff.ContinueTime_ * 0.5f, 0f);
+		if (tList != null)
+			Destroy(tList, battleDamage.Buff.ContinueTime_);
 		tList = AddToweenPosition(enemyAction.Obj, MidPos, EndPos, battleDamage.Buff.ContinueTime_ * 0.5f, battleDamage.Buff.ContinueTime_ * 0.5f, UITweener.Method.EaseIn);
+		if (tList != null)
+			Destroy(tList, battleDamage.Buff.ContinueTime_);
 	}
 
 	IEnumerator OnDelayRepelEnemy(SBattleDamage battleDamage)
@@ -730,6 +736,7 @@ public class CEnemySkillManager : MonoBehaviour
 
 	IEnumerator OnDelayHideEnemy(SBattleDamage battleDamage)
 	{
+		BuffListAdd(battleDamage);
 		OnHideEnemy(battleDamage);
 		yield return new WaitForSeconds(battleDamage.Buff.ContinueTime_);
 		enemyAction.Speed_ = enemyAction.StartSpeed;
@@ -811,6 +818,7 @@ public class CEnemySkillManager : MonoBehaviour
 				break;
 			case EEnemySkillType.WarDrum:
 				StopCoroutine("OnDelayChangeSpeed");
+				enemyAction.Speed_ = enemyAction.StartSpeed;
 				break;
 		}
 	}
