@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Globalization;
 
 using Calratec;
 
@@ -104,18 +105,18 @@ public class CEnemyTempleteConfig : ISingleton<CEnemyTempleteConfig>
             templete.towerID = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
             templete.attribute = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
             templete.skillid = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.speed = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            templete.speed = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
             templete.hurtvalue = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.modelScale = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            templete.modelScale = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
             templete.prefabName = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
             templete.skinName = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
             templete.strDesc = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
-            templete.scalevalue = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.bloodCoefficient = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.speedCoefficient = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.illustratedModelScale = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            templete.scalevalue = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
+            templete.bloodCoefficient = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
+            templete.speedCoefficient = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
+            templete.illustratedModelScale = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
             templete.limitLevel = int.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
-            templete.LimitBloodValue = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]));
+            templete.LimitBloodValue = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strs[n++]), CultureInfo.InvariantCulture);
             templete.deadvoice = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
             templete.skillName = CUtilityFunction.StringIsNullOrEmpty(strs[n++]);
 
