@@ -533,7 +533,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 	
 	/// <summary>
 	/// Builds hidden towers on cells not covered by nature. Map ID 0 builds at level 3 using the
-	/// raw value as template ID, while other maps build at level 1. Because CreateTower starts
+	/// value divided by 100 as template ID, while other maps build at level 1. Because CreateTower starts
 	/// enemies when the game has not started, any such tower starts spawning during loading.
 	/// </summary>
 	private void InitHiddenTower()
@@ -546,8 +546,8 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 				if(SceneData_.ID == 0)
 				{
 					CTowerData towerdata = new CTowerData ();
-					towerdata.SetTemplete (ISingleton<CTowerTempleteConfig>.Instance ().GetTowerTempleteByItemID (item.Value));
-					towerdata.templeteID=item.Value;
+					towerdata.SetTemplete (ISingleton<CTowerTempleteConfig>.Instance ().GetTowerTempleteByItemID (item.Value/100));
+					towerdata.templeteID=towerdata.GetTemplete().ID_;
 					CreateTower (towerdata, status, 3);
 				}
 				else
@@ -1509,7 +1509,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 			{
 				int count = CGameData.Instance().GetCrystalData().TowerList.Count;
 				Debug.Log("count == "+count);
-				int rand = UnityEngine.Random.Range(0,count-1);	
+				int rand = UnityEngine.Random.Range(0,count);	
 				ISingleton<CSystemGoodsInfoDataManager>.Instance().SetGoodsInfo(CGameData.Instance().GetCrystalData().TowerList[rand],1);	
 				ISingleton<CGameDataManager>.Instance().AddTowerChipHandleEvent();
 				ISingleton<CSystemGoodsInfoDataManager>.Instance().isCompleteTower_ = false;
@@ -1522,7 +1522,7 @@ public class CGameSceneControl : ISingleton<CGameSceneControl> {
 			{
 				int count = CGameData.Instance().GetCrystalData().TowerList.Count;
 				Debug.Log("count == "+count);
-				int rand = UnityEngine.Random.Range(0,count-1);	
+				int rand = UnityEngine.Random.Range(0,count);	
 				ISingleton<CSystemGoodsInfoDataManager>.Instance().SetGoodsInfo(CGameData.Instance().GetCrystalData().TowerList[rand],1);	
 				ISingleton<CGameDataManager>.Instance().AddTowerChipHandleEvent();
 				ISingleton<CSystemGoodsInfoDataManager>.Instance().isCompleteTower_ = false;
