@@ -348,7 +348,7 @@ public class CGlobleConfig
         }
         catch
         {
-
+            throw;
         }
         return t;
     }
