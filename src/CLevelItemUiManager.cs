@@ -365,7 +365,7 @@ public class CLevelItemUiManager : MonoBehaviour
 				SceneBg_.spriteName = "texture_island_" + path + "_normal2";
 			}
 			SceneBg_.MakePixelPerfect();
-			SceneBg_.transform.localPosition = GetNormalPosition(scenid);
+			SceneBg_.transform.localPosition = roadcout == 1 ? GetNormalPosition(scenid) : GetNormal2Position(scenid);
 			break;
 		case ESceneType.EN_SCENE_FORTMODE:
 			SceneBg_.spriteName = "texture_island_" + path + "_lair";
