@@ -1,5 +1,6 @@
 using Calratec;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using LitJson;
@@ -47,15 +48,15 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
                 }
             }
             lotteryData.SpecialPieces_ = list;
-            lotteryData.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
+            lotteryData.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
             lotteryData.OnceDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
             lotteryData.TenDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
+            lotteryData.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
             LotteryTable_.Add(lotteryData.ID_, lotteryData);
         }
         Messenger.Broadcast<object>(ESystemEventType.EN_CONFIG_COMPLETE, this);
@@ -93,16 +94,16 @@ public class CLotteryConfig : ISingleton<CLotteryConfig>
                 }
             }
             lotteryData.SpecialPieces_ = list;
-            lotteryData.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
+            lotteryData.Probability_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
             lotteryData.OnceDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
             lotteryData.TenDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
+            lotteryData.BackgroundMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.VoiceMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.EffectMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
 
-            lotteryData.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
-            lotteryData.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]));
+            lotteryData.DeadMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.SkillMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
+            lotteryData.AttackMusic = float.Parse(CUtilityFunction.StringIsNullOrEmpty(proper_value[iValue++]), CultureInfo.InvariantCulture);
             LotteryTable_.Add(lotteryData.ID_, lotteryData);
         }
         Messenger.Broadcast<object>(ESystemEventType.EN_CONFIG_COMPLETE, this);
