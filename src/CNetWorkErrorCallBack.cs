@@ -83,6 +83,13 @@ public class CNetWorkErrorCallBack : MonoBehaviour
                 SimpleDialog.SetStyle(EDialogStyle.EN_DIALOG_TYPE_NO_BUTTON);
                 SimpleDialog.DestoryOnClick(true);
             }
+            if (!string.IsNullOrEmpty(errormsgstring))
+            {
+                CSimpleDialog ErrorDialog = ISingleton<CDialogManager>.Instance().CreateNormalDialog(ISingleton<CUIWindowManager>.Instance().uiRoot_.transform, EDialogType.EN_DIALOG_TYPE_ERROR);
+                ErrorDialog.ShowDialog(errormsgstring, "提示");
+                ErrorDialog.SetStyle(EDialogStyle.EN_DIALOG_TYPE_NO_BUTTON);
+                ErrorDialog.DestoryOnClick(true);
+            }
         }
 
     }
