@@ -202,6 +202,7 @@ public class BundleManager : MonoBehaviour
             if (first != null)
             {
                 GameObject.Destroy(first.res);
+                _cache.Remove(_cache.First(pair => pair.Value == first).Key);
             }
             Resources.UnloadUnusedAssets();
             System.GC.Collect();
@@ -222,8 +223,9 @@ public class BundleManager : MonoBehaviour
             bundle.nealyTime = Time.time;
             bundle.count++;
             bundle.res = www.assetBundle.mainAsset;
-            // Dictionary.Add throws if this path is already in the cache.
-            _cache.Add(_currentRequest.path, bundle);
+            www.assetBundle.Unload(false);
+            // A later load of the same path replaces the cached entry.
+            _cache[_currentRequest.path] = bundle;
             if (_currentRequest.callback != null)
             {
                 _currentRequest.callback(bundle.res);
