@@ -47,9 +47,9 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
                 data.SceneType = (ESceneType)(int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++])));
                 data.isRandomTower = System.Convert.ToBoolean(int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++])));
                 data.MaxWave = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
-                data.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
+                data.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]), System.Globalization.CultureInfo.InvariantCulture);
                 data.GetGold = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
-                data.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
+                data.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]), System.Globalization.CultureInfo.InvariantCulture);
                 data.RandomBossNum = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
                 string strArray = CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]);
                 JsonData arrayNode = JsonMapper.ToObject(strArray);
@@ -214,9 +214,9 @@ public class CSceneDataConfig : ISingleton<CSceneDataConfig>
                 data.SceneType = (ESceneType)(int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++])));
                 data.isRandomTower = System.Convert.ToBoolean(int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++])));
                 data.MaxWave = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
-                data.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
+                data.LimitTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]), System.Globalization.CultureInfo.InvariantCulture);
                 data.GetGold = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
-                data.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
+                data.MapDiff = float.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]), System.Globalization.CultureInfo.InvariantCulture);
                 data.RandomBossNum = int.Parse(CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]));
                 string strArray = CUtilityFunction.StringIsNullOrEmpty(colonArray[offset++]);
                 JsonData arrayNode = JsonMapper.ToObject(strArray);
