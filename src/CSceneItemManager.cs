@@ -36,6 +36,8 @@ public class CSceneItemManager : MonoBehaviour
     {
         if (islock)
         {
+            battlenum = 0;
+            tasknum = 0;
             for (int i = 0; i < medal.progress.Count; i++)
             {
                 battlenum += (int)medal.progress[i].isGM;
