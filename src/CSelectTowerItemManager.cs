@@ -27,6 +27,7 @@ public class CSelectTowerItemManager : MonoBehaviour
         Bg.gameObject.SetActive(true);
         if(isBgLock)
         {
+            towerID = 0;
             Bg.spriteName = "texture_common_lock";
         }
         else
