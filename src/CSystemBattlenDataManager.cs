@@ -148,9 +148,9 @@ public class CSystemBattlenDataManager : ISingleton<CSystemBattlenDataManager>
 
             for (int j = 0; j < EnemyRoadIdList.Count; j++)
             {
-                if (j < AllPathDic.Count)
+                if (AllPathDic.ContainsKey(EnemyRoadIdList[j] - 1))
                 {
-                    CDirectionArrowAction arrowAction_ = new CDirectionArrowAction("Direction_arrow", AllPathDic[j][0].pos, AllPathDic[j], TransmitPoints);
+                    CDirectionArrowAction arrowAction_ = new CDirectionArrowAction("Direction_arrow", AllPathDic[EnemyRoadIdList[j] - 1][0].pos, AllPathDic[EnemyRoadIdList[j] - 1], TransmitPoints);
                     ISingleton<CObjectDataManager>.Instance().AddAction(arrowAction_);
                 }
             }
