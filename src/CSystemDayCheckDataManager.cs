@@ -19,7 +19,7 @@ public class CSystemDayCheckDataManager : ISingleton<CSystemDayCheckDataManager>
         NowDate_ = DataProgress_.GetNowDate();
         GoodsdataList_ = DataProgress_.GetGoodsList();
 
-        LeaveCount_ = NowDate_ -DataProgress_.GetCount-1;//剩余未领取的天数
+        LeaveCount_ = NowDate_ -DataProgress_.GetCount-(DataProgress_.IsGetToday ? 0 : 1);//剩余未领取的天数
         if(LeaveCount_ < 0)
         {
             LeaveCount_ = 0;
