@@ -35,8 +35,8 @@ public class CSystemDayCheckUIManager : CBaseWindow
         //初始化签到
         if (!ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.IsGetToday)
         {
-            bool IsAddQianDaoSucce = ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao();
-            if (IsAddQianDaoSucce & !IsSendRequest_)
+            bool IsAddQianDaoSucce = !IsSendRequest_ && CNetWorkManager.GetInstance().IsHaveNetWork() && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao();
+            if (IsAddQianDaoSucce)
             {
                 IsSendRequest_ = true;
                 if (CNetWorkManager.GetInstance().IsHaveNetWork())
@@ -112,7 +112,7 @@ public class CSystemDayCheckUIManager : CBaseWindow
             }
             if (CGameData.Instance().GetAllDiamond() >= 100)
             {
-                if (ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao() && CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_)
+                if (!IsSendRequest_ && CNetWorkManager.GetInstance().IsHaveNetWork() && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())
                 {
                     IsSendRequest_ = true;
                     ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();
@@ -224,7 +224,7 @@ public class CSystemDayCheckUIManager : CBaseWindow
     private void OnOrderSignSucceCallBack()
     {
         CGameData.Instance().AddDiamond(100, true);
-        if (ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao() && CNetWorkManager.GetInstance().IsHaveNetWork() && !IsSendRequest_)
+        if (!IsSendRequest_ && CNetWorkManager.GetInstance().IsHaveNetWork() && ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.AddQianDao())
         {
             IsSendRequest_ = true;
             ISingleton<CNetWorkDataManager>.Instance().SendAddDayCheck();

@@ -123,6 +123,11 @@ public class RewardTests
             s.Players[1000].Suppl = 2;
             Assert.Contains("补签次数超过上限", Game.Run("click " + C + "Retroactive/AddButton\nwait 2\ndump"));
             Assert.Equal(110, D.GetAllDiamond());
+            int signs = ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.GetCount;
+            s.Dispose();
+            Game.Run("click " + C + "Retroactive/AddButton\nwait 2");
+            Assert.Equal(signs, ISingleton<CSystemDayCheckDataManager>.Instance().DataProgress_.GetCount);
+            Assert.Equal(110, D.GetAllDiamond());
         }
     }
 
