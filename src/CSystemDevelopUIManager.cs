@@ -285,6 +285,11 @@ public class CSystemDevelopUIManager : CBaseWindow
                     Destroy(CurTangSengObj);
                 }
             }
+            else
+            {
+                IsComplete_ = true;
+                TweenEnd();
+            }
         }
         else if (Obj == FeedButton)
         {
@@ -343,11 +348,13 @@ public class CSystemDevelopUIManager : CBaseWindow
             if (nStrengthAdd >= 1)
             {
                 CSystemTangSengDataManager.Instance().SaveData();
-                if (StrengthOld == 0)
+                if (StrengthOld == 0 && CurTangSengObj != null && TangSengObj_ != null)
                 {
                     CurTangSengObj.SetActive(false);
                     CurTangSengObj = TangSengObj_;
                     CurTangSengObj.SetActive(true);
+                    TangSengAction_ = CurTangSengObj.GetComponent<CAction>();
+                    ShowTangSengStatus();
                 }
             }
 
@@ -554,6 +561,14 @@ public class CSystemDevelopUIManager : CBaseWindow
 
     void OnCrystalComplete(SAssetResult BundleNode, EDownLoadResult Result)
     {
+        if (IsComplete_)
+        {
+            if (BundleNode.AssetBundleObj != null && Result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
+            {
+                BundleNode.AssetBundleObj.Unload(false);
+            }
+            return;
+        }
         if (BundleNode.AssetBundleObj != null && Result == EDownLoadResult.EN_DOWNLOAD_SUCESS)
         {
             TangSengPrefab_ = BundleNode.AssetBundleObj.Load(BundleNode.strName + "_1", typeof(GameObject));
@@ -588,8 +603,8 @@ public class CSystemDevelopUIManager : CBaseWindow
             CurTangSengObj.SetActive(true);
             TangSengAction_ = CurTangSengObj.GetComponent<CAction>();
             ShowTangSengStatus();
-            IsComplete_ = true;
         }
+        IsComplete_ = true;
     }
 
     void ShowTangSengStatus()
