@@ -211,6 +211,10 @@ public class CSystemDownLoadResourceUIManager : CBaseWindow
 
     void OnDialogErrorHandleEvent(int index)
     {
+        ResourceList_ = null;
+        ResourceCount = 0;
+        TotalResourceSize = 0;
+        DownResourceSize = 0;
         Start();
     }    
 
