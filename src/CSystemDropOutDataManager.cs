@@ -106,7 +106,7 @@ public class CSystemDropOutDataManager : ISingleton<CSystemDropOutDataManager> {
    int Probability = DropOutList[DropOutList.Count - 1].Probability;
    if (Probability>1)
    {
-    int random = UnityEngine.Random.Range(1, Probability);
+    int random = UnityEngine.Random.Range(1, Probability + 1);
     for (int i = 0; i < DropOutList.Count; i++) {
      if (i == 0) {
       if (random >= 1 && random <= DropOutList[i].Probability) {
