@@ -1,5 +1,6 @@
 using UnityEngine;
 using Calratec;
+using System.Collections.Generic;
 
 public class CSystemDropOutUIManager : MonoBehaviour {
 
@@ -12,6 +13,8 @@ public class CSystemDropOutUIManager : MonoBehaviour {
  public UISprite TimeSprite;
 
  private GameObject EnergyObj;
+
+ private HashSet<GameObject> EnergyObjs = new HashSet<GameObject>();
 
  private void Start() {
   Messenger.AddListener<int, GameObject,int>(OnEnemyDropOut, EEnemyEventType.EN_ENEMY_DROPOUT);
@@ -244,6 +247,10 @@ public class CSystemDropOutUIManager : MonoBehaviour {
    EnergyObj = Instantiate(sprite) as GameObject;
    if (EnergyObj!=null)
    {
+    if (kind == EDropOutKind.EN_DROPOUT_ENERGY) {
+     EnergyObjs.RemoveWhere(o => o == null);
+     EnergyObjs.Add(EnergyObj);
+    }
     Vector3 objpos = Camera.main.WorldToScreenPoint(obj);
     Vector2 screenpos = (Vector2)(UICamera.currentCamera.ScreenToWorldPoint(new Vector3(objpos.x+25, objpos.y+55, 0)));
     //获取缩放值
@@ -387,15 +394,15 @@ public class CSystemDropOutUIManager : MonoBehaviour {
  }
 
  private void OnTweenPositionFinished() {
-  if (UITweener.current.gameObject == EnergyObj&&ISingleton<CGameSceneControl>.Instance().IsEnergyMax())
+  if (EnergyObjs.Contains(UITweener.current.gameObject)&&ISingleton<CGameSceneControl>.Instance().IsEnergyMax())
   {
    //显示大桃子爆炸
-   EnergyObj.transform.FindChild("PeachDestroy").gameObject.SetActive(true);
+   UITweener.current.gameObject.transform.FindChild("PeachDestroy").gameObject.SetActive(true);
   }
  }
 
  private void OnTweenAlphaFinished() {
-  if (UITweener.current.gameObject == EnergyObj&&!CGameData.Instance().GetNewbieGuideProgress().IsOverNewbieGuide)
+  if (EnergyObjs.Contains(UITweener.current.gameObject)&&!CGameData.Instance().GetNewbieGuideProgress().IsOverNewbieGuide)
   {
    //新手引导，战斗获得桃子
    ISingleton<CSystemNewbieGuideDataManager>.Instance().InitNewbieGuide(GuideModelTriggerType.Battle_GetEnergy);
