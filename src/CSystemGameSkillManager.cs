@@ -63,6 +63,8 @@ public class CSystemGameSkillManager : MonoBehaviour {
 		UIEventListener.Get(SKillButton).onClick -= new UIEventListener.VoidDelegate(OnButtonClickhandleEvent);
 		Messenger.RemoveListener<int>(ShowSkillNumSprite, ESystemEventType.EN_SKILL_NUM_CHANGE);
 		Messenger.RemoveListener(OnGoldChangeHandleEvent, ESystemEventType.EN_DIAMOND_NUMBER_CHANGE);
+		SkillPrice.color = color_;
+		SkillButtonPriceLabel_.color = PriceColor_;
 	}
 	
 	public void ShowSkillNumSprite(int num)
