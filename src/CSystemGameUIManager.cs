@@ -902,6 +902,7 @@ chose;
 
         if (index % 13 == 0)
         {
+            BigSkillButton_.transform.localPosition = SkillButtonPos_;
             if (((int)index / 13) == 0)
             {
                 DestroyButton_.transform.localPosition = DestroyButtonPos_;
