@@ -43,6 +43,7 @@ public class CSystemIllustratedTowerItem : MonoBehaviour
         if ((State == IllustratedTowerState.Possess) || (State == IllustratedTowerState.Advanced))
         {
             this.Bg.spriteName = "texture_common_figure_1";
+            this.Head.gameObject.SetActive(true);
             this.Head.spriteName = "texture_goods_" + tower.templeteID + "_0";
             this.Head.color = Color.white;
             this.Head.MakePixelPerfect();
@@ -78,6 +79,7 @@ public class CSystemIllustratedTowerItem : MonoBehaviour
             this.TowerName.gameObject.SetActive(false);
             this.Progress.gameObject.SetActive(true);
             this.Progress.fillAmount = (tower.ChipNumber_ * 1f) / ((float) tower.NeedChipNum_);
+            this.Head.gameObject.SetActive(true);
             this.Head.spriteName = "texture_goods_" + tower.templeteID + "_0";
             this.Head.color = Color.black;
             this.Head.MakePixelPerfect();
