@@ -775,7 +775,7 @@ public class CSystemIllustratedUIManager : CBaseWindow
                 UnNext.SetActive(false);
                 HeroDebrisValue.text = towerData.ChipNumber_ + "/" + CGlobleConfig.GetHeroDebrisMax(towerData.TowerStar);
                 DebrisAmount.fillAmount = towerData.ChipNumber_ * 1f / CGlobleConfig.GetHeroDebrisMax(towerData.TowerStar);
-                if (towerData.ChipNumber_ > CGlobleConfig.GetHeroDebrisMax(towerData.TowerStar))
+                if (towerData.ChipNumber_ >= CGlobleConfig.GetHeroDebrisMax(towerData.TowerStar))
                 {
                     TowerGuang.SetActive(true);
                     AdvancedGuang.SetActive(true);
@@ -1179,7 +1179,8 @@ public class CSystemIllustratedUIManager : CBaseWindow
             List<CSellGoods> selllist = new List<CSellGoods>();
             CSellGoods sell = new CSellGoods();
             sell.item_id = 400 + SelectTower.templeteID;
-            sell.item_num = CGlobleConfig.GetHeroDebrisMax(SelectTower.TowerStar);
+            sell.item_num = CGlobleConfig.GetHeroDebrisMax(SelectTower.TowerStar - 1);
+            selllist.Add(sell);
 
             CGameData.Instance().GetWriteGameLogMgr().CreateResourceChangeLog(16, SelectTower.templeteID.ToString(), JsonMapper.ToJson(selllist), 0, 0, "[]", string.Empty);
 
