@@ -21,6 +21,9 @@ public class CSystemLoadingUIManager : CBaseWindow
 
         LoadingSp.fillAmount = 0.0f;
         UIRescourseList.Clear();
+        AllNumber = 1;
+        CurrNumber = 1;
+        progress = 1;
 
         ShowTips();
     }
