@@ -146,6 +146,12 @@ public class CSystemMainSceneUIManager : CBaseWindow, IChoseSceneItemInterface
         {
             SystemOpenCheck();
         }
+        else
+        {
+            RechargeButton_.SetActive(!CGameData.Instance().GetPlayerGameShopLog().IsReceiveRecharge);
+            NovicesRewardButton_.SetActive(!CGameData.Instance().GetPlayerGameShopLog().IsNovicesReward);
+            ButtonGrid_.repositionNow = true;
+        }
         AchievementTips_ = AchievementButton_.transform.FindChild("Tips").gameObject;
         DayCheckTips_ = GiftButton_.transform.FindChild("Tips").gameObject;
         DayTaskTips_ = TaskButton_.transform.FindChild("Tips").gameObject;
@@ -619,6 +625,10 @@ public class CSystemMainSceneUIManager : CBaseWindow, IChoseSceneItemInterface
 				if (CGameData.Instance().LifeNum < 5)
 				{
 					RecoverTime_.SetActive(true);
+				}
+				else
+				{
+					RecoverTime_.SetActive(false);
 				}
             }
 
