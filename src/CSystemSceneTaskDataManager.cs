@@ -132,7 +132,7 @@ public class CSystemSceneTaskDataManager : ISingleton<CSystemSceneTaskDataManage
                 //结果未知变化通知
                 Messenger.Broadcast<int, int>(ESystemEventType.EN_TASK_COMPLETE_CHANGE, i, progressList_[i].isComplete_);
             }
-            if (progressList_[i].isComplete_ == 0)
+            else if (progressList_[i].isComplete_ == 0)
             {
                 Messenger.Broadcast<int, int>(ESystemEventType.EN_TASK_COMPLETE_CHANGE, i, progressList_[i].isComplete_);
             }
@@ -190,7 +190,7 @@ public class CSystemSceneTaskDataManager : ISingleton<CSystemSceneTaskDataManage
         float curTime = UnityEngine.Time.time - ISingleton<CGameSceneControl>.Instance().fStartTime_;
         if (curTime <= limit_time)
         {
-            if (ISingleton<CGameSceneControl>.Instance().GetGold > gold)
+            if (ISingleton<CGameSceneControl>.Instance().GetGold >= gold)
             {
                 return 2;
             }
