@@ -230,6 +230,10 @@ public class CSystemSceneUiManager : CBaseWindow
             {
                 RecoverTime_.SetActive(true);
             }
+            else
+            {
+                RecoverTime_.SetActive(false);
+            }
 
             CanOpreationSystem();
         }
