@@ -52,6 +52,7 @@ public class CSystemSettleGoodsManager : MonoBehaviour
             //不显示相关的UI
             Icon.gameObject.SetActive(false);
             Number.gameObject.SetActive(false);
+            Flag.SetActive(false);
             Bg.spriteName = "texture_common_figure_2";
         }
     }
