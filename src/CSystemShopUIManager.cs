@@ -641,6 +641,10 @@ public class CSystemShopUIManager : CBaseWindow
                     "[]", 0, 0, LitJson.JsonMapper.ToJson(tempGoodsList), string.Empty);
 
             }
+            else
+            {
+                isTweenOver = true;
+            }
         }
         yield return null;
     }
