@@ -43,9 +43,9 @@ public class CSystemUpdateDataManager : ISingleton<CSystemUpdateDataManager>
                 {
                     if (VesionData.vesion.Equals(Data.VesionInfoList[i].vesion))
                     {
-                        VesionCount = i;        // 待更新的版本号 
+                        VesionCount = i + 1;    // 待更新的版本号 
                         flag = true;
-                        if (Data.VesionInfoList[i].IsAllDownload)
+                        if (Data.VesionInfoList[i + 1].IsAllDownload)
                         {
                             IsAllDownLoad = true;
                         }
