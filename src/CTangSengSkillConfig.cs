@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 using System.Collections.Generic;
 using UnityEngine;
 using LitJson;
@@ -43,10 +44,10 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
             skill.strDesc1 = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.strDesc2 = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.NeedLevel = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
+            skill.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
             skill.SkillAttackPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.SkillHitPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.SkillContiPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
@@ -84,10 +85,10 @@ public class CTangSengSkillConfig : ISingleton<CTangSengSkillConfig>
             skill.strDesc1 = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.strDesc2 = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.NeedLevel = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
+            skill.ValueList[0] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[1] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[2] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
+            skill.ValueList[3] = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), CultureInfo.InvariantCulture);
             skill.SkillAttackPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.SkillHitPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
             skill.SkillContiPrefab_ = CUtilityFunction.StringIsNullOrEmpty(items[index++]);
