@@ -44,7 +44,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
             skill.Type = (ETaskType)temValue;
             skill.TaskData1_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
             skill.TaskData2_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
+            skill.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), System.Globalization.CultureInfo.InvariantCulture);
             skill.GetDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
             TaskTable_.Add(skill.ID, skill);
         }
@@ -81,7 +81,7 @@ public class CTaskConfig : ISingleton<CTaskConfig>
             skill.Type = (ETaskType)temValue;
             skill.TaskData1_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
             skill.TaskData2_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
-            skill.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
+            skill.CompleteTime_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]), System.Globalization.CultureInfo.InvariantCulture);
             skill.GetDiamond_ = int.Parse(CUtilityFunction.StringIsNullOrEmpty(items[index++]));
             TaskTable_.Add(skill.ID, skill);
         }
