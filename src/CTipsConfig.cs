@@ -81,6 +81,8 @@ public class CTipsConfig : ISingleton<CTipsConfig>
     public string GetRandomTips()
     {
         int max = TipsTable_.Count;
+        if (max == 0)
+            return string.Empty;
         int index = UnityEngine.Random.Range(0, max);
         return TipsTable_[index];
     }
