@@ -121,6 +121,7 @@ public class CTowerSkillManager : MonoBehaviour
     public void AddTowerAttackEvent(STowerSelfEffect effect)
     {
         StopCoroutine("AddTowerAttack");
+        towerAction.AttackValue = towerAction.GetAttackValue();
         StartCoroutine("AddTowerAttack", effect);
     }
 
@@ -180,6 +181,8 @@ public class CTowerSkillManager : MonoBehaviour
     {
         if (obj != null)
         {
+            foreach (TweenScale oldTween in obj.GetComponents<TweenScale>())
+                Destroy(oldTween);
             TweenScale tweenSacle = obj.AddComponent<TweenScale>();
             if (tweenSacle != null)
             {
