@@ -203,6 +203,9 @@ public class CUIWindowManager : ISingleton<CUIWindowManager>
 
     private void DownLoadCallBack (UnityEngine.Object obj)
     {
+		if (obj == null) {
+			return;
+		}
 		UnityEngine.Debug.Log ("obj.name= ==  " + obj.name);
 
 		// The window is put on layer_ui, reset under uiRoot_ and made active, all active windows
