@@ -71,7 +71,7 @@ public class CUtilityFunction
 			return 0f;
 		try
 		{
-			return Single.Parse(value);
+			return Single.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 		catch
 		{
@@ -103,7 +103,7 @@ public class CUtilityFunction
 			return 0;
 		try
 		{
-			return (ushort)Int32.Parse(value);
+			return UInt16.Parse(value);
 		}
 		catch
 		{
@@ -292,6 +292,7 @@ public class CUtilityFunction
 	{
 		if (child == null || parent == null){
 			Debug.Log ("SetParentAndReset null : child = " + child + "parent =" +parent );
+			return;
 		}
 		if( child.name.Equals("prefab_ui_game_panel") ){
 			parent = parent.transform.parent.gameObject;
