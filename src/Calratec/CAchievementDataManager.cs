@@ -71,12 +71,18 @@ namespace Calratec
                     else
                     {
                         int count = cad.Argument.Count;
+                        bool allDone = true;
                         for (int i = 0; i < count; i++)
                         {
                             if (AchievementList_[cad.Argument[i]].IsComplete == false)
                             {
-                                return;
+                                allDone = false;
+                                break;
                             }
+                        }
+                        if (!allDone)
+                        {
+                            continue;
                         }
                         kpVar.Value.IsComplete = true;
                         Messenger.Broadcast<int>((System.Enum)ESystemEventType.EN_ACHIEVEMENT_COMPLETE, kpVar.Key);
