@@ -68,7 +68,7 @@ namespace Calratec
 
         public void OnBoxColliderHandleEvent(GameObject col)
         {
-            if (Target_ != null && Target_.gameObject == col)
+            if (Target_ != null && Target_.gameObject == col && !(Data_.BuffData_ != null && Data_.BuffData_.Type_ == EBuffType.Continue))
             {
                 CheckBuff();
                 Destroy();
