@@ -94,7 +94,10 @@ namespace Calratec
             Obj.transform.parent = null;
             if (Data_.RangeType_ == EBuffRangeType.Single)
             {
-                Obj.transform.parent = Target_.transform;
+                if (Target_ != null)
+                {
+                    Obj.transform.parent = Target_.transform;
+                }
                 if (IsRotate_ == true)
                 {
                     if (Target_ != null)
@@ -102,7 +105,7 @@ namespace Calratec
                         Obj.transform.parent = Target_.transform;
                         // Resetting the local rotation before applying Angle_ makes the angle
                         // relative to the target rather than added to an earlier rotation.
-                        Obj.transform.localRotation = new Quaternion();
+                        Obj.transform.localRotation = Quaternion.identity;
                         Obj.transform.Rotate(Angle_);
                     }
                 }              
@@ -191,6 +194,10 @@ namespace Calratec
             // Only the chained NextBuffData_ is applied here, not the buff's own value. A Single
             // chain hits the looked-up enemy, and a Group chain hits around the target's current
             // position.
+            if (Target_ == null)
+            {
+                return;
+            }
             CEnemyAction action = ISingleton<CObjectDataManager>.Instance().GetEnemyByObj(Target_.gameObject);
             if (Data_.NextBuffData_ != null)
             {
@@ -221,7 +228,8 @@ namespace Calratec
                 if (f < Data_.Range_)
                 {
                     // The chain is applied once per object in range, so a Group chain fires again
-                    // for every object inside Range_, each time around Target_.
+                    // for every object inside Range_, each time around Target_, or around
+                    // initPosition when there is no Target_.
                     if (Data_.NextBuffData_ != null)
                     {
 
@@ -232,7 +240,7 @@ namespace Calratec
                         else if (Data_.NextBuffData_.RangeType_ == EBuffRangeType.Group)
                         {
                              List<CObject> temlist = ISingleton<CObjectDataManager>.Instance().GetCanAttackList();
-                            ISingleton<CSkillDataManager>.Instance().DamageByRangeGroup(temlist, Data_.NextBuffData_, Data_.NextBuffData_.Range_,Target_.transform.position,Data_.FromAction_);
+                            ISingleton<CSkillDataManager>.Instance().DamageByRangeGroup(temlist, Data_.NextBuffData_, Data_.NextBuffData_.Range_,Target_ != null ? Target_.transform.position : initPosition,Data_.FromAction_);
                         }
                     }
                     // Each object in range gets its own Single-range copy of the buff, broadcast
