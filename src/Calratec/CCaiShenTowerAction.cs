@@ -41,6 +41,7 @@ namespace Calratec
 		public void AttackNormal()
 		{
 			if (!bIsAttackStrike){
+				AttackAddGold = (int)Data.GetTemplete().TowerAttackData_.ValueList_[3];
 				CBulletData data = new CBulletData();
 				data.FromAction_ = this;
 				data.HurtValue_ = AttackValue;
@@ -57,7 +58,7 @@ namespace Calratec
 				data.BuffData_.ContinueTime_ = 998;
 				data.BuffData_.IsRate_ = true;
 				data.BuffData_.Rate_ = Data.GetTemplete().TowerAttackData_.ValueList_[4];
-				CCaiShenBulletAction action = new CCaiShenBulletAction(Data.GetTemplete().PrefabName_+"_Bullet",data,BulletRoot.transform.position,new Quaternion(),attackTarget);
+				CCaiShenBulletAction action = new CCaiShenBulletAction(Data.GetTemplete().PrefabName_+"_Bullet",data,BulletRoot.transform.position,Quaternion.identity,attackTarget);
 				ISingleton<CObjectDataManager>.Instance().AddAction(action);
 			}else{
 				AttackStrike();
@@ -70,10 +71,10 @@ namespace Calratec
 					
 					CEnemyAction action = (CEnemyAction)c1;
 					//增金币   金币数,成功放入的怪,特别标志
-					Messenger.Broadcast<int,GameObject,int>(EEnemyEventType.EN_ENEMY_DROPOUT, (int)Data.GetTemplete().TowerAttackData_.ValueList_[3], action.Obj, 1);
+					Messenger.Broadcast<int,GameObject,int>(EEnemyEventType.EN_ENEMY_DROPOUT, AttackAddGold, action.Obj, 1);
 				}else if (c1 is CNatureAction){
 					CNatureAction action = (CNatureAction)c1;
-					Messenger.Broadcast<int,GameObject,int>(ENatureEventType.EN_NATURE_DROPOUT, (int)Data.GetTemplete().TowerAttackData_.ValueList_[3], action.Obj, 1);
+					Messenger.Broadcast<int,GameObject,int>(ENatureEventType.EN_NATURE_DROPOUT, AttackAddGold, action.Obj, 1);
 				}
 			}
 		}
