@@ -110,7 +110,7 @@ namespace Calratec
 		/// <param name="hurt">Hurt.</param>
 		public void GetHurtHandleEvent(int hurt)
 		{
-			if (IsSuper_) return;
+			if (IsSuper_ || CurHp_ <= 0) return;
 			ISingleton<CAudioManager>.Instance().PlayAudio(Data_.GetTemplete().hurtEffect_);
 			if (OnHurtISCrystalFourthSkillCheck() && hurt > 0)
 			{
@@ -276,7 +276,7 @@ namespace Calratec
 			list = ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList();
 			for (int i = 0; i < list.Count; i ++)
 			{
-				if (list[i].RemainDistance < Data_.GetSkillList()[0].ValueList[0] * 2.13f)
+				if (list[i].RemainDistance < Data_.GetSkillList()[1].ValueList[1] * 2.13f)
 				{
 					CrystalAction_.OnSkill2(1.0f);
 					PlayEffect(0,true);
