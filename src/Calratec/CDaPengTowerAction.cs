@@ -137,7 +137,7 @@ namespace Calratec
                    
             }
 
-            return new Vector3(X, targetpos.y, Z);
+            return new Vector3(X, targetpos.y, targetpos.z + Z);
         }
 
         private float GetSKillBulletBullet(Vector3 targetpos,Vector3 bulletpos)
