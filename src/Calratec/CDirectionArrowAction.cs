@@ -87,7 +87,7 @@ namespace Calratec
                     DirectionArrow[i].SetActive(true);
                 else
                     DirectionArrow[i].SetActive(false);
-                DirectionArrow[i].transform.rotation = new Quaternion(0, 0, 0, 0);
+                DirectionArrow[i].transform.rotation = Quaternion.identity;
             }
         }
 
