@@ -530,10 +530,6 @@ namespace Calratec
 			}
 			else
 			{
-				if (ISingleton<CGameSceneControl>.Instance().SceneData_.SceneType != ESceneType.EN_SCENE_FORTMODE && (Data_.templete_.EnemyType_ == EnemyType.EnemyBoss || Data_.templete_.EnemyType_ == EnemyType.TowerBoss))
-				{
-					Messenger.Broadcast(EBossEventType.EN_BOSS_HURT_EVNET, HPMax, HP);
-				}
 				if (value + HP > HPMax)
 				{
 					HP = HPMax;
@@ -541,6 +537,10 @@ namespace Calratec
 				else
 				{
 					HP += value;
+				}
+				if (ISingleton<CGameSceneControl>.Instance().SceneData_.SceneType != ESceneType.EN_SCENE_FORTMODE && (Data_.templete_.EnemyType_ == EnemyType.EnemyBoss || Data_.templete_.EnemyType_ == EnemyType.TowerBoss))
+				{
+					Messenger.Broadcast(EBossEventType.EN_BOSS_HURT_EVNET, HPMax, HP);
 				}
 			}
 		}
@@ -590,20 +590,20 @@ namespace Calratec
 						{
 							if (Path_[num].pos.z > Path_[num + 1].pos.z)
 							{
-								Obj.transform.position = Path_[num].pos - new Vector3(0f, 0f, value);
+								Obj.transform.position = Obj.transform.position - new Vector3(0f, 0f, value);
 							}
 							else
 							{
-								Obj.transform.position = Path_[num].pos + new Vector3(0f, 0f, value);
+								Obj.transform.position = Obj.transform.position + new Vector3(0f, 0f, value);
 							}
 						}
 						else if (Path_[num].pos.x > Path_[num + 1].pos.x)
 						{
-							Obj.transform.position = Path_[num].pos - new Vector3(value, 0f, 0f);
+							Obj.transform.position = Obj.transform.position - new Vector3(value, 0f, 0f);
 						}
 						else
 						{
-							Obj.transform.position = Path_[num].pos + new Vector3(value, 0f, 0f);
+							Obj.transform.position = Obj.transform.position + new Vector3(value, 0f, 0f);
 						}
 						iCurPathPoint_ = num;
 						Obj.transform.LookAt(Path_[iCurPathPoint_ + 1].pos);
@@ -621,7 +621,7 @@ namespace Calratec
 					{
 						Distance += Vector3.Distance(Path_[iCurPathPoint_ - 1].pos, Path_[iCurPathPoint_].pos);
 					}
-					Obj.transform.position = Path_[num].pos;
+					Obj.transform.position = Path_[iCurPathPoint_].pos;
 				}
 				OnPathOver();
 				return;
