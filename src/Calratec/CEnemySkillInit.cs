@@ -359,7 +359,7 @@ namespace Calratec
                 System.Collections.Generic.List<CEnemyAction> listEnemy = ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonList();
                 for (int i = 0; i < listEnemy.Count; i++)
                 {
-                    if (listEnemy[i] != enemyAction && IsExistHalo(listEnemy[i].SkillType_))
+                    if (listEnemy[i] != enemyAction && listEnemy[i].SkillType_ == enemyAction.SkillType_)
                     {
                         isHalo = true;
                         break;
@@ -752,7 +752,7 @@ namespace Calratec
             damage.Buff.BCKind_ = EBuffContinueKind.SpeedStop_2;
             damage.Buff.RangeType_ = EBuffRangeType.Single;
             damage.Buff.IsRate_ = false;
-            if (EnemySkill.ParameterList_.Count > 0)
+            if (EnemySkill.ParameterList_.Count > 1)
             {
                 damage.Buff.ContinueTime_ = ISingleton<CGameSceneControl>.Instance().iRoadLength * EnemySkill.ParameterList_[0] + EnemySkill.ParameterList_[1];
                 damage.Buff.SkillContiPrefab_ = EnemySkill.SkillContiPrefab_;
