@@ -112,10 +112,14 @@ namespace Calratec
         }
         private void OnReceiveEnemySart()
         {
+            if (CurStatusType_ == EStatusType.Boom)
+                return;
             OnPlay("attack");
         }
         private void OnReceiveEnemyEnd()
         {
+            if (CurStatusType_ == EStatusType.Boom)
+                return;
             OnPlay("dead");
         }
         private void OnAttackCompleteHandleEvent()
