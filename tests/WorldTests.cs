@@ -100,6 +100,12 @@ public class WorldTests
         Data.IsHaveFreeLottery();
         Assert.Equal(4, Data.LifeNum);
         Assert.Equal(400, Data.LifeRecoverTime);
+        Data.LifeNum = 1;
+        Data.LifeRecoverTime = 500;
+        Data.DataTime = DateTime.Now.AddMinutes(-11).ToString();
+        Data.IsHaveFreeLottery();
+        Assert.Equal(2, Data.LifeNum);
+        Assert.Equal(440, Data.LifeRecoverTime);
         Data.DataTime = DateTime.Now.AddDays(-1).ToString();
         Data.IsHaveFreeLottery();
         Assert.Equal(5, Data.LifeNum);

@@ -497,7 +497,8 @@ namespace Calratec
         /// <summary>
         /// Day tasks roll over at 05:00 local time. On the same date it returns true only if the
         /// last stamp was before 5 and now is 5 or later. On a later date it returns true once the
-        /// hour is 5 or more. For example, a stamp of 23:00 with now at 04:00 the next day gives
+        /// hour is 5 or more, or earlier if a 05:00 rollover passed since the stamp. For example,
+        /// a stamp of 23:00 with now at 04:00 the next day gives
         /// false, and at 06:00 gives true. A current date earlier than the stamp gives false.
         /// DateTime.Parse throws if DayTaskTime cannot be parsed.
         /// </summary>
@@ -522,7 +523,7 @@ namespace Calratec
                 if (curtime.Hour < 5)
                 {
 
-                    return false;
+                    return time < curtime.Date.AddDays(-1).AddHours(5);
                 }
                 else
                 {
@@ -929,6 +930,10 @@ namespace Calratec
                         {
                             LifeNum_ = (int)LifeNum_ + 1;
                             LifeRecoverTime_ = 600 - (intervial % 600) + (float)LifeRecoverTime_;
+                        }
+                        else
+                        {
+                            LifeRecoverTime_ = (float)LifeRecoverTime_ - intervial % 600;
                         }
                     }
                 }
