@@ -57,7 +57,7 @@ namespace Calratec
                 buffData.IsRate_ = true;
                 buffData.Rate_ = Data.GetTemplete().TowerAttackData_.ValueList_[3];
                 data.BuffData_ = buffData;
-                _angle = (i - (num - 1) / 2) * Data.GetTemplete().TowerAttackData_.ValueList_[2];
+                _angle = (i - (num - 1) / 2f) * Data.GetTemplete().TowerAttackData_.ValueList_[2];
                 CGuanYinBulletAction obj = new CGuanYinBulletAction(Data.GetTemplete().PrefabName_ + "_Bullet", data, BulletRoot.transform.position, BulletRoot.transform.rotation, attackTarget,
                 Data.GetTemplete().TowerAttackData_.ValueList_[7] * CGlobleConfig.SCENE_ITEM_WIDTH, _angle);
                 ISingleton<CObjectDataManager>.Instance().AddAction(obj);
