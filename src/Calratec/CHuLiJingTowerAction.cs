@@ -110,7 +110,7 @@ namespace Calratec
             buffData.SkillRate_ = Data.GetTemplete().SkillList_[0].ValueList[1];
             buffData.IsRate_ = false;
             buffData.Range_ = (Data.GetTemplete().SkillList_[0].ValueList[3] * Level_+Data.GetTemplete().SkillList_[0].ValueList[4])*2.13f;
-            buffData.IsSKillBuff_ = bIsAttackStrike;
+            buffData.IsSKillBuff_ = bIsSkillAttack_;
 
 
             buffData.NextBuffData_ = new CBuffData();
