@@ -76,6 +76,7 @@ namespace Calratec
             }
             else
             {
+                tempAttackTarget = null;
                 float rang = Data.GetTemplete().SkillList_[0].ValueList[2];
                 
 				float dis = 0.0f;
