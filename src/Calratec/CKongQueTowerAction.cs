@@ -34,6 +34,8 @@ namespace Calratec
         {
             if (attackTarget != null)
             {
+                EnemyTargetList_.RemoveAll(go => !AttackList.IsExistsAttackObj(go));
+                NatrueTargetList_.RemoveAll(go => !AttackNatureList.IsExistsAttackObj(go));
                 TargetTag_ = attackTarget.tag;
                 if (TargetTag_ == "Enemy")
                 {
