@@ -36,6 +36,7 @@ namespace Calratec
 
         private void SetBulletAttackList()
         {
+            BulletList.RemoveAll(b => b == null || b.Obj == null);
             if(lastTarget != attackTarget)
             {
 
@@ -82,6 +83,7 @@ namespace Calratec
                 } 
              }
 
+             CanRadomList.Clear();
              if(NormalBulletList.Count < TempAttackList_.Count)
              {
                  CanRadomList.Clear();
@@ -124,7 +126,8 @@ namespace Calratec
                 int attackCount = (int)(Data.GetTemplete().TowerAttackData_.ValueList_[1] * Level_ + Data.GetTemplete().TowerAttackData_.ValueList_[2]);
                 if(NormalBulletList.Count < attackCount)
                 {
-                    for (int j = 0; j < (attackCount - NormalBulletList.Count); j++)
+                    int needCount = attackCount - NormalBulletList.Count;
+                    for (int j = 0; j < needCount; j++)
                     {
                         GameObject target;
                         if(CanRadomList.Count >0)
@@ -222,7 +225,7 @@ namespace Calratec
             List<CObject> list = ISingleton<CObjectDataManager>.Instance().GetEnemyAcitonObjList();
             for (int i = 0; i < list.Count; i++)
             {
-                float distance = 0;
+                float distance = float.MaxValue;
                 if (list[i] != null && list[i].Obj != null)
                 {
                     distance = Vector3.Distance(list[i].Obj.transform.position, Obj.transform.position);
