@@ -14,7 +14,7 @@ namespace Calratec
         {
             int num = (int)(100000f * prop);
             int num2 = UnityEngine.Random.Range(0, 100000);
-            if (num >= num2)
+            if (num > num2)
             {
                 return true;
             }
@@ -90,7 +90,7 @@ namespace Calratec
         {
             for (int i = 0; i < AttackList.Count; i++)
             {
-                float num = 0f;
+                float num = range;
                 if (AttackList[i] != null && AttackList[i].Obj != null)
                 {
                     num = Vector3.Distance(AttackList[i].Obj.transform.position, pos);
