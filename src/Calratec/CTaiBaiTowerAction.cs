@@ -135,7 +135,7 @@ namespace Calratec
                     distance = Vector3.Distance(list[i].Obj.transform.position, Obj.transform.position);
                 }
 
-                if (distance < skillRange)
+                if (list[i] != null && distance < skillRange)
                 {
                     CBuffData buffData = new CBuffData();
 
