@@ -119,6 +119,10 @@ public class CollectionTests
         Assert.Contains("Name label=\"金刚护体\"", Go("wait 3\ndump U:"));
         Assert.Equal((2, 0, 1, 2), (T.Level, T.Exp, T.Strength, T.PropertyCount));
         Assert.Equal((2, true), (Saved.ReadCrystalData().Level, Saved.ReadCrystalData().SkillUnlockList[0]));
+        (T.Exp, T.Strength, T.RecoverTime_, T.DataTime) = (0, 3, 300, System.DateTime.Now.AddSeconds(-400).ToString());
+        T.ResetStrength();
+        Assert.Equal(2, T.Strength);
+        Assert.InRange(T.RecoverTime_, 199, 200);
     }
 
     [Fact]

@@ -193,18 +193,18 @@ namespace Calratec
 
             if (offtime > maxTime)
             {
-                return true;
+                return Level < 60 && Templete_.Exp > 0 && Exp + 5 * Strength >= Templete_.Exp;
             }
             else if (offtime >= RecoverTime_)
             {
                 int num = (int)((offtime - RecoverTime_) / 300d) + 1;
                 int exp = 5 * num;
 
-                if (Level >= 60)
+                if (Level >= 60 || Templete_.Exp <= 0)
                 {
                     return false;
                 }
-                else if (Exp + exp > Templete_.Exp)
+                else if (Exp + exp >= Templete_.Exp)
                 {
                     return true;
                 }
@@ -256,7 +256,7 @@ namespace Calratec
                 CGameData.Instance().SaveWriteGameLogData();
                
 
-                RecoverTime_ = (float)((offtime - RecoverTime_) % 300d);
+                RecoverTime_ = (float)(300d - (offtime - RecoverTime_) % 300d);
                 Upgrade();
             }
             else
