@@ -5,6 +5,7 @@ namespace Calratec
     public class CTuDiGongBulletAction : CBulletAction, BulletRuleInterface
     {
         float MoveDistance_ = 0;
+        string TargetTag_;
 
         Vector3 StartPos;
         public CTuDiGongBulletAction(string name, CBulletData data, Vector3 pos, Quaternion rotate, GameObject target,float distance)
@@ -13,6 +14,7 @@ namespace Calratec
             BulletInterface_ = this;
             MoveDistance_ = distance;
             StartPos = pos;
+            TargetTag_ = target != null ? target.tag : null;
         }
 
         public void BulletUpdate()
@@ -29,7 +31,7 @@ namespace Calratec
 
         public void OnBoxColliderHandleEvent(GameObject col)
         {
-            if (Target_ != null && col.gameObject.tag == Target_.gameObject.tag)
+            if (TargetTag_ != null && col.gameObject.tag == TargetTag_)
             {
                 Target_ = col;
                 CheckBuff();
