@@ -55,6 +55,10 @@ namespace Calratec
             buffData.Range_ = 0;
             buffData.SkillHitPrefab_ = Data.GetTemplete().TowerAttackData_.HurtEffect_;
             buffData.FromAction_ = this;
+            CBuffData defaultBuff = new CBuffData();
+            buffData.SkillRate_ = defaultBuff.SkillRate_;
+            buffData.NatrueRate_ = defaultBuff.NatrueRate_;
+            buffData.IsSKillBuff_ = defaultBuff.IsSKillBuff_;
             if (CSkillDataManager.instance.Ishappen(Data.GetTemplete().TowerAttackData_.ValueList_[0]))
             {
                 buffData.BuffValue_ = (int)(Data.GetTemplete().TowerAttackData_.ValueList_[1] * buffData.BuffValue_);
