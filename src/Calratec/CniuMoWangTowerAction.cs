@@ -66,8 +66,7 @@ namespace Calratec
             
             if (!bIsAttackStrike)
             {
-                if (buffData == null)
-                    buffData = new CBuffData();
+                buffData = new CBuffData();
                 //创建buff
                 buffData.RangeType_ = EBuffRangeType.Single;
                 buffData.Type_ = EBuffType.Normal;
