@@ -720,6 +720,7 @@ namespace Calratec
             create_time = CGameData.Instance().GetPlayerDeviceData().CreateTime;
             role_level = CGameData.Instance().GetCrystalData().Level;
             hero_list = JsonMapper.ToJson(CGameData.Instance().GetHaveTowerList());
+            logout_time = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
         }
     }
 
