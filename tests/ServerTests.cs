@@ -94,6 +94,10 @@ public class ServerTests
             Assert.Equal(2, CGameData.Instance().GetSceneProgress().WinLevel);
             CTangSengData t = CGameData.Instance().GetCrystalData();
             Assert.Equal((2, 1, 1, true), (t.Level, t.PropertyCount, t.PropertyAddList[1], CGameData.Instance().GetTowerData(1).IsHave_));
+            r.Unlock = 21;
+            Start(true);
+            Assert.True(LoggedIn());
+            Assert.True(Game.Until(() => CGameData.Instance().GetSceneProgress().ProgressList_[1].unlock));
         }
     }
 

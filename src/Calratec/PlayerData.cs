@@ -596,7 +596,7 @@ namespace Calratec
 
                 if (id == ProgressList_[i].ID)
                 {
-                    if (WinLevel > (i * 20))
+                    if (WinLevel >= (i * 20))
                     {
                         ProgressList_[i].unlock = true;
                         if (WinLevel > ((i + 1) * 20))
