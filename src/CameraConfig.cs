@@ -35,9 +35,9 @@ public class CameraConfig : ISingleton<CameraConfig>
             Cameras role = new Cameras();
             string[] strArray = rawrline.Split('\t');
             role.resolutionName_ = CUtilityFunction.StringIsNullOrEmpty(strArray[j++]);
-            role.sceneCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]));
-            role.uiCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]));
-            role.QSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]));
+            role.sceneCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]), System.Globalization.CultureInfo.InvariantCulture);
+            role.uiCameraSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]), System.Globalization.CultureInfo.InvariantCulture);
+            role.QSize_ = float.Parse(CUtilityFunction.StringIsNullOrEmpty(strArray[j++]), System.Globalization.CultureInfo.InvariantCulture);
             CameraTable_.Add(role.resolutionName_, role);
         }
     }
