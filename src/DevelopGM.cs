@@ -27,8 +27,8 @@ public class DevelopGM : MonoBehaviour
     int GoodsId;
     int GoodsNumber;
 
-    float WidthValue = Screen.width/1024;
-    float HeightValue = Screen.height/614;
+    float WidthValue = Screen.width/1024f;
+    float HeightValue = Screen.height/614f;
 
     public static string GetNums(string str)
     {
