@@ -27,9 +27,9 @@ public class Function
             {
                 //// 如果是一个文件夹
                 DirectoryInfo d1 = new DirectoryInfo(d);
-                if (d1.GetFiles().Length != 0)
+                if (d1.GetFileSystemInfos().Length != 0)
                 {
-                    //如果文件夹里面有文件，递归删除文件夹 
+                    //如果文件夹里面有文件或子文件夹，递归删除文件夹 
                     DeleteFolder(d1.FullName);////递归删除子文件夹
                 }
                 Directory.Delete(d);
