@@ -29,6 +29,10 @@ public class LogOut : MonoBehaviour
         style.wordWrap = true;
         style.normal.textColor = Color.red;
     }
+    void OnDestroy()
+    {
+        Application.RegisterLogCallback(null);
+    }
     void Update()
     {
         if (WriteTxt.Count > 0)
