@@ -34,7 +34,7 @@ public sealed class Logger
     {
         if (loggerlabel_ != null)
         {
-            loggerlabel_.SetLog((string)message);
+            loggerlabel_.SetLog(message == null ? null : message.ToString());
         }
     }
 
