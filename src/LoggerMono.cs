@@ -13,9 +13,15 @@ public class LoggerMono : MonoBehaviour
     {
         if (Time.frameCount % 10 == 0)
         {
-            for (int i = 0; i < TextList_.Count; ++i)
+            Camera cam = NGUITools.FindCameraForLayer(Logger_.gameObject.layer);
+            for (int i = TextList_.Count - 1; i >= 0; --i)
             {
                 TextList_[i].transform.localPosition += new Vector3(0, 3, 0);
+                if (cam != null && cam.WorldToViewportPoint(TextList_[i].GetComponent<UIWidget>().worldCorners[0]).y > 1f)
+                {
+                    Destroy(TextList_[i]);
+                    TextList_.RemoveAt(i);
+                }
             }
         }
     }

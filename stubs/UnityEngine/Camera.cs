@@ -48,6 +48,12 @@ namespace UnityEngine
             return new Vector3((Vector3.Dot(d, q * Vector3.right) / hx + 1f) * Screen.width / 2f, (Vector3.Dot(d, q * Vector3.up) / hy + 1f) * Screen.height / 2f, lz);
         }
 
+        public Vector3 WorldToViewportPoint(Vector3 position)
+        {
+            Vector3 s = WorldToScreenPoint(position);
+            return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z);
+        }
+
         public Vector3 ScreenToWorldPoint(Vector3 position)
         {
             float hy = Half(position.z), hx = hy * aspect;

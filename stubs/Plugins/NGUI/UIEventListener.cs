@@ -109,6 +109,19 @@ public class UIRoot : MonoBehaviour
 
 public static class NGUITools
 {
+    // The first enabled camera, by depth, that draws the layer.
+    public static Camera FindCameraForLayer(int layer)
+    {
+        foreach (Camera cam in Camera.allCameras)
+        {
+            if ((cam.cullingMask & (1 << layer)) != 0)
+            {
+                return cam;
+            }
+        }
+        return null;
+    }
+
     // Fits a box collider to the widgets of go (its own, or else those below it).
     public static BoxCollider AddWidgetCollider(GameObject go)
     {

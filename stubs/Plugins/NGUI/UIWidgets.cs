@@ -50,6 +50,16 @@ public class UIWidget : UIRect
         get { return new Vector2(width, height); }
     }
 
+    // Bottom-left, top-left, top-right, bottom-right, about a centre pivot.
+    public Vector3[] worldCorners
+    {
+        get
+        {
+            float x = width * 0.5f, y = height * 0.5f;
+            return new Vector3[] { transform.TransformPoint(new Vector3(-x, -y, 0f)), transform.TransformPoint(new Vector3(-x, y, 0f)), transform.TransformPoint(new Vector3(x, y, 0f)), transform.TransformPoint(new Vector3(x, -y, 0f)) };
+        }
+    }
+
     public void SetDimensions(int w, int h)
     {
         width = w;
