@@ -135,7 +135,7 @@ namespace Sellelio.Unity.Net.Client
                 {
                     result.Add(cmd);
                 }
-                _buffer.ReaderIndex = index + contentLength + 12;
+                _buffer.ReaderIndex = index + contentLength + 8;
                 Decode(result);
             }
         }
