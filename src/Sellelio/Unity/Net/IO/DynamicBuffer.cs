@@ -509,7 +509,7 @@ namespace Sellelio.Unity.Net.IO
 
         public void Write(DynamicBuffer buffer)
         {
-            Write(buffer.Data);
+            Write(buffer.Data, buffer.ReaderIndex, buffer.ReadableBytes);
         }
 
         public static DynamicBuffer wrappedBuffer(byte[] data)
