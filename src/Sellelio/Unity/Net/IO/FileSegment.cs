@@ -55,7 +55,14 @@ namespace Sellelio.Unity.Net.IO
             byte[] data = new byte[Length];
             using (var stream = OpenStream())
             {
-                stream.Read(data, 0, (int)Length);
+                int total = 0;
+                while (total < (int)Length)
+                {
+                    int n = stream.Read(data, total, (int)Length - total);
+                    if (n == 0)
+                        throw new EndOfStreamException();
+                    total += n;
+                }
                 stream.Close();
             }
             return data;
@@ -75,6 +82,8 @@ namespace Sellelio.Unity.Net.IO
                 {
                     int cbRead = Math.Min(toRead, buffer.Length);
                     cbRead = input.Read(buffer, 0, cbRead);
+                    if (cbRead == 0)
+                        throw new EndOfStreamException();
                     s.Write(buffer, 0, cbRead);
                     toRead -= cbRead;
                 }
