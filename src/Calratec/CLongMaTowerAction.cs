@@ -92,7 +92,7 @@ namespace Calratec
             bulletData.Speed_ = 15;
             bulletData.NatrueRate_ = Data.GetTemplete().SkillList_[0].NatrueRate_;
             bulletData.IsSkill_ = bIsSkillAttack_;
-            CLongMaSkillBullet bulletAction = new CLongMaSkillBullet("prefab_Effect_LongMaSkill_Bullet", bulletData, new Vector3(20, 0.7f, 0), new Quaternion(), null,this);
+            CLongMaSkillBullet bulletAction = new CLongMaSkillBullet("prefab_Effect_LongMaSkill_Bullet", bulletData, new Vector3(20, 0.7f, 0), Quaternion.identity, null,this);
             ISingleton<CObjectDataManager>.Instance().AddAction(bulletAction);
 
 
