@@ -43,10 +43,7 @@ namespace Calratec
         private void AttackNormal()
         {
 
-            if (buffData == null)
-            {
-                buffData = new CBuffData();
-            }
+            buffData = new CBuffData();
             buffData.RangeType_ = EBuffRangeType.Group;
             buffData.Type_ = EBuffType.Normal;
             buffData.BCKind_ = EBuffContinueKind.LifeDec;
