@@ -424,7 +424,7 @@ public class CNetWorkManager : IDisposable
             if (cmd != null)
                 result.Add(cmd);
            
-            _buffer.ReaderIndex = (readerIndex + contentLength + 12);
+            _buffer.ReaderIndex = (readerIndex + contentLength + 8);
             Decode(result);
             return; 
         } 
