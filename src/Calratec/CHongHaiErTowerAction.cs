@@ -61,7 +61,7 @@ namespace Calratec
             data.Speed_ = Data.GetTemplete().TowerAttackData_.ValueList_[4] * CGlobleConfig.SCENE_ITEM_WIDTH*attackHz;
             data.BuffData_ = null;
 
-            rotate = (AttackCountAttactOnece - (AttackMaxCountAttactOnece - 1) / 2) * Data.GetTemplete().TowerAttackData_.ValueList_[2];
+            rotate = (AttackCountAttactOnece - (AttackMaxCountAttactOnece - 1) / 2f) * Data.GetTemplete().TowerAttackData_.ValueList_[2];
             CHongHaiErBulletAction act = new CHongHaiErBulletAction(Data.GetTemplete().PrefabName_ + "_Bullet", data, BulletRoot.transform.position, BulletRoot.transform.rotation, attackTarget, Data.GetTemplete().TowerAttackData_.ValueList_[5] * CGlobleConfig.SCENE_ITEM_WIDTH, rotate);
 
             ISingleton<CObjectDataManager>.Instance().AddAction(act);
