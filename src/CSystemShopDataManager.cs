@@ -137,7 +137,7 @@ public class CSystemShopDataManager : ISingleton<CSystemShopDataManager>
 
     private CTowerData GetTower()
     {
-        int towerBaseLine = UnityEngine.Random.Range(1, AllTowerWeights_);
+        int towerBaseLine = UnityEngine.Random.Range(1, AllTowerWeights_ + 1);
         for (int i = 0; i < DebrisList.Count; i++)
         {
             if (towerBaseLine > 240 / DebrisList[i].NeedChipNum_)
