@@ -45,8 +45,8 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
 
             Calratec.STowerTemplete pTemplete = new STowerTemplete();
             pTemplete.id = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
-            pTemplete.strdesc = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.strname = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.strdesc = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.strname = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.getneednumber = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.attribute = ((EAttackAttribute)(int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]))));
             pTemplete.atkpower_0 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
@@ -65,18 +65,18 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
             pTemplete.creatprice_1 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.creatprice_2 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.atkdelaytime = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.prefabname = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_3 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.strgetdesc = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.prefabname = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_3 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.strgetdesc = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.isspecial = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.cooltime = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.attacktype = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
-            pTemplete.selectvoice = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skillvoice = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skilleffect = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.attackeffect = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.selectvoice = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skillvoice = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skilleffect = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.attackeffect = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.initialstar = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.taskkillstrange = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.modelzoom_0 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
@@ -85,13 +85,13 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
             pTemplete.attackstarhurt = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.skillstarhurt = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
 
-            pTemplete.attackdesc_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.attackdesc_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.attacknumber = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.attackdesc_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.attackdesc_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
 
-            pTemplete.skilldesc_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.skilldesc_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.skillnumber = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.skilldesc_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.skilldesc_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
 
             pTemplete.skilllist = ISingleton<CSkillTempleteConfig>.Instance().GetSkillTempleteByTowerId(pTemplete.id);
             pTemplete.towerattackdata = ISingleton<CTowerAttackConfig>.Instance().GetTowerAttackByItemID(pTemplete.id);
@@ -130,8 +130,8 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
 
             Calratec.STowerTemplete pTemplete = new STowerTemplete();
             pTemplete.id = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
-            pTemplete.strdesc = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.strname = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.strdesc = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.strname = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.getneednumber = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.attribute = ((EAttackAttribute)(int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]))));
             pTemplete.atkpower_0 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
@@ -150,18 +150,18 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
             pTemplete.creatprice_1 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.creatprice_2 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.atkdelaytime = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.prefabname = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skinname_3 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.strgetdesc = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.prefabname = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skinname_3 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.strgetdesc = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.isspecial = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.cooltime = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.attacktype = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
-            pTemplete.selectvoice = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skillvoice = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.skilleffect = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
-            pTemplete.attackeffect = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.selectvoice = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skillvoice = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.skilleffect = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
+            pTemplete.attackeffect = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.initialstar = int.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]));
             pTemplete.taskkillstrange = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.modelzoom_0 = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
@@ -170,13 +170,13 @@ public class CTowerTempleteConfig : ISingleton<CTowerTempleteConfig>
             pTemplete.attackstarhurt = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
             pTemplete.skillstarhurt = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
 
-            pTemplete.attackdesc_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.attackdesc_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.attacknumber = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.attackdesc_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.attackdesc_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
 
-            pTemplete.skilldesc_1 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.skilldesc_1 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
             pTemplete.skillnumber = float.Parse(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]), CultureInfo.InvariantCulture);
-            pTemplete.skilldesc_2 = ((string)(CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++])));
+            pTemplete.skilldesc_2 = CUtilityFunction.StringIsNullOrEmpty(dataString[nIndex++]);
 
             pTemplete.skilllist = ISingleton<CSkillTempleteConfig>.Instance().GetSkillTempleteByTowerId(pTemplete.id);
             pTemplete.towerattackdata = ISingleton<CTowerAttackConfig>.Instance().GetTowerAttackByItemID(pTemplete.id);
