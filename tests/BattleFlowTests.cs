@@ -1,4 +1,4 @@
-// Jobs 18, 21-25 from the program's start (offline guest): hero skills, level tasks, speed/pause/menu, victory, defeat, newbie guide.
+// From the program's start (offline guest): hero skills, level tasks, speed/pause/menu, victory, defeat, newbie guide.
 using System;
 using System.IO;
 using System.Reflection;
@@ -31,7 +31,7 @@ public class BattleFlowTests
     static void Click(string path, float wait = 1) => Game.Run("click " + path + "\nwait " + wait);
 
     [Fact]
-    public void J18_SkillBoughtWithDiamondsFiresIsRefusedInItsCooldownEnergyBoughtWithoutDiamondsStaysUnpaid()
+    public void SkillBoughtWithDiamondsFiresIsRefusedInItsCooldownEnergyBoughtWithoutDiamondsStaysUnpaid()
     {
         Level();
         Game.Run("tap GameRoot/TowerBoxRoot/28");
@@ -55,7 +55,7 @@ public class BattleFlowTests
     }
 
     [Fact]
-    public void J21_TaskPanelPausesAndShowsTheTasksCompletedOnesPayOnAWinAndAreSaved()
+    public void TaskPanelPausesAndShowsTheTasksCompletedOnesPayOnAWinAndAreSaved()
     {
         Level();
         Click(P + "Battle/Tasks/TaskButton");
@@ -73,7 +73,7 @@ public class BattleFlowTests
     }
 
     [Fact]
-    public void J22_SpeedPauseAndTheMenuWhichAlsoOpensOnApplicationPause()
+    public void SpeedPauseAndTheMenuWhichAlsoOpensOnApplicationPause()
     {
         Level();
         Click(P + "Battle/Speed");
@@ -94,7 +94,7 @@ public class BattleFlowTests
     }
 
     [Fact]
-    public void J23_VictoryShowsStarsTasksGoodsSavesProgressAndContinues()
+    public void VictoryShowsStarsTasksGoodsSavesProgressAndContinues()
     {
         Level();
         Assert.True(Won());
@@ -111,7 +111,7 @@ public class BattleFlowTests
     }
 
     [Fact]
-    public void J24_DefeatShowsATipAndRetryKeepsTheHeroes()
+    public void DefeatShowsATipAndRetryKeepsTheHeroes()
     {
         Level();
         Game.Run("tap GameRoot/TowerBoxRoot/28\nclick " + P + "UpgradeRoot/Destroy");
@@ -124,7 +124,7 @@ public class BattleFlowTests
     }
 
     [Fact]
-    public void J25_FirstPlayRunsTheTutorialGuidesAndTheyAreNotReplayed()
+    public void FirstPlayRunsTheTutorialGuidesAndTheyAreNotReplayed()
     {
         Game.Start();
         Assert.True(Game.Until(() => GameObject.Find(Enter) != null && CGameData.Instance() != null));

@@ -1,4 +1,4 @@
-// Jobs 13-17, 19, 20: hero selection, battlefield, heroes built/upgraded/sold, waves, attacks, Tang Seng, obstacles.
+// Hero selection, battlefield, heroes built/upgraded/sold, waves, attacks, Tang Seng, obstacles.
 using System;
 using System.Collections.Generic;
 using System.IO;

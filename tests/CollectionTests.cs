@@ -1,4 +1,4 @@
-// Jobs 35-39 from the program's start: illustrated encyclopedia, develop Tang Seng, reward pop-ups, settings, help.
+// From the program's start: illustrated encyclopedia, develop Tang Seng, reward pop-ups, settings, help.
 using System.Collections.Generic;
 using System.IO;
 using Calratec;
@@ -40,7 +40,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void J35_TabsFilterAndAHeroIsComposedAdvancedAndItsDebrisSold()
+    public void TabsFilterAndAHeroIsComposedAdvancedAndItsDebrisSold()
     {
         using var s = Game.Online();
         Game.ToWorld();
@@ -89,7 +89,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void J36_FoodIsDigestedIntoExpAndPointsAreSpentAndResetFor100DiamondsNotLess()
+    public void FoodIsDigestedIntoExpAndPointsAreSpentAndResetFor100DiamondsNotLess()
     {
         using var s = Game.Online();
         Game.ToWorld();
@@ -126,7 +126,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void J37_PopUpsCreditWhatTheyShow()
+    public void PopUpsCreditWhatTheyShow()
     {
         using var s = Game.Online();
         Game.ToWorld();
@@ -159,7 +159,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void J38_SettingsShowTheStatisticsAndTheCodePanelOpensAndCloses()
+    public void SettingsShowTheStatisticsAndTheCodePanelOpensAndCloses()
     {
         LoggedIn();
         D.AddTotalBattleGold(1234);
@@ -177,7 +177,7 @@ public class CollectionTests
     }
 
     [Fact]
-    public void J39_HelpPagesSwipeAndTheMarkFollows()
+    public void HelpPagesSwipeAndTheMarkFollows()
     {
         LoggedIn();
         Go("click L:HelpButton\nwait 1");

@@ -1,4 +1,4 @@
-// Jobs 40, 44, 45, 46 from the program's start (offline guest): local save, audio, pause and quit keys, debug tools.
+// From the program's start (offline guest): local save, audio, pause and quit keys, debug tools.
 using System;
 using System.IO;
 using System.Linq;
@@ -35,7 +35,7 @@ public class LifecycleTests
     static string[] Logs() => CGameData.Instance().GetWriteGameLogMgr().LogList.Select(l => l.LogType).ToArray();
 
     [Fact]
-    public void J40_SavesAreEncryptedAndReadBackOnTheNextStartWithThePrefs()
+    public void SavesAreEncryptedAndReadBackOnTheNextStartWithThePrefs()
     {
         LoggedIn();
         Game.Run("pause\nresume\nkey Escape");
@@ -67,7 +67,7 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void J44_ClipsPlayByNameAndTheSettingSwitchesAreObeyedAndKept()
+    public void ClipsPlayByNameAndTheSettingSwitchesAreObeyedAndKept()
     {
         LoggedIn();
         AudioSource music = GameObject.Find("AudioRoot_").GetComponent<AudioSource>();
@@ -86,7 +86,7 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void J45_HomeLogsOutOfTheSdkAndQuits()
+    public void HomeLogsOutOfTheSdkAndQuits()
     {
         LoggedIn();
         Game.Run("key Home");
@@ -108,7 +108,7 @@ public class LifecycleTests
     }
 
     [Fact]
-    public void J46_DebugToolsRunWhenTheSettingAddsThemAndTheirButtonsTakeATouch()
+    public void DebugToolsRunWhenTheSettingAddsThemAndTheirButtonsTakeATouch()
     {
         using (Game.Online())
         {

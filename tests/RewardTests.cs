@@ -1,4 +1,4 @@
-// Jobs 30-34 (novice gifts, mail, achievements, check-in, daily tasks) from the world screen, with the game-server stand-in.
+// Novice gifts, mail, achievements, check-in and daily tasks from the world screen, with the game-server stand-in.
 using System;
 using System.Linq;
 using Calratec;
@@ -22,7 +22,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void J30_NoviceGiftOpensWhenItsTimeIsUpIsCreditedAndTheNextCountsDown()
+    public void NoviceGiftOpensWhenItsTimeIsUpIsCreditedAndTheNextCountsDown()
     {
         using (Game.Online())
         {
@@ -41,7 +41,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void J31_MailAttachmentsAreCreditedAndTheRowGoesANoticeIsMarkedRead()
+    public void MailAttachmentsAreCreditedAndTheRowGoesANoticeIsMarkedRead()
     {
         using (Server s = Game.Online())
         {
@@ -63,7 +63,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void J32_BuildsCountUpToTheToastThenTheClaimIsCreditedSavedAndTabsFilter()
+    public void BuildsCountUpToTheToastThenTheClaimIsCreditedSavedAndTabsFilter()
     {
         using (Server s = Game.Online())
         {
@@ -97,7 +97,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void J33_TodaysSignIsCreditedOnceAndAMakeUpCostsDiamondsOrGoesToAnUnpaidOrder()
+    public void TodaysSignIsCreditedOnceAndAMakeUpCostsDiamondsOrGoesToAnUnpaidOrder()
     {
         using (Server s = ThirdDay())
         {
@@ -132,7 +132,7 @@ public class RewardTests
     }
 
     [Fact]
-    public void J34_SpendingCompletesATaskItsClaimIsCreditedGoOpensItsScreenAndANewDayResets()
+    public void SpendingCompletesATaskItsClaimIsCreditedGoOpensItsScreenAndANewDayResets()
     {
         using (Server s = ThirdDay())
         {

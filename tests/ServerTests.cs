@@ -1,4 +1,4 @@
-// Jobs 5, 6, 41, 42, 43 from the program's start, with the game-server stand-in in-process on the tests' loopback port.
+// From the program's start, with the game-server stand-in in-process on the tests' loopback port.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -38,7 +38,7 @@ public class ServerTests
     static int Id => CGameData.Instance().GetPlayerDeviceData().UseID;
 
     [Fact]
-    public void J5_GuestRegistersAndASecondStartLogsInWithTheSameId()
+    public void GuestRegistersAndASecondStartLogsInWithTheSameId()
     {
         using (Server server = Game.Online())
         {
@@ -59,7 +59,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J5_GuestLoginCompletesOfflineWithNoServer()
+    public void GuestLoginCompletesOfflineWithNoServer()
     {
         Start();
         Assert.True(LoggedIn());
@@ -68,7 +68,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J5_ServerKnowsTheGuestUnderAnotherIdSoTheClientLogsInAndLoadsItsData()
+    public void ServerKnowsTheGuestUnderAnotherIdSoTheClientLogsInAndLoadsItsData()
     {
         const string V = Game.UI + "prefab_ui_develop_panel(Clone)/";
         using (Server server = Game.Online())
@@ -102,7 +102,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J6_AccountSignsInThroughTheSdkIsCheckedAndLogsOutToTheTwoChoices()
+    public void AccountSignsInThroughTheSdkIsCheckedAndLogsOutToTheTwoChoices()
     {
         using (Server server = Game.Online())
         {
@@ -124,7 +124,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J41_LogsGoOneAtATimeEachAfterItsAcknowledgement()
+    public void LogsGoOneAtATimeEachAfterItsAcknowledgement()
     {
         var listener = new TcpListener(IPAddress.Loopback, Game.Port);
         listener.Start();
@@ -157,7 +157,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J42_ReconnectsEvery100SecondsAndHandlesErrors806And902()
+    public void ReconnectsEvery100SecondsAndHandlesErrors806And902()
     {
         using (Server server = Game.Online())
         {
@@ -176,7 +176,7 @@ public class ServerTests
     }
 
     [Fact]
-    public void J43_ClockTakesTheServerTimeWhenTheLoginLoadsTheServersDataAndTicksOn()
+    public void ClockTakesTheServerTimeWhenTheLoginLoadsTheServersDataAndTicksOn()
     {
         using (Game.Online()) { Start(); Assert.True(LoggedIn()); }
         Start(true);

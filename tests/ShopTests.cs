@@ -25,7 +25,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J26_SingleAndTenDrawsSpendDiamondsAndTheRevealsCreditWhatTheSavesHold()
+    public void SingleAndTenDrawsSpendDiamondsAndTheRevealsCreditWhatTheSavesHold()
     {
         using (Game.Online())
         {
@@ -47,7 +47,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J26_NotEnoughDiamondsLeadsToTheOrderPanelWhichStaysUnpaid()
+    public void NotEnoughDiamondsLeadsToTheOrderPanelWhichStaysUnpaid()
     {
         using (var s = Game.Online())
         {
@@ -64,7 +64,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J27_FlashSaleRowsCountDownAndABuyIsCreditedOnceWithinItsLimit()
+    public void FlashSaleRowsCountDownAndABuyIsCreditedOnceWithinItsLimit()
     {
         using (Game.Online())
         {
@@ -85,7 +85,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J28_PayTabRowsGoToTheOrderPathAndComeBackUnpaid()
+    public void PayTabRowsGoToTheOrderPathAndComeBackUnpaid()
     {
         using (var s = Game.Online())
         {
@@ -105,7 +105,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J29_FirstRechargeGiftIsLockedUntilARecharge()
+    public void FirstRechargeGiftIsLockedUntilARecharge()
     {
         Game.ToWorld();
         string w = Game.UI + "prefab_ui_world_panel(Clone)/ButtonGrid/RechargeButton";

@@ -15,7 +15,7 @@ public class StartTests
     }
 
     [Fact]
-    public void J1_TablesLoadInChainThenWindowManager()
+    public void TablesLoadInChainThenWindowManager()
     {
         Game.Start();
         List<string> done = Tables();
@@ -56,7 +56,7 @@ public class LogoAndLoadingTests
     const string Loading = "UI Root/prefab_ui_loading_panel(Clone)", Login = "UI Root/prefab_ui_login_panel(Clone)";
 
     [Fact]
-    public void J2_LogoPlaysThenLoadingScreenThenLoginPanel()
+    public void LogoPlaysThenLoadingScreenThenLoginPanel()
     {
         Game.Start();
         Assert.Contains("health", Game.Run("wait 3\ndump UI Root/Logo"));
@@ -71,7 +71,7 @@ public class LogoAndLoadingTests
     }
 
     [Fact]
-    public void J3_LoadingBarFillsWithATipThenNextWindow()
+    public void LoadingBarFillsWithATipThenNextWindow()
     {
         Game.Start("Tips_config", "ID\tText\n1\tUpgrade heroes before the boss comes\n");
         Assert.True(Game.Until(Loading));
@@ -103,7 +103,7 @@ public class LogoAndLoadingTests
     }
 
     [Fact]
-    public void J4_UpdateWindowOpensOnlineAndClosesWithNoNewVersion()
+    public void UpdateWindowOpensOnlineAndClosesWithNoNewVersion()
     {
         var server = new TcpListener(IPAddress.Loopback, Game.Port);
         server.Start();

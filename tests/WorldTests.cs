@@ -1,4 +1,4 @@
-// Jobs 7-12 from the program's start: enter, world screen, stamina, chapter level map, chapter rewards, content packs.
+// From the program's start: enter, world screen, stamina, chapter level map, chapter rewards, content packs.
 using System;
 using System.IO;
 using Calratec;
@@ -30,7 +30,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J7_FirstEnterStartsTheTutorialBattle()
+    public void FirstEnterStartsTheTutorialBattle()
     {
         using (Game.Online())
         {
@@ -45,7 +45,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J8_WorldShowsChaptersDiamondsLifeSwipesAndEachHudButtonOpensItsScreen()
+    public void WorldShowsChaptersDiamondsLifeSwipesAndEachHudButtonOpensItsScreen()
     {
         using (Game.Online())
         {
@@ -68,7 +68,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J9_LifeRecoversAndTheEnergyPanelBuysLifeOrLeadsToAnUnpaidOrder()
+    public void LifeRecoversAndTheEnergyPanelBuysLifeOrLeadsToAnUnpaidOrder()
     {
         using (Game.Online())
         {
@@ -91,7 +91,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J9_TimeAwayRecoversLifeADayRefillsIt()
+    public void TimeAwayRecoversLifeADayRefillsIt()
     {
         Game.ToWorld();
         Data.LifeNum = 1;
@@ -113,7 +113,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J10_LevelMapShowsStarsTheLevelGiftIsClaimedOnceAndALevelOpensHeroSelection()
+    public void LevelMapShowsStarsTheLevelGiftIsClaimedOnceAndALevelOpensHeroSelection()
     {
         using (Game.Online())
         {
@@ -134,7 +134,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J11_ChapterRewardsPickAHeroDebrisAndCreditIt()
+    public void ChapterRewardsPickAHeroDebrisAndCreditIt()
     {
         using (Game.Online())
         {
@@ -151,7 +151,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J12_HeroPackDownloadsFromTheStandInGivesItsGiftOnceAndItsBundlesLoad()
+    public void HeroPackDownloadsFromTheStandInGivesItsGiftOnceAndItsBundlesLoad()
     {
         using (Game.Online())
         using (Files())
@@ -179,7 +179,7 @@ public class WorldTests
     }
 
     [Fact]
-    public void J12_SceneChapterAsksForTheScenePackAndAFailedDownloadIsReported()
+    public void SceneChapterAsksForTheScenePackAndAFailedDownloadIsReported()
     {
         using (Game.Online())
         {
