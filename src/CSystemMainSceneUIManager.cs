@@ -386,7 +386,7 @@ public class CSystemMainSceneUIManager : CBaseWindow, IChoseSceneItemInterface
 		} 
 		else if (AddLifeButton_ == (obj))
         {
-            if (CGameData.Instance().LifeNum >= 5)
+            if (CGameData.Instance().LifeNum >= CGlobleConfig.maxLifeNum)
             {
                 CSimpleDialog dialog = ISingleton<CDialogManager>.Instance().CreateNormalDialog(this.transform, EDialogType.EN_DIALOG_TYPE_TIPS);
                 dialog.ShowDialog("体力已满.", "提示");
@@ -622,7 +622,7 @@ public class CSystemMainSceneUIManager : CBaseWindow, IChoseSceneItemInterface
 					ShowLife();
 				}
                 CanOpreationSystem();
-				if (CGameData.Instance().LifeNum < 5)
+				if (CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum)
 				{
 					RecoverTime_.SetActive(true);
 				}

@@ -226,7 +226,7 @@ public class CSystemSceneUiManager : CBaseWindow
                 ShowLife();
             }
 
-            if (Calratec.CGameData.Instance().LifeNum < 5)
+            if (Calratec.CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum)
             {
                 RecoverTime_.SetActive(true);
             }
@@ -335,7 +335,7 @@ public class CSystemSceneUiManager : CBaseWindow
         }
         else if (AddLifeButton_ == Obj)
         {
-            if (Calratec.CGameData.Instance().LifeNum >= 5)
+            if (Calratec.CGameData.Instance().LifeNum >= CGlobleConfig.maxLifeNum)
             {
                 //体力满，不允许购买
                 CSimpleDialog dialog = ISingleton<CDialogManager>.Instance().CreateNormalDialog(transform, EDialogType.EN_DIALOG_TYPE_TIPS);

@@ -793,7 +793,7 @@ namespace Calratec
 
             if ((float)LifeRecoverTime_ < 0)
             {
-                if (LifeNum_ >= 5)
+                if (LifeNum_ >= CGlobleConfig.maxLifeNum)
                 {
                     LifeRecoverTime_ = 0;
                     Messenger.Broadcast((Enum)ESystemEventType.EN_LIFE_NUM_CHANGE);
@@ -808,7 +808,7 @@ namespace Calratec
 
                 Messenger.Broadcast((Enum)ESystemEventType.EN_LIFE_NUM_CHANGE);
 
-                LifeRecoverTime_ = 600;
+                LifeRecoverTime_ = CGlobleConfig.MaxLifeTime;
             }
 
             DataTime = System.DateTime.Now.ToString();
@@ -822,9 +822,9 @@ namespace Calratec
         /// </summary>
         public bool AddLife(int num = 1)
         {
-            if ((int)LifeNum_ >= 5)
+            if ((int)LifeNum_ >= CGlobleConfig.maxLifeNum)
             {
-                LifeNum_ = (int)5;
+                LifeNum_ = CGlobleConfig.maxLifeNum;
                 LifeRecoverTime_ = 0;
                 Messenger.Broadcast((Enum)ESystemEventType.EN_LIFE_NUM_CHANGE);
                 return true;
@@ -832,7 +832,7 @@ namespace Calratec
             else
             {
                 LifeNum_ = (int)LifeNum_ + num;
-                if (LifeNum >= 5)
+                if (LifeNum >= CGlobleConfig.maxLifeNum)
                 {
                     LifeRecoverTime_ = (float)0;
                 }
@@ -846,22 +846,22 @@ namespace Calratec
         {
             if ((bool)bIsGetLimitedTime_)
             {
-                LifeNum_ = (int)5;
+                LifeNum_ = CGlobleConfig.maxLifeNum;
             }
             else
             {
                 LifeNum_ = LifeNum_ - num;
-                if (LifeNum_ >= 5)
+                if (LifeNum_ >= CGlobleConfig.maxLifeNum)
                 {
                     LifeRecoverTime_ = 0;
                 }
                 else if (LifeNum_ == 4)
                 {
-                    LifeRecoverTime_ = 600;
+                    LifeRecoverTime_ = CGlobleConfig.MaxLifeTime;
                 }
                 else if (LifeRecoverTime_ == 0)
                 {
-                    LifeRecoverTime_ = 600;
+                    LifeRecoverTime_ = CGlobleConfig.MaxLifeTime;
                 }
 
                 DataTime = System.DateTime.Now.ToString();
@@ -874,7 +874,7 @@ namespace Calratec
         //玩家计算幸存者恢复时间
         public void IsHaveFreeLottery()
         {
-            if (LifeNum_ >= 5)
+            if (LifeNum_ >= CGlobleConfig.maxLifeNum)
             {
                 LifeRecoverTime_ = 0;
                 return;
@@ -886,14 +886,14 @@ namespace Calratec
 
             if (timecost.Days > 0)
             {
-                LifeNum_ = 5;
+                LifeNum_ = CGlobleConfig.maxLifeNum;
                 LifeRecoverTime_ = 0;
             }
             else
             {
-                if (timecost.Hours*3600 > 600 * (5 - LifeNum))
+                if (timecost.Hours*3600 > CGlobleConfig.MaxLifeTime * (CGlobleConfig.maxLifeNum - LifeNum))
                 {
-                    LifeNum_ = 5;
+                    LifeNum_ = CGlobleConfig.maxLifeNum;
                     LifeRecoverTime_ = 0;
                 }
                 else
@@ -907,40 +907,40 @@ namespace Calratec
                     // With 100s left and a 300s gap, one life is added and the timer becomes 300.
                     // If no countdown was running, the timer is set to 600 minus the gap and no
                     // life is added.
-                    if (intervial >= (float)LifeRecoverTime_ && intervial < 600)
+                    if (intervial >= (float)LifeRecoverTime_ && intervial < CGlobleConfig.MaxLifeTime)
                     {
                         if (LifeRecoverTime_ != 0)
                         {
                             LifeNum_ = LifeNum_ + 1;
-                            LifeRecoverTime_ = (float)(600 - intervial);
+                            LifeRecoverTime_ = (float)(CGlobleConfig.MaxLifeTime - intervial);
                         }
                         else
                         {
-                            LifeRecoverTime_ = (float)(600 - intervial);
+                            LifeRecoverTime_ = (float)(CGlobleConfig.MaxLifeTime - intervial);
                         }
                     }
                     else if (intervial < LifeRecoverTime_)
                     {
                         LifeRecoverTime_ = (float)LifeRecoverTime_ - intervial;
                     }
-                    else if (intervial >= 600)
+                    else if (intervial >= CGlobleConfig.MaxLifeTime)
                     {
-                        LifeNum_ = LifeNum_ + intervial / 600;
-                        if (intervial % 600 > (float)LifeRecoverTime_)
+                        LifeNum_ = LifeNum_ + intervial / CGlobleConfig.MaxLifeTime;
+                        if (intervial % CGlobleConfig.MaxLifeTime > (float)LifeRecoverTime_)
                         {
                             LifeNum_ = (int)LifeNum_ + 1;
-                            LifeRecoverTime_ = 600 - (intervial % 600) + (float)LifeRecoverTime_;
+                            LifeRecoverTime_ = CGlobleConfig.MaxLifeTime - (intervial % CGlobleConfig.MaxLifeTime) + (float)LifeRecoverTime_;
                         }
                         else
                         {
-                            LifeRecoverTime_ = (float)LifeRecoverTime_ - intervial % 600;
+                            LifeRecoverTime_ = (float)LifeRecoverTime_ - intervial % CGlobleConfig.MaxLifeTime;
                         }
                     }
                 }
 
                 // Lives are not clamped here; only the timer is cleared once 5 or more are
                 // reached. Only this partial-day path saves.
-                if (LifeNum_ >= 5)
+                if (LifeNum_ >= CGlobleConfig.maxLifeNum)
                 {
                     LifeRecoverTime_ = 0;
                 }
