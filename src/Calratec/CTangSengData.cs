@@ -38,7 +38,7 @@ namespace Calratec
             BuyStengthNumber = 0;
             Strength=0;
             DataTime = DateTime.Now.ToString();
-            RecoverTime_ = 300;
+            RecoverTime_ = CGlobleConfig.MaxEatTime;
             PropertyCount = 1;
             TowerList = new List<int>();
             GoodsList = new List<CGoodsData>();
@@ -189,18 +189,18 @@ namespace Calratec
             TimeSpan sp = DateTime.Now.Subtract(saveTime).Duration();
 
             double offtime = sp.TotalSeconds;
-            double maxTime = Strength * 300;
+            double maxTime = Strength * CGlobleConfig.MaxEatTime;
 
             if (offtime > maxTime)
             {
-                return Level < 60 && Templete_.Exp > 0 && Exp + 5 * Strength >= Templete_.Exp;
+                return Level < CGlobleConfig.MaxLevel && Templete_.Exp > 0 && Exp + CGlobleConfig.MaxGetExp * Strength >= Templete_.Exp;
             }
             else if (offtime >= RecoverTime_)
             {
-                int num = (int)((offtime - RecoverTime_) / 300d) + 1;
-                int exp = 5 * num;
+                int num = (int)((offtime - RecoverTime_) / CGlobleConfig.MaxEatTime) + 1;
+                int exp = CGlobleConfig.MaxGetExp * num;
 
-                if (Level >= 60 || Templete_.Exp <= 0)
+                if (Level >= CGlobleConfig.MaxLevel || Templete_.Exp <= 0)
                 {
                     return false;
                 }
@@ -233,22 +233,22 @@ namespace Calratec
                 offtime = sp.TotalSeconds;
             }
 
-            double maxTime = Strength * 300;
+            double maxTime = Strength * CGlobleConfig.MaxEatTime;
 
             if (offtime > maxTime)
             {
-                int num = 5 * Strength;
+                int num = CGlobleConfig.MaxGetExp * Strength;
                 Exp += num;
                 Upgrade();
                 Strength = 0;
-                RecoverTime_ = 300;
+                RecoverTime_ = CGlobleConfig.MaxEatTime;
                 CGameData.Instance().GetWriteGameLogMgr().CreateDigestionLog(Strength,Exp);
                 CGameData.Instance().SaveWriteGameLogData();
             }
             else if (offtime >= RecoverTime_)
             {
-                int num = (int) ((offtime -  RecoverTime_)/ 300d) + 1;
-                int exp = 5 * num;
+                int num = (int) ((offtime -  RecoverTime_)/ CGlobleConfig.MaxEatTime) + 1;
+                int exp = CGlobleConfig.MaxGetExp * num;
                 Exp += exp;
                 Strength -= num;
                 Debug.Log("消化");
@@ -256,7 +256,7 @@ namespace Calratec
                 CGameData.Instance().SaveWriteGameLogData();
                
 
-                RecoverTime_ = (float)(300d - (offtime - RecoverTime_) % 300d);
+                RecoverTime_ = (float)(CGlobleConfig.MaxEatTime - (offtime - RecoverTime_) % CGlobleConfig.MaxEatTime);
                 Upgrade();
             }
             else
@@ -281,11 +281,11 @@ namespace Calratec
                 if (Strength > 0)
                 {
                     Strength--;
-                    RecoverTime_ = 300;
+                    RecoverTime_ = CGlobleConfig.MaxEatTime;
 
                     if (level_ < 60)
                     {
-                        Exp += 5;
+                        Exp += CGlobleConfig.MaxGetExp;
                         if (Exp >= Templete_.Exp)
                         {
                             Upgrade();
