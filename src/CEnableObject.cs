@@ -7,7 +7,7 @@ public class CEnableObject : MonoBehaviour
 	ParticleSystem 	particleSys;
 	ParticleEmitter particleEmitt;
 
-	public void AddMaterialFunction()
+	public void EnableObjectFunction()
 	{
 		UnityEngine.Object[] objs = Resources.FindObjectsOfTypeAll( typeof(GameObject) );
 		
@@ -31,6 +31,6 @@ public class CEnableObject : MonoBehaviour
 	}
 	void OnDrawGizmosSelected()
 	{
-		AddMaterialFunction();
+		EnableObjectFunction();
 	}
 }
