@@ -29,12 +29,11 @@ public class CAddMaterial : MonoBehaviour
 				if (animation == null && particleSys == null && particleEmitt == null)
 				{
 					Material[] materials = obj.GetComponent<Renderer>().sharedMaterials;
-					Material[] temp_materials = materials;
-					for(int i = 0; i < temp_materials.Length; i ++)
+					for(int i = 0; i < materials.Length; i ++)
 					{
-						temp_materials[i] = Material_;
+						materials[i] = Material_;
 					}					
-					obj.GetComponent<Renderer>().sharedMaterials = temp_materials;
+					obj.GetComponent<Renderer>().sharedMaterials = materials;
 				}
 			}
 		}		
