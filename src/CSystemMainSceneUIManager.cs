@@ -622,14 +622,7 @@ public class CSystemMainSceneUIManager : CBaseWindow, IChoseSceneItemInterface
 					ShowLife();
 				}
                 CanOpreationSystem();
-				if (CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum)
-				{
-					RecoverTime_.SetActive(true);
-				}
-				else
-				{
-					RecoverTime_.SetActive(false);
-				}
+				RecoverTime_.SetActive(CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum);
             }
 
             if (deltatime_ >= 1)

@@ -226,14 +226,7 @@ public class CSystemSceneUiManager : CBaseWindow
                 ShowLife();
             }
 
-            if (Calratec.CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum)
-            {
-                RecoverTime_.SetActive(true);
-            }
-            else
-            {
-                RecoverTime_.SetActive(false);
-            }
+            RecoverTime_.SetActive(Calratec.CGameData.Instance().LifeNum < CGlobleConfig.maxLifeNum);
 
             CanOpreationSystem();
         }
