@@ -99,7 +99,7 @@ public class CNetWorkManager : IDisposable
     {
         messageDispatchEventHandleTable_ = new Dictionary<string, MessageDispatchHandle>();
         GoogleProtobufNetPackageHandler protoBufHandler_ = GoogleProtobufNetPackageHandler.GetInstance();
-        protoBufHandler_.SetProtoBufDecodeObj(new CProtoBufferDecode());
+        protoBufHandler_.SetProtoBufDecodeObj(protobufDecodeObj_ = new CProtoBufferDecode());
     }
 
     public void RegistMessageEventHandle(ENetWorkCommand stringCmd, MessageDispatchHandle handle)
@@ -377,7 +377,7 @@ public class CNetWorkManager : IDisposable
     public void Decode(List<ICommand> result)
     {
         Debug.Log("收到" + _buffer.ReadableBytes + "字节");
-        if (_buffer.ReadableBytes <= 4 && _buffer.ReadableBytes > 0)
+        if (_buffer.ReadableBytes < 8)
             return;
         int num = 0;
         int readerIndex = _buffer.ReaderIndex;
