@@ -209,7 +209,7 @@ public class CNetWorkManager : IDisposable
 
     public bool SendObject<Template>(Template obj, int command,int playerid)
     {
-        if (client.isConnected)
+        if (client != null && client.isConnected)
         {
             Debug.Log("连接服务器成功！");
             IsResiveData = false;

@@ -47,7 +47,9 @@ public class RewardTests
         {
             World();
             int fruit = Goods(201);
-            Game.Run("click " + W + "MailButton\nwait 2\nclick " + M + "ScrollPanel/Grid/01/Receive\nwait 2");
+            Game.Run("click " + W + "MailButton\nwait 2");
+            CNetWorkManager.GetInstance().Disconnect(); // as the debug tools' NetDisable: the row's request connects again
+            Game.Run("click " + M + "ScrollPanel/Grid/01/Receive\nwait 2");
             Assert.Contains("Count label=\"50\"", Game.Run("dump " + Game.UI + "prefab_ui_mail_details_recevice_panel(Clone)"));
             Game.Run("click " + Game.UI + "prefab_ui_mail_details_recevice_panel(Clone)/ReceviceButton\nwait 2");
             Assert.Equal(150, D.GetAllDiamond());
