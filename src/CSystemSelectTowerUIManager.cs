@@ -122,7 +122,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
     
     /// <summary>
     /// Blocks a second recommend click until OnPositionFinished sets it back to true after a pick
-    /// animation.
+    /// animation; a click that starts no pick leaves it true.
     /// </summary>
     private bool IsRecommendt = true;
 
@@ -1121,7 +1121,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
         else if (SelectButton_ == RecommendtButton)
         {
             // Runs the recommendation at most once per pick animation; OnPositionFinished
-            // re-enables it.
+            // re-enables it, and it stays enabled when no pick started (none owned).
             if (!IsRecommendt)
             {
                 return;
@@ -1129,6 +1129,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
             ISingleton<CAudioManager>.Instance().PlayAudio("button");
             IsRecommendt = false;
             SetRecommendtTower();
+            IsRecommendt = ISingleton<CSystemSelectTowerDataManager>.Instance().isCanSelectTower;
         }
     }
 
