@@ -30,7 +30,7 @@ namespace Calratec
             if (Target_ != null && Target_.gameObject == col)
             {
                 CheckBuff();
-                zhihzuTowerAction.OnBulletColliderBuff();
+                zhihzuTowerAction.OnBulletColliderBuff(Target_);
                 Destroy();
 
             }

@@ -71,7 +71,7 @@ namespace Calratec
 
         }
 
-        public void OnBulletColliderBuff()
+        public void OnBulletColliderBuff(GameObject hit)
         {
             CBuffData buffData = new CBuffData();
             buffData.FromAction_ = this;
@@ -86,7 +86,7 @@ namespace Calratec
             buffData.SkillContiPrefab_ = Data.GetTemplete().TowerAttackData_.ContiEffect_;
             buffData.Offset = new Vector3(0, 1.5f, 0);
             buffData.IsSKillBuff_ = bIsSkillAttack_;
-            CBuffAction tBuff = new CBuffAction(string.Empty, buffData, attackTarget, Vector3.zero, Vector3.zero);
+            CBuffAction tBuff = new CBuffAction(string.Empty, buffData, hit, Vector3.zero, Vector3.zero);
 
         }
 
