@@ -92,9 +92,9 @@ public class CGameMain : MonoBehaviour
     {
         if (ispause)
         {
-            // Stores local time as text in the current culture's format; the resume branch parses
-            // it back with the same culture.
-            PlayerPrefs.SetString("S_GameTime", DateTime.Now.ToString());
+            // Stores local time as text in the sortable "s" form, which the resume branch parses
+            // back under any culture.
+            PlayerPrefs.SetString("S_GameTime", DateTime.Now.ToString("s"));
         }
         else
         {

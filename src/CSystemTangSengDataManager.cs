@@ -27,7 +27,7 @@ public class CSystemTangSengDataManager : ISingleton<CSystemTangSengDataManager>
     /// </summary>
     public void SaveData()
     {
-        TangSengData_.DataTime = DateTime.Now.ToString(); //保存时间
+        TangSengData_.DataTime = DateTime.Now.ToString("s"); //保存时间
         TangSengData_.InitTemplete();
         TangSengData_.InitSkill();
     }

@@ -139,10 +139,10 @@ namespace Calratec
             LifeRecoverTime_ = 0;
             IsDownLoadLater = false;
             IsDownLoadTower = false;
-            // Both stamps use DateTime.ToString and are read back with DateTime.Parse. Both use
-            // the current culture, so a stored stamp must be parsed under the same culture.
-            DataTime  = System.DateTime.Now.ToString();
-            DayTaskTime = System.DateTime.Now.ToString();
+            // Both stamps are written in the sortable "s" form, which DateTime.Parse reads under
+            // any culture, so a stamp still parses after the device language changes.
+            DataTime  = System.DateTime.Now.ToString("s");
+            DayTaskTime = System.DateTime.Now.ToString("s");
 
             //玩家Tower初始化
             TowerList_ = new List<CTowerData>();
@@ -542,7 +542,7 @@ namespace Calratec
         {
             if (IsChangeDayTaskData() == true)
             {
-                DayTaskTime = System.DateTime.Now.ToString();
+                DayTaskTime = System.DateTime.Now.ToString("s");
                 ISingleton<CGameDataConfig>.Instance().WritePlayerData(Instance_);
                 ISingleton<CGameDataConfig>.Instance().DeleteDayFile();
                 ISingleton<CDayTaskDataManager>.Instance().DayTaskList_ = ISingleton<CGameDataConfig>.Instance().ReadDayTaskData();
@@ -811,7 +811,7 @@ namespace Calratec
                 LifeRecoverTime_ = CGlobleConfig.MaxLifeTime;
             }
 
-            DataTime = System.DateTime.Now.ToString();
+            DataTime = System.DateTime.Now.ToString("s");
             
         }
 
@@ -864,7 +864,7 @@ namespace Calratec
                     LifeRecoverTime_ = CGlobleConfig.MaxLifeTime;
                 }
 
-                DataTime = System.DateTime.Now.ToString();
+                DataTime = System.DateTime.Now.ToString("s");
                 if (LifeNum_ <= 0)
                     LifeNum_ = 0;
             }
@@ -882,7 +882,7 @@ namespace Calratec
 
             DateTime time = DateTime.Parse(DataTime);
             TimeSpan timecost = DateTime.Now.Subtract(time).Duration();
-            DataTime = System.DateTime.Now.ToString();
+            DataTime = System.DateTime.Now.ToString("s");
 
             if (timecost.Days > 0)
             {

@@ -37,7 +37,7 @@ namespace Calratec
             Exp =0;
             BuyStengthNumber = 0;
             Strength=0;
-            DataTime = DateTime.Now.ToString();
+            DataTime = DateTime.Now.ToString("s");
             RecoverTime_ = CGlobleConfig.MaxEatTime;
             PropertyCount = 1;
             TowerList = new List<int>();
@@ -222,7 +222,7 @@ namespace Calratec
             double offtime = 0;
             DateTime saveTime = DateTime.Parse(DataTime);
             TimeSpan sp = DateTime.Now.Subtract(saveTime).Duration();
-            DataTime = DateTime.Now.ToString();
+            DataTime = DateTime.Now.ToString("s");
             if (saveTime > DateTime.Now)
             {
                 offtime = -sp.TotalSeconds;
@@ -299,7 +299,7 @@ namespace Calratec
 
                     Messenger.Broadcast(ESystemEventType.EN_TANGSENG_EXP_CHANGE);
                     Messenger.Broadcast(ESystemEventType.EN_TANGSENG_STRENGTH_CHANGE);
-                    DataTime = System.DateTime.Now.ToString();
+                    DataTime = System.DateTime.Now.ToString("s");
                 }
                 else
                 {
