@@ -87,6 +87,10 @@ public class WorldTests
             Game.Run("click " + O + "DetermineButton\nwait 3");
             Assert.Equal(4, Data.LifeNum);
             Assert.Equal(50, Data.GetAllDiamond());
+            Data.LifeNum = 5;
+            Game.Run("click " + E + "PayButton1\nwait 1");
+            Assert.Equal(6, Data.LifeNum);
+            Assert.Equal(0, Data.GetAllDiamond());
         }
     }
 
@@ -106,6 +110,15 @@ public class WorldTests
         Data.IsHaveFreeLottery();
         Assert.Equal(2, Data.LifeNum);
         Assert.Equal(440, Data.LifeRecoverTime);
+        Data.LifeRecoverTime = 100;
+        Data.DataTime = DateTime.Now.AddMinutes(-5).ToString();
+        Data.IsHaveFreeLottery();
+        Assert.Equal(3, Data.LifeNum);
+        Assert.Equal(400, Data.LifeRecoverTime);
+        Data.LifeNum = 4;
+        Data.DataTime = DateTime.Now.AddMinutes(-50).ToString();
+        Data.IsHaveFreeLottery();
+        Assert.Equal(5, Data.LifeNum);
         Data.DataTime = DateTime.Now.AddDays(-1).ToString();
         Data.IsHaveFreeLottery();
         Assert.Equal(5, Data.LifeNum);

@@ -816,15 +816,14 @@ namespace Calratec
         }
 
         /// <summary>
-        /// Returns true when lives were already full, clamping them to 5; a value such as 15 drops
-        /// to 5. Otherwise it adds num with no cap, so 4 + 3 gives 7, stops the countdown if 5 is
-        /// reached and returns false.
+        /// Adds num with no cap in both cases. Returns true when lives were already full, so 15 + 1
+        /// gives 16; otherwise 4 + 3 gives 7, stops the countdown if 5 is reached and returns false.
         /// </summary>
         public bool AddLife(int num = 1)
         {
             if ((int)LifeNum_ >= CGlobleConfig.maxLifeNum)
             {
-                LifeNum_ = CGlobleConfig.maxLifeNum;
+                LifeNum_ = (int)LifeNum_ + num;
                 LifeRecoverTime_ = 0;
                 Messenger.Broadcast((Enum)ESystemEventType.EN_LIFE_NUM_CHANGE);
                 return true;
@@ -904,7 +903,7 @@ namespace Calratec
 
                     int intervial = costseconds;
                     // The first case covers a gap that reaches the countdown but is under 600.
-                    // With 100s left and a 300s gap, one life is added and the timer becomes 300.
+                    // With 100s left and a 300s gap, one life is added and the timer becomes 400.
                     // If no countdown was running, the timer is set to 600 minus the gap and no
                     // life is added.
                     if (intervial >= (float)LifeRecoverTime_ && intervial < CGlobleConfig.MaxLifeTime)
@@ -912,7 +911,7 @@ namespace Calratec
                         if (LifeRecoverTime_ != 0)
                         {
                             LifeNum_ = LifeNum_ + 1;
-                            LifeRecoverTime_ = (float)(CGlobleConfig.MaxLifeTime - intervial);
+                            LifeRecoverTime_ = (float)(CGlobleConfig.MaxLifeTime - intervial) + (float)LifeRecoverTime_;
                         }
                         else
                         {
@@ -938,10 +937,11 @@ namespace Calratec
                     }
                 }
 
-                // Lives are not clamped here; only the timer is cleared once 5 or more are
-                // reached. Only this partial-day path saves.
+                // Recovery stops at 5, as a longer gap refills to 5, and the timer is cleared.
+                // Only this partial-day path saves.
                 if (LifeNum_ >= CGlobleConfig.maxLifeNum)
                 {
+                    LifeNum_ = CGlobleConfig.maxLifeNum;
                     LifeRecoverTime_ = 0;
                 }
                 ISingleton<CGameDataConfig>.Instance().WritePlayerData(Instance_);
