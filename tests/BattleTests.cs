@@ -92,13 +92,19 @@ public class BattleTests
         }
     }
 
-    // A hit from a metal hero (attack 1) on a wood demon (101, defence 2) counts double (Attribute_config).
+    // A hit from a metal hero (attack 1) on a wood demon (101, defence 2) counts double (Attribute_config); Tang Seng's
+    // metal points raise the hero's attack from its first level.
     [Fact]
     public void DamageByAttribute()
     {
         using (Game.Online())
         {
-            CTowerAction tower = HeroOn36();
+            ToBattle();
+            CGameData.Instance().GetCrystalData().PropertyAddList[0] = 50;
+            Build(36, 0);
+            CTowerAction tower = ISingleton<CObjectDataManager>.Instance().GetActionByIndex(36);
+            Game.Run("wait 1");
+            Assert.Equal((int)(tower.GetAttackValue() * 1.5f), tower.AttackValue);
             Assert.True(Game.Until(() => GameObject.Find("GameRoot/EnemyRoot/0") != null));
             var enemy = (CEnemyAction)ISingleton<CObjectDataManager>.Instance().GetActionByObj(GameObject.Find("GameRoot/EnemyRoot/0"));
             Assert.Equal(101, enemy.StartData_.templete_.ID_);

@@ -23,7 +23,7 @@ namespace Calratec
         public override void Start()
         {
      
-            AttackValue = GetAttackValue();
+            InitData();
             // The count is level-scaled and truncated; e.g. ValueList_ 1.5 and 2 at level 3 give
             // 4.5 + 2 = 6.5, so 6 bullets.
             bulletCount = (int)(Level_ * Data.GetTemplete().TowerAttackData_.ValueList_[0] + Data.GetTemplete().TowerAttackData_.ValueList_[1]);

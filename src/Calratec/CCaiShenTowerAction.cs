@@ -15,7 +15,7 @@ namespace Calratec
 		public override void Start ()
 		{
 			AttackAddGold = (int)Data.GetTemplete().TowerAttackData_.ValueList_[3];
-			AttackValue = GetAttackValue();
+			InitData();
 			base.Start ();
 		}
 

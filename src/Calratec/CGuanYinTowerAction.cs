@@ -13,7 +13,7 @@ namespace Calratec
         }
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start(); 
         }
 

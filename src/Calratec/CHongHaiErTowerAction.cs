@@ -18,7 +18,7 @@ namespace Calratec
 
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             AttackMaxCountAttactOnece = (int)(Level_ * Data.GetTemplete().TowerAttackData_.ValueList_[0] + Data.GetTemplete().TowerAttackData_.ValueList_[1]);
             AttackIntervalTimeAttactOnece = Data.GetTemplete().TowerAttackData_.ValueList_[3];
 

@@ -18,7 +18,7 @@ namespace Calratec
 
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
         }
 

@@ -20,7 +20,7 @@ namespace Calratec
 
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
         }
 

@@ -85,7 +85,7 @@ namespace Calratec
         public override void Start()
         {
             
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
 
         }

@@ -23,7 +23,7 @@ namespace Calratec
         public override void Start()
         {
             base.Start();
-            AttackValue = GetAttackValue();
+            InitData();
                 if (parts != null)
                 {
                     SkillBulletObj = parts.Weapon_;

@@ -15,7 +15,7 @@ namespace Calratec
 
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
         }
 

@@ -14,7 +14,7 @@ namespace Calratec
 
         public override void Start()
         {
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
         }
 

@@ -16,7 +16,7 @@ namespace Calratec
         public override void Start()
         {
 
-            AttackValue = GetAttackValue();
+            InitData();
             base.Start();
         }
 

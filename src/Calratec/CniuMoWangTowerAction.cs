@@ -20,7 +20,7 @@ namespace Calratec
         public override void Start()
         {
             base.Start();
-            AttackValue = GetAttackValue();
+            InitData();
             if (parts != null)
             {
                 skillOBj_ = parts.Effect_[1];
