@@ -1304,10 +1304,10 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
     }
 
     /// <summary>
-    /// Collects every recommended ID the player owns, then broadcasts one at random. Random.Range
-    /// with ints excludes the upper bound, so the index is 0 to Count−1. A pair repeated across
-    /// both lists is added more than once and is more likely to be picked, and an empty match
-    /// broadcasts nothing.
+    /// Collects every recommended ID the player owns that is not a required hero, then broadcasts
+    /// one at random while the team has a free place. Random.Range with ints excludes the upper
+    /// bound, so the index is 0 to Count−1. A pair repeated across both lists is added more than
+    /// once and is more likely to be picked, and an empty match broadcasts nothing.
     /// </summary>
     void GetRecommendTower(List<int> RecommendTower)
     {
@@ -1319,14 +1319,14 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
         {
             for (int j = 0; j < haveTower.Count; j++)
             {
-                if (RecommendTower[i] == haveTower[j])
+                if (RecommendTower[i] == haveTower[j] && !ISingleton<CSystemSelectTowerDataManager>.Instance().MustTowerList.Contains(RecommendTower[i]))
                 {
                     find.Add(RecommendTower[i]);
                 }
             }
         }
 
-        if (find.Count > 0)
+        if (find.Count > 0 && !ISingleton<CSystemSelectTowerDataManager>.Instance().isSelectedOver())
         {
             int index = UnityEngine.Random.Range(0, find.Count);
             Messenger.Broadcast<int>(EUIEventType.EN_UI_SELECTTOWER_SET, find[index]);

@@ -173,17 +173,20 @@ public class BattleTests
         }
     }
 
-    // No life left: Start offers to buy one instead of starting.
+    // No life left: Start offers to buy one instead of starting. Recommend (heroes of all three lists owned) fills
+    // no more than level 1-1's three places, the required hero one of them.
     [Fact]
     public void NoLifeAsksToBuy()
     {
         using (Game.Online())
         {
             Game.ToWorld();
+            foreach (int id in new[] { 2, 3 }) CGameData.Instance().AddTower(id);
             CGameData.Instance().UserLife(CGameData.Instance().LifeNum);
             Game.Run("click " + Game.UI + "prefab_ui_world_panel(Clone)/ScrollView/Grid/0\nwait 3\nclick " + Game.UI + "prefab_ui_scenelevel_panel(Clone)/ScrollView/Map/Level0/item\nwait 3\nclick " + S + "Recommend\nclick " + S + "Start\nwait 1");
             Assert.Contains("体力不足", Game.Run("dump " + S + "prefab_ui_dialog_panel(Clone)"));
             Assert.False(CGlobleConfig.IsCreateTower_);
+            Assert.Equal(3, ISingleton<CSystemSelectTowerDataManager>.Instance().GetSelectTowerNum());
         }
     }
     static bool Alive() => (ISingleton<CSceneDataManager>.Instance().CrystalAction_.CurHp_ = 10) > 0;
