@@ -788,11 +788,11 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
         {
             ReleaseAssets();
             IsComplete = false;
-            // The same ID test as in OnModelInit and the start-button download check; it chooses
-            // which AssetBundleDownload call is used.
+            // The same ID test as in OnModelInit and the start-button download check; the heroes
+            // it picks load from the downloaded hero pack.
             if (SelectTower.ID_ > 4 && SelectTower.ID_ != 6 && SelectTower.ID_ != 8 && SelectTower.ID_ != 19 && SelectTower.ID_ != 20 && SelectTower.ID_ != 14 && SelectTower.ID_ != 16)
             {
-                CDownLoadResources.Instance().AssetBundleDownload(SelectTower.PrefabName_, OnModelInit);
+                CDownLoadResources.Instance().AssetBundleDownload(SelectTower.PrefabName_, OnModelInit, true);
             }
             else
             {
@@ -1215,7 +1215,7 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
 
                     if (SelectTower.ID_ > 4 && SelectTower.ID_ != 6 && SelectTower.ID_ != 8 && SelectTower.ID_ != 19 && SelectTower.ID_ != 20 && SelectTower.ID_ != 14 && SelectTower.ID_ != 16)
                     {
-                        CDownLoadResources.Instance().AssetBundleDownload(SelectTower.PrefabName_, OnModelInit);
+                        CDownLoadResources.Instance().AssetBundleDownload(SelectTower.PrefabName_, OnModelInit, true);
                     }
                     else
                     {

@@ -116,7 +116,7 @@ public class BattleTests
     }
 
     // Every hero kind of the tables (15 from the downloaded packs) builds on one box, has its action and hits a demon
-    // (Tang Seng kept alive, the waves made long).
+    // (Tang Seng kept alive, the waves made long); a pack hero's model shows in the selection's hero info.
     [Fact]
     public void EveryHeroKindFights()
     {
@@ -130,7 +130,12 @@ public class BattleTests
             PlayerPrefs.SetInt("DownloadLater", 1);
             CGameData.Instance().IsDownLoadTower = true;
             for (int id = 1; id <= 25; id++) CGameData.Instance().AddTower(id);
-            ToBattle(() => { for (int id = 1; id <= 25; id++) ISingleton<CSystemSelectTowerDataManager>.Instance().AddSelectTower(id); });
+            ToBattle(() =>
+            {
+                Game.Run("click " + S + "TowerPanel/Grid/05\nwait 2");
+                Assert.NotNull(GameObject.Find(S + "TowerInfo/" + ISingleton<CTowerTempleteConfig>.Instance().GetTowerTempleteByItemID(5).PrefabName_));
+                for (int id = 1; id <= 25; id++) ISingleton<CSystemSelectTowerDataManager>.Instance().AddSelectTower(id);
+            });
             CGameSceneControl game = ISingleton<CGameSceneControl>.Instance();
             Assert.Equal(25, game.SelectTowerList_.Count);
             foreach (ClevelEnemyData w in game.SceneData_.EnemyList_) foreach (CEnemyData e in w.EnemyList) e.Amount_ = 1000;
