@@ -1121,7 +1121,8 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
         else if (SelectButton_ == RecommendtButton)
         {
             // Runs the recommendation at most once per pick animation; OnPositionFinished
-            // re-enables it, and it stays enabled when no pick started (none owned).
+            // re-enables it, and it is enabled again at once when no pick started (no recommended
+            // hero owned beside the required ones, or the team already full).
             if (!IsRecommendt)
             {
                 return;
@@ -1129,7 +1130,10 @@ public class CSystemSelectTowerUIManager : CBaseWindow {
             ISingleton<CAudioManager>.Instance().PlayAudio("button");
             IsRecommendt = false;
             SetRecommendtTower();
-            IsRecommendt = ISingleton<CSystemSelectTowerDataManager>.Instance().isCanSelectTower;
+            if (ISingleton<CSystemSelectTowerDataManager>.Instance().isCanSelectTower)
+            {
+                IsRecommendt = true;
+            }
         }
     }
 
